@@ -16,11 +16,11 @@ namespace Modio
 {
 	public static class GraphicsExtensions
 	{
-		public enum DrawStringMode : byte { Normal = 1, AutoEmboss = 2, WhiteOnBlack = 3 }
+		public enum DrawStringMode : byte { Normal = 1, AutoEmboss = 2, WhiteOnBlack = 3, NormalMode = Normal, FullAutoResize = 4 }
 		public enum DrawStringOverflowModes : byte
 		{ None = 0, Ellipsis = 1, AutoResize = 2, SingleLineCut = 3, SingleLineEllipsis = 4, SingleLineResize = 5, SingleLineAllorNothing = 6 }
 
-		public static GraphicsPath GetRoundedRectanglePath(RectangleF baseRect, float radius)
+		public static GraphicsPath GetRoundedRectanglePath(this RectangleF baseRect, float radius)
 		{
 			GraphicsPath path = new GraphicsPath();
 
@@ -61,7 +61,7 @@ namespace Modio
 			}
 		}
 
-		public static GraphicsPath GetCirclePath(RectangleF rect)
+		public static GraphicsPath GetCirclePath(this RectangleF rect)
 		{
 			GraphicsPath path = new GraphicsPath();
 			path.AddEllipse(rect.X, rect.Y, rect.Width, rect.Height);
@@ -71,7 +71,7 @@ namespace Modio
 		/// <summary>
 		/// Rounds only the top corners, using the same radius limits as GetRoundedRectanglePath.
 		/// </summary>
-		public static GraphicsPath GetHalfRoundedRectanglePath(RectangleF baseRect, float radius)
+		public static GraphicsPath GetHalfRoundedRectanglePath(this RectangleF baseRect, float radius)
 		{
 			GraphicsPath path = new GraphicsPath();
 
@@ -102,7 +102,7 @@ namespace Modio
 			}
 		}
 
-		public static GraphicsPath GetCapsulePath(RectangleF baseRect)
+		public static GraphicsPath GetCapsulePath(this RectangleF baseRect)
 		{
 			GraphicsPath path = new GraphicsPath();
 
