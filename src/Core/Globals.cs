@@ -121,6 +121,13 @@ namespace Modio.Core
 
             for (int i = 0; i < args.Length; i++)
             {
+                // A file is opened by its path as given, before the "/" trimming below (which
+                // would turn an absolute Unix path into a relative one).
+                if (File.Exists(args[i]))
+                {
+                    OpenSave(args[i]);
+                    continue;
+                }
                 args[i] = args[i].Replace("\\", "/");
                 while (args[i].EndsWith("/"))
                     args[i] = args[i].Substring(0, args[i].Length - 1);

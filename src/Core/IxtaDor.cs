@@ -34,7 +34,23 @@ namespace Modio.Core
         private BackgroundWorker worker;
 
         private string relativeUrl;
-        private SecureString baseUrl = new SecureString("https://www.modsite.example/modio/resources/");
+        private SecureString baseUrl = new SecureString(ServerUrl ?? "https://www.modsite.example/modio/resources/");
+
+        /// <summary>
+        /// The base URL of the community service named by the MODIO_SERVER environment variable
+        /// (for example http://127.0.0.1:8080/modio/resources/), or null when it is unset. The
+        /// scripts, the news feed and title info are formed from it.
+        /// </summary>
+        public static string ServerUrl
+        {
+            get
+            {
+                string url = Environment.GetEnvironmentVariable("MODIO_SERVER");
+                if (string.IsNullOrEmpty(url))
+                    return null;
+                return url.EndsWith("/") ? url : url + "/";
+            }
+        }
 
         private Dictionary<string, string> postArgsEncoded;
         private UploadFile fileToUpload;
@@ -189,10 +205,13 @@ namespace Modio.Core
                         } catch(Exception ex) {
                             // A resend happens only when the message contains "session has
                             // expired" and the cached login succeeds; any other failure is
-                            // rethrown. Blocks added before the failing one stay in the list.
+                            // rethrown. The resend starts with no blocks and reopens the upload.
                             if (ex.Message.Contains("session has expired") && Globals.UserManager.LoginFromCache(true))
                             {
                                 retry = true;
+                                blocks.Clear();
+                                if (fileToUpload != null)
+                                    fileToUpload.Stream = File.OpenRead(fileToUpload.Filename);
                                 break;
                             }
 

@@ -20,6 +20,7 @@ using System.Net;
 using Modio.Core.Windows;
 using Modio.Core.Windows.OSIcon;
 using Modio.Core.Xbox;
+using STFSBackend = Modio.Core.Xbox.STFSBackend;
 using Modio.Core.Xbox.IO.Fast;
 
 namespace Modio.Core

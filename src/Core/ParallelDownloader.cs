@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace Modio.Core
@@ -56,7 +57,8 @@ namespace Modio.Core
         private void Download_Completed(byte[] data, int index)
         {
             results[index] = data;
-            downloadsCompleted += 1;
+            // Completions may arrive on several pool threads at once when no UI thread runs them.
+            Interlocked.Increment(ref downloadsCompleted);
         }
 
         private class ParallelDownload
@@ -101,17 +103,17 @@ namespace Modio.Core
 
                     // Reached once the count is at most 20; until then the worker spins without
                     // sleeping.
-                    downloadsInProcess += 1;
+                    Interlocked.Increment(ref downloadsInProcess);
                     added = true;
 
                     result = Misc.DownloadData(url);
 
-                    downloadsInProcess -= 1;
+                    Interlocked.Decrement(ref downloadsInProcess);
                 }
                 catch
                 {
                     if (added)
-                        downloadsInProcess -= 1;
+                        Interlocked.Decrement(ref downloadsInProcess);
 
                     // Any exception from the download leaves a null result for this index.
                     result = null;

@@ -122,7 +122,7 @@ namespace Modio.Core
         }
 
         /// <summary>
-        /// Deletes all temporary files from the temp folder.
+        /// Deletes all temporary files and folders from the temp folder.
         /// </summary>
         public static void Deinitialize()
         {
@@ -134,6 +134,19 @@ namespace Modio.Core
                 try
                 {
                     File.Delete(files[i]);
+                }
+                catch
+                {
+                }
+            }
+
+            // Files copied from a device keep their names in a folder of their own.
+            var folders = Directory.GetDirectories(TempDirectoryPath);
+            for (int i = 0; i < folders.Length; i++)
+            {
+                try
+                {
+                    Directory.Delete(folders[i], true);
                 }
                 catch
                 {

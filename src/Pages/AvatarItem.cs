@@ -4,7 +4,7 @@
  * invalidates itself, and the next OnPaint draws the image; until then OnPaint draws only the
  * text.
  */
-using Modio.Core.Controls.CoreGridView;
+using static Modio.Core.Controls.CoreGridView;
 using Modio.Core;
 using System.Drawing;
 using System.ComponentModel;

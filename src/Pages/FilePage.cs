@@ -214,6 +214,8 @@ namespace Modio.Pages
             {
                 this.profileExtender = new ProfilePackageExtender(this.package);
                 this.Title = profileExtender.GetGamertag();
+                // An opened profile becomes a known profile for the Advanced tab's combo box.
+                Globals.ProfileManager.AddOpenedProfile(this.package.ProfileId.PadLeft(16, '0'), this.Title);
             }
 
             // Load the modifier

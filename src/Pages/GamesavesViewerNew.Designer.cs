@@ -1,6 +1,6 @@
 namespace Modio.Pages
 {
-    partial class GamesavesViewerNew
+    partial class GamesavesViewer
     {
         /// <summary>
         /// Required designer variable.

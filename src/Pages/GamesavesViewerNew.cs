@@ -9,17 +9,18 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Modio.Core.Controls.TabControl;
-using Modio.Core.Managers.GamesaveManager;
-using Modio.Core.Managers.TitleInfoManager;
+using TabPage = Modio.Core.Controls.TabControl.TabPage;
+using static Modio.Core.Managers.GamesaveManager;
+using static Modio.Core.Managers.TitleInfoManager;
 
 namespace Modio.Pages
 {
-    public partial class GamesavesViewerNew : TabPage
+    public partial class GamesavesViewer : TabPage
     {
         TitleInfo titleInfo;
         Gamesave gamesave;
 
-        public GamesavesViewerNew(Gamesave gamesave)
+        public GamesavesViewer(Gamesave gamesave)
         {
             this.gamesave = gamesave;
             // setInformation writes into the designer controls, so it must run after
@@ -31,6 +32,171 @@ namespace Modio.Pages
             corePageView1.AddTab(pnlInformation, "Information");
             corePageView1.AddTab(pnlReviews, "Reviews");
             corePageView1.AddTab(pnlComments, "Comments");
+
+            // The download button, the vote arrows and the review box act through the save's own
+            // methods; the reviews load when their tab is first shown.
+            Title = gamesave.Title;
+            btnDownload.Click += new EventHandler(btnDownload_Click);
+            coreButton1.Click += new EventHandler(coreButton1_Click);
+            coreUpvoter2.StateChanged += new EventHandler(coreUpvoter2_StateChanged);
+            coreGridView1.BottomButtonClicked += new Core.Controls.CoreGridView.GridEvent(coreGridView1_BottomButtonClicked);
+            coreGridView1.ItemChosen += new Core.Controls.CoreGridView.OnItemChosenEvent(coreGridView1_ItemChosen);
+            corePageView1.SelectedIndexChanged += new Core.Controls.CorePageView.CorePageViewEvent(corePageView1_SelectedIndexChanged);
+            gamesave.Changed += new Gamesave.GamesaveChangedEvent(gamesave_Changed);
+            gamesave_Changed();
+        }
+
+        protected override void Dispose()
+        {
+            base.Dispose();
+
+            gamesave.Changed -= new Gamesave.GamesaveChangedEvent(gamesave_Changed);
+            titleInfo.Changed -= new TitleInfo.TitleInfoChangedEvent(titleinfo_Changed);
+        }
+
+        /// <summary>
+        /// Shows the counts and the user's own vote after a vote or a download.
+        /// </summary>
+        void gamesave_Changed()
+        {
+            lblUpVotes.Text = gamesave.LikesCount.ToString();
+            lblDownVotes.Text = gamesave.DislikesCount.ToString();
+            settingVote = true;
+            coreUpvoter2.State = gamesave.HasLiked ? Core.Controls.CoreUpvoter.States.Up : gamesave.HasDisliked ? Core.Controls.CoreUpvoter.States.Down : Core.Controls.CoreUpvoter.States.None;
+            settingVote = false;
+        }
+
+        bool settingVote = false;
+
+        void coreUpvoter2_StateChanged(object sender, EventArgs e)
+        {
+            if (settingVote)
+                return;
+            try
+            {
+                if (coreUpvoter2.State == Core.Controls.CoreUpvoter.States.Up)
+                    gamesave.SetLike(true);
+                else if (coreUpvoter2.State == Core.Controls.CoreUpvoter.States.Down)
+                    gamesave.SetDislike(true);
+                else if (gamesave.HasLiked)
+                    gamesave.SetLike(false);
+                else
+                    gamesave.SetDislike(false);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Unable to vote: " + ex.Message, "Error");
+            }
+            gamesave_Changed();
+        }
+
+        /// <summary>
+        /// Downloads the save into the saves folder (or where the user chooses, when Settings asks
+        /// for it) and opens it in a file tab.
+        /// </summary>
+        void btnDownload_Click(object sender, EventArgs e)
+        {
+            string name = Core.Misc.GetNameFromPath(gamesave.OriginalFilename);
+            if (name == "")
+                name = gamesave.Id;
+            string filename = Core.Temp.SavesDirectoryPath + "\\" + gamesave.Id + "\\" + name;
+
+            if (Core.Globals.Setting_AskDownload)
+            {
+                SaveFileDialog sfd = new SaveFileDialog();
+                sfd.Title = "Download Save To...";
+                sfd.FileName = name;
+                if (sfd.ShowDialog() != DialogResult.OK)
+                    return;
+                filename = sfd.FileName;
+            }
+            else
+                System.IO.Directory.CreateDirectory(Core.Temp.SavesDirectoryPath + "\\" + gamesave.Id);
+
+            btnDownload.Enabled = false;
+            try
+            {
+                gamesave.Download(filename, DownloadProgressChanged);
+                Core.Globals.OpenSave(filename);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Unable to download the save: " + ex.Message, "Error Downloading");
+            }
+            btnDownload.Enabled = true;
+            btnDownload.Text = "Download";
+        }
+
+        void DownloadProgressChanged(float percent)
+        {
+            // Raised on the download's worker thread.
+            if (percent >= 0 && btnDownload.IsHandleCreated)
+                btnDownload.BeginInvoke((MethodInvoker)delegate { btnDownload.Text = (int)percent + "%"; });
+        }
+
+        bool reviewsLoaded = false;
+
+        void corePageView1_SelectedIndexChanged()
+        {
+            if (corePageView1.SelectedIndex != 1 || reviewsLoaded)
+                return;
+            reviewsLoaded = true;
+            AddReviews(true);
+        }
+
+        void coreGridView1_BottomButtonClicked()
+        {
+            AddReviews(false);
+        }
+
+        void AddReviews(bool latest)
+        {
+            try
+            {
+                var reviews = latest ? gamesave.GetLatestReviews() : gamesave.GetMoreReviews();
+                for (int i = 0; i < reviews.Count; i++)
+                    coreGridView1.Items.Add(new ReviewGridItem(reviews[i]));
+                coreGridView1.BottomButtonMode = reviews.Count >= REVIEWS_PER_PAGE ? Core.Controls.CoreGridView.CoreGridViewCanvas.BottomButtonModes.Normal : Core.Controls.CoreGridView.CoreGridViewCanvas.BottomButtonModes.Hidden;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Unable to load the reviews: " + ex.Message, "Error");
+            }
+        }
+
+        /// <summary>
+        /// Submit Review.
+        /// </summary>
+        void coreButton1_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                coreGridView1.Items.Insert(0, new ReviewGridItem(gamesave.Review(reviewTextbox.Text)));
+                reviewTextbox.Text = "";
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Unable to post the review: " + ex.Message, "Error");
+            }
+        }
+
+        /// <summary>
+        /// Reviews are clickable for moderators only, who may delete them.
+        /// </summary>
+        void coreGridView1_ItemChosen(int index)
+        {
+            if (MessageBox.Show("Delete this review?", "Delete Review", MessageBoxButtons.YesNoCancel) != DialogResult.Yes)
+                return;
+            try
+            {
+                gamesave.cachedReviews[index].Delete();
+                gamesave.cachedReviews.RemoveAt(index);
+                coreGridView1.Items.RemoveAt(index);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Unable to delete the review: " + ex.Message, "Error");
+            }
         }
 
         private void setInformation()

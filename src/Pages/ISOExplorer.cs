@@ -7,6 +7,7 @@ using System;
 using System.Windows.Forms;
 using Modio.Core.Controls;
 using Modio.Core.Controls.TabControl;
+using TabPage = Modio.Core.Controls.TabControl.TabPage;
 using Modio.Core.IO;
 using Modio.Core.IO.Filesystems;
 

@@ -3,13 +3,13 @@ using System.Windows.Forms;
 
 using Modio;
 using Modio.Pages;
-using Modio.Core.Globals;
+using static Modio.Core.Globals;
 using Modio.IO;
 using Modio.Binary;
 using Modio.Core.Controls;
 using Modio.Core;
 using Modio.Core.Managers;
-using Modio.Core.Controls.CoreGridView;
+using static Modio.Core.Controls.CoreGridView;
 using Modio.Core.Xbox;
 using System.Drawing;
 namespace Modio.Pages

@@ -16,7 +16,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using Modio;
-using Modio.Core.Globals;
+using static Modio.Core.Globals;
 using Modio.IO;
 using Modio.Binary;
 using Modio.Texture;
@@ -24,7 +24,7 @@ using Modio.Pages;
 using Modio.Core.Controls;
 using Modio.Core;
 using Modio.Core.Managers;
-using Modio.Core.Controls.CoreGridView;
+using static Modio.Core.Controls.CoreGridView;
 using Modio.Core.Xbox;
 
 namespace Modio.Pages

@@ -13,8 +13,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Modio.Core;
 using Modio.Core.Controls;
-using Modio.Core.Controls.CoreGridView;
+using static Modio.Core.Controls.CoreGridView;
 using Modio.Core.Controls.TabControl;
+using TabPage = Modio.Core.Controls.TabControl.TabPage;
 using Modio.Core.Managers;
 
 namespace Modio.Pages

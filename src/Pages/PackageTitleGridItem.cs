@@ -3,7 +3,7 @@
  * icon on the left and two lines of text to its right. The constructor only stores the strings and
  * bitmap, and OnPaint lays everything out again from the rectangle it is given each time.
  */
-using Modio.Core.Controls.CoreGridView;
+using static Modio.Core.Controls.CoreGridView;
 using Modio.Core;
 using System.Drawing;
 

@@ -14,28 +14,25 @@ namespace Modio.Tools
 
         private static void CreateList()
         {
-            // Create tools
+            // Create tools; the list is published only once it is complete and sorted
 
-            tools = new List<Tool>();
+            List<Tool> tools = new List<Tool>();
 
             tools.Add(new GearsOfWar3());
             tools.Add(new Halo4Campaign());
             tools.Add(new HaloAnniversary());
             tools.Add(new Gamesave.HaloReach());
-            tools.Add(new DeadSpace2());
             tools.Add(new GTAIV());
             tools.Add(new BioShock2());
             tools.Add(new MotocrossMadness());
             tools.Add(new CoD4());
             tools.Add(new MW2());
             tools.Add(new MW3());
-            tools.Add(new Terraria());
             tools.Add(new BioshockInfnite());
             tools.Add(new Halo3ODST());
             tools.Add(new YuGiOh());
             tools.Add(new NarutoStorm3());
             tools.Add(new TombRaider());
-            tools.Add(new Halo3());
             tools.Add(new Crackdown());
             tools.Add(new Crackdown2());
             tools.Add(new DmC5());
@@ -51,14 +48,12 @@ namespace Modio.Tools
             tools.Add(new ResidentEvilRevelations());
             tools.Add(new CoJGunslinger());
             tools.Add(new RememberMe());
-            tools.Add(new RedDeadRedemption());
             tools.Add(new JustCause2());
             tools.Add(new PainKiller());
             tools.Add(new FalloutNV());
 
             // Profile Tools
 
-            tools.Add(new BattleblockTheater());
             tools.Add(new Profile.HaloReach());
             tools.Add(new ScaredCitadel());
             tools.Add(new Profile.Deadpool());
@@ -86,11 +81,10 @@ namespace Modio.Tools
             tools.Add(new GamerpictureChanger());
 
             tools.Add(new Spiderman2());
-            tools.Add(new ChildofLight());
-            tools.Add(new ArmyOfTwoDC());
             tools.Add(new TheWalkingDead());
             tools.Add(new Skyrim());
-            tools.Add(new BlackOps2());
+            tools.Add(new Gamesave.BlackOps2());
+            tools.Add(new Profile.BlackOps2());
             tools.Add(new Forza3());
             tools.Add(new FEAR2());
             tools.Add(new Diablo3());
@@ -100,8 +94,14 @@ namespace Modio.Tools
             tools.Add(new AssassinsCreedRevelations());
             tools.Add(new FarCry3BloodDragon());
             tools.Add(new Thief());
+            tools.Add(new GearsOfWar2());
+            tools.Add(new NBA2K13());
+            tools.Add(new NBA2K14());
+            tools.Add(new ResientEvilORC());
+            tools.Add(new Crysis2());
 
             tools.Sort();
+            ToolList.tools = tools;
         }
 
         public static Tool[] GamesaveTools

@@ -50,7 +50,7 @@ namespace Modio.Core.Controls
 
         #region Properties
 
-        private string text;
+        private string text = "";
 
         /// <summary>
         /// The caption lives in its own field, and the setter repaints so a changed caption shows

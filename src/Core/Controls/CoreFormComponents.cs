@@ -542,7 +542,7 @@ namespace Modio.Core.Controls
                 this.Invalidate();
             }
         }
-        private string text;
+        private string text = "";
 
         public override string Text
         {

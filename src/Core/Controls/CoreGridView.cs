@@ -163,6 +163,8 @@ namespace Modio.Core.Controls
         public CoreGridView()
         {
             DoubleBuffered = true;
+            // Mono's scroll range breaks on a zero-sized AutoScroll control.
+            Size = new Size(100, 100);
             AutoScroll = true;
 
             canvas = new CoreGridViewCanvas();

@@ -71,7 +71,7 @@ namespace Modio.Core.Managers
                 triedToLoad = true;
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
-                XmlTextReader reader = new XmlTextReader("http://www.modhub.example/modio/resources/feed.php?v=" + StringExtensions.Base64Encode(5.3.ToString(CultureInfo.InvariantCulture)));
+                XmlTextReader reader = new XmlTextReader((IxtaDor.ServerUrl ?? "http://www.modhub.example/modio/resources/") + "feed.php?v=" + StringExtensions.Base64Encode(5.3.ToString(CultureInfo.InvariantCulture)));
                 reader.XmlResolver = null;
                 doc.Load(reader);
                 XmlNode root = doc.ChildNodes[1].ChildNodes[0];

@@ -71,7 +71,8 @@ namespace Modio.Core.Managers
                 for (int i = 0; i < count; i++)
                 {
                     int SLen = IO.Reader.ReadInt32();
-                    list.Add(IO.Reader.ReadAsciiString(SLen));
+                    // Paths are UTF-8, so names outside ASCII survive (ASCII entries read the same).
+                    list.Add(System.Text.Encoding.UTF8.GetString(IO.Reader.ReadBytes(SLen)));
                 }
                 IO.Close();
                 if (this.Changed != null)
@@ -92,8 +93,9 @@ namespace Modio.Core.Managers
                 IO.Writer.Write(list.Count);
                 for (int i = 0; i < list.Count; i++)
                 {
-                    IO.Writer.Write(list[i].Length);
-                    IO.Writer.WriteAsciiString(list[i]);
+                    byte[] pathBytes = System.Text.Encoding.UTF8.GetBytes(list[i]);
+                    IO.Writer.Write(pathBytes.Length);
+                    IO.Writer.Write(pathBytes);
                 }
                 IO.Position = 20;
                 byte[] Hash2 = IO.Reader.ReadBytes((int)IO.Length - 20).SHA1WithKey(key);

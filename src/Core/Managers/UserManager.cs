@@ -97,6 +97,9 @@ namespace Modio.Core.Managers
                 try
                 {
                     success = this.LogInHashedPassword(username, passHash, true);
+                    // Signing in again went through LogOut, which deleted the cache.
+                    if (success)
+                        SaveToCache();
                 }
                 catch
                 {
@@ -217,7 +220,7 @@ namespace Modio.Core.Managers
                 hashedPassword = hashedPassword.ToLower();
                 login_data.Add("username", username);
                 login_data.Add("passwordhash", hashedPassword);
-                IxtaDor req = new IxtaDor("login.php", login_data);
+                IxtaDor req = new IxtaDor("login.php", null, login_data);
                 userId = new SecureString(req.FirstBlock["userid"], false);
                 userName = new SecureString(req.FirstBlock["username"], false);
                 userTitle = new SecureString(req.FirstBlock["usertitle"], false);

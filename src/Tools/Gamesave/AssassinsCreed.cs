@@ -697,14 +697,17 @@ namespace Modio.Tools.Gamesave
             EndianStyle = Core.IO.EndianStyle.LittleEndian;
         }
         /// <summary>
-        /// Besides showing the tree, parses a second save from a fixed file name on the desktop and
-        /// shows a message with the path where its block tree first differs from the open save.
+        /// Besides showing the tree, when a second save lies under a fixed file name on the desktop,
+        /// parses it and shows a message with the path where its block tree first differs from the
+        /// open save.
         /// </summary>
         public override void AfterOpen()
         {
             save = new AssassinsCreedRevelationsSave(FileIo);
             save.baseSave.AttachTreeView(treeView1);
 
+            if (!System.IO.File.Exists(Misc.DesktopPath + "\\ACREVELATIONSSAVEGAME1A old"))
+                return;
             var cmp = (new AssassinsCreedRevelationsSave(new CoreIO(System.IO.File.ReadAllBytes(Misc.DesktopPath + "\\ACREVELATIONSSAVEGAME1A old"), EndianStyle.LittleEndian)));
             MessageBox.Show(compare(save.baseSave.GetSecondBlockInnerBlocks(), cmp.baseSave.GetSecondBlockInnerBlocks(), ""));
         }

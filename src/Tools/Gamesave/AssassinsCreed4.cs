@@ -36,8 +36,8 @@ namespace Modio.Tools.Gamesave
 			// This runs after InitializeComponent, because before it the panels that AddTab needs
 			// are still null.
 			this.EndianStyle = EndianStyle.LittleEndian;
-			base.corePageView1.AddTab(this.pnlBasic, "Basic");
-			base.corePageView1.AddTab(this.pnlAdvanced, "Advanced");
+			this.corePageView1.AddTab(this.pnlBasic, "Basic");
+			this.corePageView1.AddTab(this.pnlAdvanced, "Advanced");
 		}
 
 		//

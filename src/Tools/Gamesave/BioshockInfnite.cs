@@ -8,7 +8,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Modio.FileSystem;
 using Modio.Core;
 using Modio.Core.Controls;
 using Modio.Core.IO;

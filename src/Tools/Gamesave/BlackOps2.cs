@@ -6,6 +6,9 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using System.IO;
+using Org.BouncyCastle.Crypto.Engines;
+using Org.BouncyCastle.Crypto.Modes;
+using Org.BouncyCastle.Crypto.Parameters;
 
 namespace Modio.Tools.Gamesave
 {
@@ -57,8 +60,6 @@ namespace Modio.Tools.Gamesave
                 byte[] dec = Crypt_CTR(data, iv);
 
                 Core.IO.EndianReader r = new Core.IO.EndianReader(new MemoryStream(dec), Core.IO.EndianStyle.BigEndian);
-
-                File.WriteAllBytes(@"C:\Users\DevUser\AppData\Local\Temp\modio\saves\Downloaded\415608C3\dec", dec);
 
                 int zzKnownMagic1 = r.ReadInt32();
                 r.Seek(zzKnownMagic1 + 4);
@@ -127,7 +128,8 @@ namespace Modio.Tools.Gamesave
                 for (int i = 0; i < blockCount; i++)
                 {
                     SicBlockCipher cipher = new SicBlockCipher(engine);
-                    cipher.Init(false, new ParametersWithIV(new KeyParameter(ctrKey), iv));
+                    // The counter is one 16-byte cipher block: the IV's first 16 bytes.
+                    cipher.Init(false, new ParametersWithIV(new KeyParameter(ctrKey), iv, 0, 16));
 
                     int pos = i * 16;
                     cipher.ProcessBlock(dec, pos, dec, pos);

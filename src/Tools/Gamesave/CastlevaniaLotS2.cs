@@ -1,8 +1,8 @@
 /*
  * Edits a Castlevania save that holds two fixed-size tables of named variables, each stored as a
  * type byte, a name and an ASCII text value. CastlevaniaSave checks an 8-character tag at offset
- * 50 and parses a 524230-byte table from offset 58 and another from 524346. AfterOpen logs both
- * tables to text files and shows the experience value. BeforeSave stores the edited value,
+ * 50 and parses a 524230-byte table from offset 58 and another from 524346. AfterOpen shows the
+ * experience value. BeforeSave stores the edited value,
  * serializes the first table back at offset 58 and recomputes a checksum over all but the file's
  * last 4 bytes.
  */
@@ -12,7 +12,6 @@ using System.Linq;
 using System.Text;
 using Modio;
 using Modio.Core.Controls;
-using Modio.FileSystem;
 using System.IO;
 using Modio.Core.IO;
 
@@ -237,8 +236,6 @@ namespace Modio.Tools.Gamesave
         public override void AfterOpen()
         {
             save = new CastlevaniaSave(FileIo);
-            save.Vars.LogFile(@"D:\Castlevania\log_blocks_1.txt");
-            save.Vars2.LogFile(@"D:\Castlevania\log_blocks_2.txt");
             // The experience value is stored as a float and shown with its default text form.
             experience.Text = save.Vars.GetFloatVar("Player@$ExperiencePoints").ToString();
         }

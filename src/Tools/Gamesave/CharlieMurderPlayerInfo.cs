@@ -624,6 +624,19 @@ namespace Modio.Tools.Gamesave
         #region Loot Types
 
         /// <summary>
+        /// The Int32 tag that starts each loot record; SIZE only counts the kinds.
+        /// </summary>
+        public enum LootType
+        {
+            Null,
+            Clothes,
+            Food,
+            Relic,
+            MiscItem,
+            SIZE
+        }
+
+        /// <summary>
         /// One inventory slot: an Int32 type tag, then a body that depends on the type. For each
         /// known tag, Read sets the field for that kind and clears the others. Write checks
         /// clothes, food, item and then Relic in turn, so it emits the same tag back.

@@ -1,6 +1,4 @@
 using Modio;
-using Modio.FileSystem;
-using Modio.UI;
 
 namespace Modio.Tools.Gamesave
 {

@@ -10,7 +10,6 @@
 using System;
 using System.Collections.Generic;
 
-using Modio.FileSystem;
 using Modio.Core.IO;
 
 namespace Modio.Tools.Gamesave

@@ -172,6 +172,8 @@ namespace Modio.Tools.Gamesave
                     io.Writer.Write(block.data);
                 }
 
+                mc02.data1 = io.ToArray();
+
                 //Recalculating the checksum manually
                 mc02.data0[8] = mc02.data0[9] = mc02.data0[10] = mc02.data0[11] = 0;
                 // With bytes 8 to 11 already zeroed, bytes 12 to 15 give the big-endian count of
@@ -187,7 +189,6 @@ namespace Modio.Tools.Gamesave
                 mc02.data0[11] = (byte)(finalSum & 0xFF);
 
                 //Finally recompile and write to stream
-                mc02.data1 = io.ToArray();
                 var finalBytes = mc02.Compile();
 
                 // Truncating first means the old contents don't remain past the end of the new

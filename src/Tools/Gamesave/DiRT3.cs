@@ -8,7 +8,6 @@
 #region
 
 using Modio.Core.IO;
-using Modio.Fusion;
 
 #endregion
 

@@ -10,7 +10,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Modio;
-using Modio.Extensions;
 
 using Modio.Core.Controls;
 

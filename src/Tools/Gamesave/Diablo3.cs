@@ -14,10 +14,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Modio;
-using Modio.FileSystem;
-using Modio.Extensions;
 
-using Modio.Settings;
 
 using Modio.Core;
 using Modio.Core.IO;
@@ -247,10 +244,6 @@ namespace Modio.Tools.Gamesave
                         io.Position += 15;
 
                         this.dialId = io.Reader.ReadUInt32();
-
-                        // Writes the whole block to a file named by blockId in hex, so blocks that
-                        // share an id overwrite each other.
-                        System.IO.File.WriteAllBytes(@"C:\GameSaves\Games\Diablo\3\main hand block extracts\" + this.blockId.ToString("X"), io.ToArray());
                     }
                 }
             }

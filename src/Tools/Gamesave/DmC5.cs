@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using Modio.Core.IO;
-using Modio.Fusion;
 
 #endregion
 
@@ -60,6 +59,7 @@ namespace Modio.Tools.Gamesave
         /// </summary>
         public override void BeforeSave()
         {
+            dmc.monies = int.Parse(txtMoney.Text);
             dmc.Save();
         }
 
@@ -143,7 +143,7 @@ namespace Modio.Tools.Gamesave
                 for (int i = 0; i < numItems; i++)
                 {
                     strLength = dio.Reader.ReadInt32();
-                    strBuffer = dio.Reader.ReadBytes(strLength).ToASCIIString();
+                    strBuffer = dio.Reader.ReadBytes(strLength).ToASCIIString().TrimEnd('\0');
                     typeBuffer = dio.Reader.ReadByte();
                     // Types 21 and 23 carry 8 value bytes and all others 4, so the type byte alone
                     // sets the width.

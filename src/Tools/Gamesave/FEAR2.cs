@@ -4,8 +4,8 @@
  * blocks, and keeps the large values found between blocks as checksums. It then ZLIB-decompresses
  * block 0 and reads settings until it reaches a zero-length name. The ListView shows one row per
  * setting, with the setting object in the row's Tag. Selecting a row fills the name label and the
- * value box, and Set Value writes the text back into that setting object. BeforeSave copies the
- * opened file into a stream and passes it to Save, which rewrites the header and the blocks with
+ * value box, and Set Value writes the text back into that setting object. BeforeSave passes the
+ * opened file to Save, which recompresses block 0 and rewrites the header and the blocks with
  * each checksum in its recorded position.
  */
 using System;
@@ -58,11 +58,7 @@ namespace Modio.Tools.Gamesave {
         }
 
         public override void BeforeSave() {
-            // Writes a copy of the opened file's bytes into a new big-endian memory stream; Save
-            // then returns to position 0 and writes over that copy.
-            CoreIO io = new CoreIO(new MemoryStream(), EndianStyle.BigEndian);
-            io.Writer.Write(FileIo.ToArray());
-            save.Save(io);
+            save.Save(FileIo);
         }
 
         protected override void Dispose(bool disposing) {
@@ -328,8 +324,8 @@ namespace Modio.Tools.Gamesave {
 
             /// <summary>
             /// Decompresses block 0 again and writes every setting in list order from
-            /// settingsOffset, followed by the saved trailing bytes. A value whose length changed
-            /// therefore shifts everything after it.
+            /// settingsOffset, followed by the saved trailing bytes, and compresses the result back
+            /// into block 0. A value whose length changed therefore shifts everything after it.
             /// </summary>
             private void saveSettings() {
                 CoreIO io = new CoreIO(blocks[0].ZLIBDecompress(), EndianStyle.BigEndian);
@@ -337,15 +333,13 @@ namespace Modio.Tools.Gamesave {
                 for (int i = 0; i < fear2settings.Length; i++)
                     fear2settings[i].Save(io);
                 io.Writer.Write(endOfFileData);
-                io.ToArray().ZLIBCompress();
-                File.WriteAllBytes(Misc.DesktopPath + "//fanv old", blocks[0].ZLIBDecompress());
-                File.WriteAllBytes(Misc.DesktopPath + "//fanv new", io.ToArray());
+                blocks[0] = io.ToArray().ZLIBCompress();
             }
 
             /// <summary>
             /// Writes the header fields in the order loadBlocks read them, with the byte skipped on
             /// load written as 0. For each block, it writes any checksum recorded before it, then
-            /// the block's size and bytes after ZLIBCompress.
+            /// the block's size and its (compressed) bytes; a 0 size ends the file.
             /// </summary>
             private void saveBlocks(CoreIO io) {
                 byte[] values;
@@ -354,7 +348,7 @@ namespace Modio.Tools.Gamesave {
                 io.Writer.Write((short)mapLocation.Length);
                 io.Writer.WriteAsciiString(mapLocation);
                 io.Writer.Write((short)saveName.Length);
-                io.Writer.WriteAsciiString(saveName);
+                io.Writer.Write(System.Text.Encoding.BigEndianUnicode.GetBytes(saveName));
                 io.Writer.Write((byte)0);
                 io.Writer.Write(unk1);
                 io.Writer.Write(unk2);
@@ -366,10 +360,12 @@ namespace Modio.Tools.Gamesave {
                         io.Writer.Write(blockChecksums[j]);
                         j++;
                     }
-                    values = blocks[i].ZLIBCompress();
+                    values = blocks[i];
                     io.Writer.Write((uint)values.Length);
                     io.Writer.Write(values);
                 }
+                io.Writer.Write(0);
+                io.Stream.SetLength(io.Position);
             }
 
             /// <summary>

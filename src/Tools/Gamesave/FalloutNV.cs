@@ -1457,7 +1457,7 @@ namespace Modio.Tools.Gamesave
                 /// </summary>
                 private void readSpecials()
                 {
-                    io.Position = io.Reader.Find(new byte[] { 0x7C }, CoreIO.EndianReader.FindOrigin.Current, 1)[0] - 1;
+                    io.Position = io.Reader.Find(new byte[] { 0x7C }, EndianReader.FindOrigin.Current, 1)[0] - 1;
 
                     io.Position -= 11;
                     while (specialsIndex == 0)
@@ -1520,7 +1520,7 @@ namespace Modio.Tools.Gamesave
                 /// </summary>
                 private void readStats()
                 {
-                    long pointer = io.Reader.Find(new byte[] { 0x7C, 0xF4, 0x0F, 0x49, 0x40 }, CoreIO.EndianReader.FindOrigin.Current, 1)[0];
+                    long pointer = io.Reader.Find(new byte[] { 0x7C, 0xF4, 0x0F, 0x49, 0x40 }, EndianReader.FindOrigin.Current, 1)[0];
                     pointer -= 1188;
 
                     io.Position = pointer;

@@ -154,7 +154,6 @@ namespace Modio.Tools.Gamesave {
                     io.Position += 4;
                     byte[] compressedData = io.Reader.ReadBytes(decompressedLength2);
                     decompressedData = compressedData.LZO2ADecompress();
-                    File.WriteAllBytes(Misc.DesktopPath + "\\far cry decom", decompressedData);
                     parseDecompressedData();
                 }
             }
@@ -169,7 +168,6 @@ namespace Modio.Tools.Gamesave {
                     throw new Exception("Invalid Far Cry save magic detected.");
                 io.Position += 8;
                 mainBlock = new FarCryBlock() { data=io2.Reader.ReadBytes((int)(io2.Length-io2.Position))};
-                File.WriteAllBytes(Misc.DesktopPath + "\\far cry mainblock", mainBlock.data);
                 parseBlocks(mainBlock);
             }
             public void ParseBlocks(FarCryBlock block) { parseBlocks(block); }
@@ -185,7 +183,6 @@ namespace Modio.Tools.Gamesave {
                 if (block.data.Length < 10)
                     return;
                 CoreIO io2 = new CoreIO(block.data, EndianStyle.LittleEndian);
-                File.WriteAllBytes(Misc.DesktopPath + "\\far cry decom", io2.ToArray());
                 io2.Reader.ReadByte();
                 uint id = io2.Reader.ReadUInt32();
                 int blockcount = io2.Reader.ReadByte();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using Modio.Core.Misc;
 using Modio.Core.IO;
 namespace Modio.Tools.Gamesave
 {
@@ -106,7 +105,6 @@ namespace Modio.Tools.Gamesave
             void GetSettings(byte[] decryptedData)
             {
                 decIo = new Core.IO.CoreIO(decryptedData, Core.IO.EndianStyle.BigEndian);
-                System.IO.File.WriteAllBytes(Core.Misc.DesktopPath + "\\dec.io", decIo.ToArray());
 
                 List<Modio.Tools.Gamesave.Forza3.Forza3Save.Forza3Setting> settings = new List<Forza3Setting>();
 

@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using Modio.Core.Misc;
 using Modio.Core.Controls;
 using System.Security.Cryptography;
 using Modio.Core.IO;

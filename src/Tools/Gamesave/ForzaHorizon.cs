@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using Modio.Core.Misc;
 using Modio.Core.Controls;
 using System.Security.Cryptography;
 using Modio.Core.IO;

@@ -70,7 +70,7 @@ namespace Modio.Tools.Gamesave
             this.lblFans.GrayMode = false;
             this.lblFans.Location = new System.Drawing.Point(26, 33);
             this.lblFans.Name = "lblFans";
-            this.lblFans.OverflowMode = global::GraphicsExtensions.DrawStringOverflowModes.AutoResize;
+            this.lblFans.OverflowMode = GraphicsExtensions.DrawStringOverflowModes.AutoResize;
             this.lblFans.OverrideGlobalFontColor = false;
             this.lblFans.Size = new System.Drawing.Size(92, 23);
             this.lblFans.TabIndex = 0;

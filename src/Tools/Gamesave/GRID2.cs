@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Linq.Expressions;
-using Modio.Core.Misc;
 using Modio.Core.Controls;
 namespace Modio.Tools.Gamesave
 {

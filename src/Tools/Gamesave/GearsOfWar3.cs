@@ -1178,9 +1178,9 @@ namespace Modio.Tools.Gamesave
 
                     //Character name
                     int gearNameLength = io.Reader.ReadInt32();
-                    // The stored character type name; SaveFile writes it with a length one higher
-                    // and a NUL appended.
-                    cd.rawGearName = io.Reader.ReadAsciiString(gearNameLength);
+                    // The stored character type name without its NUL; SaveFile writes it with a
+                    // length one higher and the NUL appended.
+                    cd.rawGearName = io.Reader.ReadAsciiString(gearNameLength).TrimEnd('\0');
 
                     //Unknown data can be skipped
                     cd.beforeLocation = io.Reader.ReadBytes(offsetFromBlock);
@@ -1212,7 +1212,7 @@ namespace Modio.Tools.Gamesave
                     {
                         CharacterGun cg = new CharacterGun();
                         int gunNameLength = io.Reader.ReadInt32();
-                        cg.gunName = io.Reader.ReadAsciiString(gunNameLength);
+                        cg.gunName = io.Reader.ReadAsciiString(gunNameLength).TrimEnd('\0');
                         cg.ammunition = io.Reader.ReadInt32();
                         cg.gunPadding = io.Reader.ReadBytes(5);
                         bool selectedGun = io.Reader.ReadBoolean();

@@ -1359,7 +1359,7 @@ namespace Modio.Tools.Gamesave
 
 						//Character Info
 						float health = io.Reader.ReadSingle();
-						string playerName = io.Reader.ReadBytes(io.Reader.ReadInt32()).ToASCIIString();
+						string playerName = io.Reader.ReadBytes(io.Reader.ReadInt32()).ToASCIIString().TrimEnd('\0');
 
 						// Skipped on read; Save writes this many zero bytes here instead of the
 						// original contents.
@@ -1407,7 +1407,7 @@ namespace Modio.Tools.Gamesave
 						for (int j = 0; j < gunCount; j++)
 						{
 							int gunNameLength = io.Reader.ReadInt32();
-							string gunName = io.Reader.ReadBytes(gunNameLength).ToASCIIString();
+							string gunName = io.Reader.ReadBytes(gunNameLength).ToASCIIString().TrimEnd('\0');
 							int ammo = io.Reader.ReadInt32();
 							byte[] gunPadding = io.Reader.ReadBytes(4);
 							byte positionInHud = io.Reader.ReadByte();

@@ -15,7 +15,6 @@ using System.Windows.Forms;
 using Modio.Core.Controls;
 using Modio.Core.IO;
 using System.Security.Cryptography;
-using GraphicsExtensions;
 
 namespace Modio.Tools.Gamesave
 {

@@ -244,7 +244,7 @@ namespace Modio.Tools.Gamesave
                 this.io.Writer.Write(this.data);
                 if ((this.paddingEnd - this.io.Position) % 2L != 0L)
                 {
-                    this.io.Writer.Write(0xff);
+                    this.io.Writer.Write((byte)0xff);
                 }
                 // Fills the gap with 0x7f00 words; this only fills space up to paddingEnd and
                 // never moves later bytes, so the entries plus data must fit in the original

@@ -123,7 +123,8 @@ namespace Modio.Tools.Gamesave
                 {
                     Weapons[i] = new Weapon();
                     Int32 WpnCount = io.Reader.ReadInt32();
-                    Weapons[i].Name = io.Reader.ReadAsciiString(WpnCount);
+                    // The stored length counts the name's zero byte, which WriteSave adds back.
+                    Weapons[i].Name = io.Reader.ReadAsciiString(WpnCount).TrimEnd('\0');
                     Weapons[i].Ammo = io.Reader.ReadInt32();
                     Weapons[i].unk = io.Reader.ReadBytes(10);
 

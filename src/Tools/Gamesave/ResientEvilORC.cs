@@ -11,7 +11,6 @@ namespace Modio.Tools.Gamesave
     using System.Windows.Forms;
 
     using Modio.Core.IO;
-    using Modio.FileSystem;
 
     public partial class ResientEvilORC : Tool
     {

@@ -9,7 +9,6 @@
 using Modio.Core.IO;
 using System;
 using System.Windows.Forms;
-using GraphicsExtensions;
 using Modio.Core.Controls;
 using Modio.Core;
 

@@ -18,8 +18,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Modio;
-using Modio.Core.UI;
-using Modio.Core.Plugins;
 
 namespace Modio.Tools.Gamesave
 {
@@ -842,6 +840,10 @@ namespace Modio.Tools.Gamesave
                     // Bit 7 of changeFlags marks a second RefID at the current position.
                     if (((inventoryChangeForm.changeFlags >> 7) & 1) != 0)
                         refId1 = new RefID(io);
+
+                    // Money is read from the fixed offset Save writes it to.
+                    io.Position = 0x7;
+                    value = io.Reader.ReadInt32();
                 }
 
                 /// <summary>

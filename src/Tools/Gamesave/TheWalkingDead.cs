@@ -24,6 +24,10 @@ namespace Modio.Tools.Gamesave
         public override void AfterOpen()
         {
             save = new WalkingDeadSave(FileIo);
+
+            // Lists the inventory as name and quantity.
+            foreach (WalkingDeadSave.Item item in save.Inventory)
+                listView1.Items.Add(new ListViewItem(new string[] { item.DisplayName.TrimEnd('\0'), item.Quantity.ToString() }));
         }
 
         protected override void Dispose(bool disposing)

@@ -16,9 +16,11 @@ namespace Modio.Tools.Profile
     using Modio.Core;
     using Modio.Core.Controls;
     using Modio.Core.IO;
-    using Modio.FileSystems;
     using Modio.Tools;
     using Modio.Tools.Gamesave;
+    using Org.BouncyCastle.Crypto.Engines;
+    using Org.BouncyCastle.Crypto.Modes;
+    using Org.BouncyCastle.Crypto.Parameters;
 
     public class BlackOps2 : ProfileTool
     {
@@ -131,7 +133,8 @@ namespace Modio.Tools.Profile
 		            // A new SIC (counter) cipher is set up for every block with the current iv, so
 		            // each block's keystream comes from the counter value at that moment.
 		            SicBlockCipher Cipher = new SicBlockCipher(RijndaelEngine);
-		            Cipher.Init(false, new ParametersWithIV(new KeyParameter(ctrKey), iv));
+		            // The cipher's counter is the first 16 bytes of the IV, one block long.
+		            Cipher.Init(false, new ParametersWithIV(new KeyParameter(ctrKey), iv, 0, 16));
 		            int au32_Offset = au32_EncryptedChunkIndex * 16;
 		            Cipher.ProcessBlock(au8_Input, au32_Offset, au8_Input, au32_Offset);
 		            // Advances iv as a counter over bytes 0-30, with byte 0 lowest. For example,

@@ -18,7 +18,6 @@ namespace Modio.Tools.Profile
     using Modio.Core;
     using Modio.Core.Controls;
     using Modio.Core.IO;
-    using Modio.FileSystems;
 
     public class Deadpool : ProfileTool
     {
@@ -285,7 +284,7 @@ namespace Modio.Tools.Profile
             public byte[][] Compile() // Will return the data that completes the save parts in the form of t1[],ts2,ts3}
             {
                 // Add settings
-                ueSettings.SaveSettings(io);
+                ueSettings.SaveSettings(this.io);
 
                 // Turn data into bytes
 

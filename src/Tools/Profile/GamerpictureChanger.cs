@@ -402,7 +402,6 @@ namespace Modio.Tools.Profile
             coreIndentedBox2.Title = "Choose a picture";
 
             // coreGridView1
-            coreGridView1.AccentText = "";
             coreGridView1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             coreGridView1.AutoScroll = true;
             coreGridView1.BottomButtonMode = CoreGridView.CoreGridViewCanvas.BottomButtonModes.Hidden;
@@ -413,6 +412,9 @@ namespace Modio.Tools.Profile
             coreGridView1.Selectable = false;
             coreGridView1.SelectedIndex = -1;
             coreGridView1.Size = new Size(364, 86);
+            // Set after the size: measuring the text creates the handle, and under Mono a handle
+            // made at size 0 leaves the scroll range invalid when the tool is scaled.
+            coreGridView1.AccentText = "";
             coreGridView1.TabIndex = 0;
             coreGridView1.Text = "coreGridView1";
             coreGridView1.ItemChosen += coreGridView1_ItemChosen;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Modio.Core.IO;
 using Modio.Core.Xbox;
-using GraphicsExtensions;
 
 namespace Modio.Tools.Profile
 {

@@ -20,7 +20,10 @@ namespace Modio.Core.Controls.TabControl
         /// </summary>
         public event TabStripEvent NewTabRequested;
 
-        static readonly Theming.Theme Theme = new Theming.Theme();
+        static Theming.Theme Theme
+        {
+            get { return Globals.Theme; }
+        }
 
         const int HeaderHeight = 30;
         const int MaxTabWidth = 200;
@@ -36,7 +39,14 @@ namespace Modio.Core.Controls.TabControl
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer |
                      ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
             TabPages = new TabPageCollection(this);
-            Padding = new Padding(0, HeaderHeight, 0, 0);
+        }
+
+        /// <summary>
+        /// Pages are laid out below the row of tabs.
+        /// </summary>
+        public override Rectangle DisplayRectangle
+        {
+            get { return new Rectangle(0, HeaderHeight, Width, Math.Max(0, Height - HeaderHeight)); }
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -49,12 +49,12 @@ namespace Modio.Core.Xbox.STFSBackend
         /// section id 0x100000000 (id 1 for avatar awards) and extended by AddImage and
         /// AddInt32Setting.
         /// </summary>
-        public Dictionary<XDBF.Namespace, IndexRecord> IndexRecords { get; set; }
+        public Dictionary<Namespace, IndexRecord> IndexRecords { get; set; }
         /// <summary>
         /// One sync record per namespace, read from section id 0x200000000 (id 2 for avatar
         /// awards); its NextSync is the counter UpdateSyncAndIndex hands out.
         /// </summary>
-        public Dictionary<XDBF.Namespace, SyncRecord> SyncRecords { get; set; }
+        public Dictionary<Namespace, SyncRecord> SyncRecords { get; set; }
         /// <summary>
         /// The record dictionaries are keyed by section id, so each holds at most one record per
         /// id; Read throws on a repeated id because Dictionary.Add does.
@@ -126,8 +126,8 @@ namespace Modio.Core.Xbox.STFSBackend
         public GPD(CoreIO stream, string titleid)
             : base(stream)
         {
-            this.IndexRecords = new Dictionary<XDBF.Namespace, IndexRecord>();
-            this.SyncRecords = new Dictionary<XDBF.Namespace, SyncRecord>();
+            this.IndexRecords = new Dictionary<Namespace, IndexRecord>();
+            this.SyncRecords = new Dictionary<Namespace, SyncRecord>();
             this.AchievementRecords = new Dictionary<Int64, AchievementRecord>();
             this.ImageRecords = new Dictionary<Int64, ImageRecord>();
             this.SettingRecords = new Dictionary<Int64, SettingRecord>();
@@ -147,20 +147,20 @@ namespace Modio.Core.Xbox.STFSBackend
             base.Read();
 
             // read all the important sections we understand atm
-            foreach (XDBF.AllocatedSection section in this.AllocatedSections)
+            foreach (AllocatedSection section in this.AllocatedSections)
             {
                 // Positions the reader at the section's data so each record's Read starts at its
                 // first field.
                 this.MoveToSectionData(section);
 
                 // pairs of index and sync records for each namespace
-                if ((section.Id >= 0x100000000 && section.Namespace != XDBF.Namespace.AvatarAward) || (section.Namespace == XDBF.Namespace.AvatarAward && section.Id <= 2))
+                if ((section.Id >= 0x100000000 && section.Namespace != Namespace.AvatarAward) || (section.Namespace == Namespace.AvatarAward && section.Id <= 2))
                 {
                     // Within that range, id 0x100000000 (or 1 for avatar awards) holds the index
                     // record and id 0x200000000 (or 2) the sync record; any other id in the range,
                     // such as an avatar award section with id 0 or a higher id in another
                     // namespace, fails both tests and is not loaded.
-                    if ((section.Id == 0x100000000 && section.Namespace != XDBF.Namespace.AvatarAward) || (section.Namespace == XDBF.Namespace.AvatarAward && section.Id == 1))
+                    if ((section.Id == 0x100000000 && section.Namespace != Namespace.AvatarAward) || (section.Namespace == Namespace.AvatarAward && section.Id == 1))
                     {
                         IndexRecord indexrecord = new IndexRecord(section.Namespace);
                         indexrecord.Section = section;
@@ -169,7 +169,7 @@ namespace Modio.Core.Xbox.STFSBackend
                         // same holds for sync records.
                         this.IndexRecords.Add(section.Namespace, indexrecord);
                     }
-                    else if ((section.Id == 0x200000000 && section.Namespace != XDBF.Namespace.AvatarAward) || (section.Namespace == XDBF.Namespace.AvatarAward && section.Id == 2))
+                    else if ((section.Id == 0x200000000 && section.Namespace != Namespace.AvatarAward) || (section.Namespace == Namespace.AvatarAward && section.Id == 2))
                     {
                         SyncRecord syncrecord = new SyncRecord(section.Namespace);
                         syncrecord.Section = section;
@@ -184,38 +184,38 @@ namespace Modio.Core.Xbox.STFSBackend
                     // dictionary.
                     switch (section.Namespace)
                     {
-                        case XDBF.Namespace.Achievement:
+                        case Namespace.Achievement:
                             AchievementRecord achievementrecord = new AchievementRecord();
                             achievementrecord.Section = section;
                             achievementrecord.Read(this.IO.Reader);
                             this.AchievementRecords.Add(section.Id, achievementrecord);
                             break;
-                        case XDBF.Namespace.Image:
+                        case Namespace.Image:
                             ImageRecord imagerecord = new ImageRecord();
                             imagerecord.Section = section;
                             imagerecord.Read(this.IO.Reader);
                             this.ImageRecords.Add(section.Id, imagerecord);
                             break;
-                        case XDBF.Namespace.Setting:
+                        case Namespace.Setting:
                             SettingRecord settingrecord = new SettingRecord();
                             settingrecord.Section = section;
                             settingrecord.Read(this.IO.Reader);
                             this.SettingRecords.Add(section.Id, settingrecord);
                             break;
-                        case XDBF.Namespace.Title:
+                        case Namespace.Title:
                             PlayedTitleRecord titlerecord = new PlayedTitleRecord();
                             titlerecord.Section = section;
                             titlerecord.Read(this.IO.Reader);
                             this.TitleRecords.Add(section.Id, titlerecord);
                             break;
-                        case XDBF.Namespace.String:
+                        case Namespace.String:
                             // String records are the only ones constructed with the section size.
                             StringRecord stringrecord = new StringRecord(section.Size);
                             stringrecord.Section = section;
                             stringrecord.Read(this.IO.Reader);
                             this.StringRecords.Add(section.Id, stringrecord);
                             break;
-                        case XDBF.Namespace.AvatarAward:
+                        case Namespace.AvatarAward:
                             AvatarAwardRecord avatarrecord = new AvatarAwardRecord();
                             avatarrecord.Section = section;
                             avatarrecord.Read(this.IO.Reader);
@@ -231,7 +231,7 @@ namespace Modio.Core.Xbox.STFSBackend
         /// Requires both an index and a sync record for ns and requires id to be in the index; each
         /// missing case throws a plain Exception.
         /// </summary>
-        public void UpdateSyncAndIndex(XDBF.Namespace ns, Int64 id)
+        public void UpdateSyncAndIndex(Namespace ns, Int64 id)
         {
             if (!(this.IndexRecords.ContainsKey(ns)))
             {
@@ -384,21 +384,21 @@ namespace Modio.Core.Xbox.STFSBackend
             image.Image = value;
             byte[] data = GetRecordData(image);
             // caller must call save afterwords
-            image.Section = this.AllocateSection(data.Length, XDBF.Namespace.Image, id, true);
+            image.Section = this.AllocateSection(data.Length, Namespace.Image, id, true);
             // The allocation is sized from the serialized bytes, and UpdateSection then writes
             // those bytes into it.
             image.Section = this.UpdateSection(image.Section, data);
             this.ImageRecords.Add(id, image);
             // now the index records need updating :/ - whats the point in the index records?
-            if (this.IndexRecords.ContainsKey(XDBF.Namespace.Image))
+            if (this.IndexRecords.ContainsKey(Namespace.Image))
             {
                 // The new entry gets SyncId 0, which Compare sorts after synced entries, ordered
                 // by id. If the namespace has no index record the image is stored without one,
                 // unlike AddInt32Setting, which creates it.
-                this.IndexRecords[XDBF.Namespace.Image].Records.Add(new IndexRecord.Record() { Id = id, SyncId = 0});
+                this.IndexRecords[Namespace.Image].Records.Add(new IndexRecord.Record() { Id = id, SyncId = 0});
                 // The grown index is re-serialized at once so its section holds the new record
                 // count.
-                this.IndexRecords[XDBF.Namespace.Image].Section = this.UpdateSection(this.IndexRecords[XDBF.Namespace.Image].Section, GetRecordData(this.IndexRecords[XDBF.Namespace.Image]));
+                this.IndexRecords[Namespace.Image].Section = this.UpdateSection(this.IndexRecords[Namespace.Image].Section, GetRecordData(this.IndexRecords[Namespace.Image]));
             }
             
         }
@@ -421,22 +421,22 @@ namespace Modio.Core.Xbox.STFSBackend
             setting.SetValue(value);
             byte[] data = GetRecordData(setting);
             // caller must call save afterwords
-            setting.Section = this.AllocateSection(data.Length, XDBF.Namespace.Setting, id, true);
+            setting.Section = this.AllocateSection(data.Length, Namespace.Setting, id, true);
             setting.Section = this.UpdateSection(setting.Section, data);
             this.SettingRecords.Add(id, setting);
             // now the index records need updating :/
-            if (!this.IndexRecords.ContainsKey(XDBF.Namespace.Setting))
+            if (!this.IndexRecords.ContainsKey(Namespace.Setting))
             {
                 // Created when missing, using section id 0x100000000, the slot Read treats as the
                 // index record.
-                IndexRecord rec = new IndexRecord(XDBF.Namespace.Setting);
+                IndexRecord rec = new IndexRecord(Namespace.Setting);
                 // 16 bytes is room for one Record of two Int64 values, the entry added just below;
                 // UpdateSection then receives the serialized list.
-                rec.Section = this.AllocateSection(16, XDBF.Namespace.Setting, 0x100000000, true);
-                this.IndexRecords.Add(XDBF.Namespace.Setting, rec);
+                rec.Section = this.AllocateSection(16, Namespace.Setting, 0x100000000, true);
+                this.IndexRecords.Add(Namespace.Setting, rec);
             }
-            this.IndexRecords[XDBF.Namespace.Setting].Records.Add(new IndexRecord.Record() { Id = id, SyncId = 0 });
-            this.IndexRecords[XDBF.Namespace.Setting].Section = this.UpdateSection(this.IndexRecords[XDBF.Namespace.Setting].Section, GetRecordData(this.IndexRecords[XDBF.Namespace.Setting]));
+            this.IndexRecords[Namespace.Setting].Records.Add(new IndexRecord.Record() { Id = id, SyncId = 0 });
+            this.IndexRecords[Namespace.Setting].Section = this.UpdateSection(this.IndexRecords[Namespace.Setting].Section, GetRecordData(this.IndexRecords[Namespace.Setting]));
 
         }
 
@@ -449,10 +449,10 @@ namespace Modio.Core.Xbox.STFSBackend
     public class IndexRecord : IAllocatedSection
     {
         public AllocatedSection Section { get; set; }
-        public XDBF.Namespace Namespace { get; set; }
+        public Namespace Namespace { get; set; }
         public List<Record> Records { get; set; }
 
-        public IndexRecord(XDBF.Namespace Namespace)
+        public IndexRecord(Namespace Namespace)
         {
             this.Records = new List<Record>();
             this.Namespace = Namespace;
@@ -546,9 +546,9 @@ namespace Modio.Core.Xbox.STFSBackend
         public Int64 LastSync { get; set; }
         public Int64 NextSync { get; set; }
         public DateTime ServerSyncTime { get; set; }
-        public XDBF.Namespace Namespace { get; set; }
+        public Namespace Namespace { get; set; }
         
-        public SyncRecord(XDBF.Namespace Namespace)
+        public SyncRecord(Namespace Namespace)
         {
             // Defaults for a namespace with no sync history, so the first sync id handed out is 1.
             this.ServerSyncTime = DateTime.MinValue;
@@ -697,7 +697,7 @@ namespace Modio.Core.Xbox.STFSBackend
             writer.Write(this.ImageId);
             writer.Write(this.Credit);
             writer.Write(this.Flags);
-            writer.Write(this.AchievedDate.ToFileTime());
+            writer.Write(this.AchievedDate.ToFileTimeUtc());
             writer.WriteUnicodeNullTermString(this.Title);
             writer.WriteUnicodeNullTermString(this.AchievedDescription);
             writer.WriteUnicodeNullTermString(this.UnachievedDescription);
@@ -797,7 +797,7 @@ namespace Modio.Core.Xbox.STFSBackend
             writer.Write(this.AssetId);
             writer.Write(this.AwardId);
             writer.Write(this.Flags);
-            writer.Write(this.AchievedDate.ToFileTime());
+            writer.Write(this.AchievedDate.ToFileTimeUtc());
             writer.Write(this.unknown1);
             writer.Write(this.unknown2);
             writer.WriteUnicodeNullTermString(this.Title);

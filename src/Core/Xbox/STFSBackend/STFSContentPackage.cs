@@ -490,7 +490,8 @@ namespace Modio.Core.Xbox.STFSBackend
         private void DeleteFile(string filePath)
         {
             STFSDirectoryEntry Dirent = GetDirent(filePath);
-            FreeBlocks(Dirent.BlockNumber);
+            if (Dirent.CurrentBlocksAllocated > 0)
+                FreeBlocks(Dirent.BlockNumber);
             DirectoryEntries[GetDirent(filePath).Index] = new STFSDirectoryEntry();
             SaveDirectories();
         }
@@ -619,6 +620,11 @@ namespace Modio.Core.Xbox.STFSBackend
 
             int directoryIndex = GetDirentDirectoryIndex(filePath);
             string[] fileDir = filePath.Split(new char[] { '\\' });
+            if (directoryIndex == -1 && fileDir.Length > 1)
+            {
+                // A folder on the way is missing.
+                return -1;
+            }
             
             for (short i = 0; i < DirectoryEntries.Count; i++)
             {
@@ -645,6 +651,10 @@ namespace Modio.Core.Xbox.STFSBackend
                 if (fileDir.Length - 1 != j)
                 {
                     directoryIndex = GetDirentIndex(fileDir[j], directoryIndex);
+                    if (directoryIndex == -1)
+                    {
+                        break;
+                    }
                 }
             }
             return directoryIndex;
@@ -684,14 +694,17 @@ namespace Modio.Core.Xbox.STFSBackend
             entry2.Flags = new byte[4];
             SetDataEntry(startBlock, entry2);
             num++;
-            MetaData.VolumeDescriptor.TotalBlockAllocated -= num;
             MetaData.VolumeDescriptor.TotalUnusedBlocks += num;
             return num;
         }
         public int AllocateBlock()
         {
             int num = 0;
-            MetaData.VolumeDescriptor.TotalBlockAllocated++;
+            // A block freed earlier is reused before the package grows.
+            if (MetaData.VolumeDescriptor.TotalUnusedBlocks > 0)
+                MetaData.VolumeDescriptor.TotalUnusedBlocks--;
+            else
+                MetaData.VolumeDescriptor.TotalBlockAllocated++;
             int num2;
             if (MetaData.VolumeDescriptor.TotalBlockAllocated <= HashBlocksPerLevel[1])
             {
@@ -708,13 +721,11 @@ namespace Modio.Core.Xbox.STFSBackend
                 byte[] data = new byte[0x1000];
                 WriteBlock(num5++, data);
                 WriteBlock(num5++, data);
-                MetaData.VolumeDescriptor.TotalBlockAllocated += 2;
 
                 for (int i = 0; i < num2; i++)
                 {
                     WriteBlock(num5++, data);
                     WriteBlock(num5++, data);
-                    MetaData.VolumeDescriptor.TotalBlockAllocated += 2;
                 }
                 MetaData.VolumeDescriptor.ParentHash = data.SHA1();
                 InitSTFS();
@@ -937,11 +948,13 @@ namespace Modio.Core.Xbox.STFSBackend
                 WriteBlockData(blockNum, IO.ToArray());
                 if (j < (MetaData.VolumeDescriptor.DirectoryBlockCount - 1))
                 {
-                    blockNum = GetNextBlock(blockNum);
-                    if (blockNum == 0xFFFFFF)
+                    int nextBlock = GetNextBlock(blockNum);
+                    if (nextBlock == 0xFFFFFF)
                     {
-                        blockNum = AllocateBlock();
+                        nextBlock = AllocateBlock();
+                        SetNextBlock(blockNum, nextBlock);
                     }
+                    blockNum = nextBlock;
                 }
             }
         }
