@@ -64,7 +64,7 @@ namespace Modio.Core.Controls.TabControl
                 bool selected = i == TabPages.SelectedIndex;
                 using (GraphicsPath path = new RectangleF(r.X, r.Y, r.Width, r.Height + 4).GetHalfRoundedRectanglePath(Theme.ContainerRadius))
                 {
-                    g.FillPath(selected ? Theme.ContainerBackground : Theme.ContainerBackgroundLight, path);
+                    g.FillPath(selected ? Theme.ContainerBackgroundLight : Theme.ContainerBackground, path);
                     g.DrawPath(Theme.ContainerOutline, path);
                 }
                 int x = r.X + 6;
