@@ -5,6 +5,9 @@ using System.Linq;
 using Modio.Core.Xbox.STFSBackend;
 using Xunit;
 
+// WinForms and GDI+ under Mono are not safe to drive from parallel test classes.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Modio.Tests
 {
     /// <summary>

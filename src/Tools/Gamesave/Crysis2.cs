@@ -22,7 +22,7 @@ namespace Modio.Tools.Gamesave {
         /// Initializes a new instance of Crysis 2 tool class.
         /// </summary>
         public Crysis2()
-            : base("454108E3", "Crysis 2", false, true) {
+            : base("454108E3", "Crysis 2", false) {
             InitializeComponent();
         }
 
