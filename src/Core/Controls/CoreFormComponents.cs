@@ -542,11 +542,12 @@ namespace Modio.Core.Controls
                 this.Invalidate();
             }
         }
-        private string text = "";
+        private string text;
 
         public override string Text
         {
-            get { return this.text; }
+            // Mono's window creation cannot take a null caption.
+            get { return this.text ?? ""; }
             set
             {
                 this.text = value;

@@ -245,9 +245,21 @@ namespace Modio.Core.Managers
 
                 try
                 {
+                    // Downloaded here on the worker, one after another: ParallelDownloader pumps
+                    // window messages while it waits, which must happen on the UI thread only.
                     var urls = new List<string>(imageUrls);
                     urls.Insert(0, boxArtUrl);
-                    byte[][] data = new ParallelDownloader().StartDownloads(urls);
+                    byte[][] data = new byte[urls.Count][];
+                    for (int i = 0; i < urls.Count; i++)
+                    {
+                        try
+                        {
+                            data[i] = urls[i] == "" ? null : Misc.DownloadData(urls[i]);
+                        }
+                        catch
+                        {
+                        }
+                    }
 
                     Directory.CreateDirectory(TitleInfoDirectory);
                     if (data[0] != null && ReadBitmap(data[0]) != null)

@@ -10,6 +10,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using Modio.FileSystem;
 using Modio.Core.Controls;
 using Modio.Core.IO;
 using Ionic.Zlib;

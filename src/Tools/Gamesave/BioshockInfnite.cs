@@ -8,6 +8,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using Modio.FileSystem;
 using Modio.Core;
 using Modio.Core.Controls;
 using Modio.Core.IO;

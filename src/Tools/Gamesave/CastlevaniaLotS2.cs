@@ -12,6 +12,7 @@ using System.Linq;
 using System.Text;
 using Modio;
 using Modio.Core.Controls;
+using Modio.FileSystem;
 using System.IO;
 using Modio.Core.IO;
 

@@ -6,6 +6,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 
 using Modio;
+using Modio.Extensions;
 using Modio.Core.Controls;
 using Modio.Core.IO;
 

@@ -1,4 +1,6 @@
 using Modio;
+using Modio.FileSystem;
+using Modio.UI;
 
 namespace Modio.Tools.Gamesave
 {

@@ -10,6 +10,7 @@
 using System;
 using System.Collections.Generic;
 
+using Modio.FileSystem;
 using Modio.Core.IO;
 
 namespace Modio.Tools.Gamesave

@@ -12,10 +12,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Windows.Forms;
+using CollectionsWithoutNativeSupport;
 using Modio;
 using Modio.Core;
 using Modio.Core.Controls;
 using Modio.Core.IO;
+using Modio.Core.IO.GameSave;
 
 namespace Modio.Tools.Gamesave {
     public partial class CoJGunslinger : Tool {

@@ -11,6 +11,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
+using Modio.Classes;
+using Modio.Extensions;
+using Modio.FileSystem;
+using Modio.Collections;
 using Modio.Core;
 
 using Modio.Core.Controls;

@@ -9,10 +9,12 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
+using CollectionsWithoutNativeSupport;
 using Modio;
 using Modio.Core;
 using Modio.Core.Controls;
 using Modio.Core.IO;
+using Modio.Core.IO.GameSave;
 
 namespace Modio.Tools.Gamesave {
     public partial class Crysis2 : Tool {

@@ -8,6 +8,7 @@
 #region
 
 using Modio.Core.IO;
+using Modio.Fusion;
 
 #endregion
 

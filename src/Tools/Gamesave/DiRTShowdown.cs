@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Modio;
+using Modio.Extensions;
 
 using Modio.Core.Controls;
 

@@ -13,7 +13,10 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
+using Modio.Settings;
 using Modio;
+using Modio.FileSystem;
+using Modio.Extensions;
 
 
 using Modio.Core;

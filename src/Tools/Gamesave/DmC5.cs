@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using Modio.Core.IO;
+using Modio.Fusion;
 
 #endregion
 

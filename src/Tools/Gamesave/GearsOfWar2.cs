@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Modio.Core.Controls;
 using Modio.Core.IO;
+using Modio.Logging;
 
 namespace Modio.Tools.Gamesave
 {

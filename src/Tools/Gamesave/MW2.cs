@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using Modio.Core.Controls;
+using Modio.FileSystem;
 using Modio.Core.IO;
 
 namespace Modio.Tools.Gamesave

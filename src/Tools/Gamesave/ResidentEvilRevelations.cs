@@ -9,6 +9,7 @@ namespace Modio.Tools.Gamesave
     using System;
 
     using Modio.Core.Controls;
+    using Modio.FileSystem;
 
     public partial class ResidentEvilRevelations : Tool
     {

@@ -11,6 +11,7 @@ namespace Modio.Tools.Gamesave
     using System.Windows.Forms;
 
     using Modio.Core.IO;
+    using Modio.FileSystem;
 
     public partial class ResientEvilORC : Tool
     {

@@ -18,6 +18,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Modio;
+using Modio.Core.UI;
+using Modio.Core.Plugins;
 
 namespace Modio.Tools.Gamesave
 {

@@ -16,6 +16,7 @@ namespace Modio.Tools.Profile
     using Modio.Core;
     using Modio.Core.Controls;
     using Modio.Core.IO;
+    using Modio.FileSystems;
     using Modio.Tools;
     using Modio.Tools.Gamesave;
     using Org.BouncyCastle.Crypto.Engines;

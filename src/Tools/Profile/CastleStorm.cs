@@ -12,6 +12,7 @@ namespace Modio.Tools.Profile
     using Modio.Core;
     using Modio.Core.Controls;
     using Modio.Core.IO;
+    using Modio.FileSystems;
 
     public class CastleStorm : ProfileTool
     {

@@ -18,6 +18,7 @@ namespace Modio.Tools.Profile
     using Modio.Core;
     using Modio.Core.Controls;
     using Modio.Core.IO;
+    using Modio.FileSystems;
 
     public class Deadpool : ProfileTool
     {
