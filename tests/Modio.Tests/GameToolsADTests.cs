@@ -8,34 +8,21 @@ using System.Text;
 using System.Windows.Forms;
 using Modio.Core.Controls;
 using Modio.Core.IO;
-using Modio.Core.Xbox;
-using Modio.Core.Xbox.STFSBackend;
 using Modio.Tools;
 using Modio.Tools.Gamesave;
 using Xunit;
+using static Modio.Tests.ToolDriver;
 
 namespace Modio.Tests
 {
-    /// <summary>
-    /// Tool tests run apart from other test classes: ToolList builds its shared list on first
-    /// use, and tools find the desktop folder through the environment.
-    /// </summary>
-    [CollectionDefinition("Tools", DisableParallelization = true)]
-    public class ToolsCollection
-    {
-    }
-
     /// <summary>
     /// Game tools A to D on saves built from each tool's own reading code. The package is opened
     /// as FilePage opens it (ToolList.GetTools, then a ToolShell, then the package closed), the
     /// tab shows the save's values, an edit is saved with the shell's Save button (a VIP-only tool
     /// is refused by the shell and driven as the shell drives it), and reopening shows the edit.
     /// </summary>
-    [Collection("Tools")]
     public class GameToolsADTests
     {
-        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-
         /// <summary>
         /// Big-endian (or little-endian) writer for building saves.
         /// </summary>
@@ -56,77 +43,6 @@ namespace Modio.Tests
             public byte[] A { get { return m.ToArray(); } }
         }
 
-        static string Pkg(uint titleId, params object[] files)
-        {
-            Dictionary<string, byte[]> entries = new Dictionary<string, byte[]>();
-            for (int i = 0; i < files.Length; i += 2)
-                entries.Add((string)files[i], (byte[])files[i + 1]);
-            return TestPackages.Create(titleId, ContentTypes.SavedGame, entries);
-        }
-
-        /// <summary>
-        /// Runs the action while a timer closes any message box it shows (on this thread).
-        /// </summary>
-        static void Modal(Action action)
-        {
-            using (Timer timer = new Timer { Interval = 200 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && f.GetType().Name == "MessageBoxForm").ToArray())
-                        f.Close();
-                };
-                timer.Start();
-                action();
-            }
-        }
-
-        static object Call(object owner, string method, params object[] args)
-        {
-            return owner.GetType().GetMethod(method, All).Invoke(owner, args);
-        }
-
-        /// <summary>
-        /// The one tool ToolList gives for the package, opened by its ToolShell as FilePage does.
-        /// A VIP-only tool must be refused by the shell; it is then opened as the shell opens it.
-        /// </summary>
-        static Tool Open(string path, bool vip = false)
-        {
-            Package package = new Package(path);
-            Tool tool = ToolList.GetTools(package).Single();
-            ToolShell shell = null;
-            Modal(() => shell = new ToolShell(tool, package, null));
-            if (vip)
-            {
-                Assert.Null(tool.Package);
-                Modal(() => typeof(Tool).GetMethod("Open", All).Invoke(tool, new object[] { package }));
-            }
-            package.Close();
-            Assert.True(vip || tool.Parent == shell, string.Join(" ", shell.Controls.Cast<Control>().Select(c => c.Text)));
-            return tool;
-        }
-
-        /// <summary>
-        /// Clicks the shell's Save button, or runs what it runs for a VIP-only tool.
-        /// </summary>
-        static void Save(Tool tool)
-        {
-            if (tool.Parent is ToolShell)
-                Modal(() => Click(tool.Parent.Controls.OfType<Panel>().Single().Controls[0]));
-            else
-                typeof(Tool).GetMethod("Save", All).Invoke(tool, null);
-        }
-
-        static void Click(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", All).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
-        static Control F(Tool tool, string field)
-        {
-            return (Control)tool.GetType().GetField(field, All).GetValue(tool);
-        }
-
         /// <summary>
         /// The texts of a CoreListView's rows.
         /// </summary>
@@ -134,19 +50,6 @@ namespace Modio.Tests
         {
             IEnumerable<object> items = ((System.Collections.IEnumerable)list.GetType().GetProperty("Items").GetValue(list)).Cast<object>();
             return items.Select(i => (string)i.GetType().GetProperty("Text", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).GetValue(i)).ToArray();
-        }
-
-        static byte[] Data(string path, string name)
-        {
-            Package package = new Package(path);
-            byte[] data = package.Filesystem.GetFileData(name);
-            package.Close();
-            return data;
-        }
-
-        static int Be(byte[] d, int offset)
-        {
-            return d[offset] << 24 | d[offset + 1] << 16 | d[offset + 2] << 8 | d[offset + 3];
         }
 
         #region Assassin's Creed
@@ -191,38 +94,38 @@ namespace Modio.Tests
         public void AssassinsCreedIIIEditsBothCharactersMoney()
         {
             byte[][] characters = Enumerable.Range(0, 14).Select(i => Character(i * 100)).ToArray();
-            string path = Pkg(0x555308AE, "save", AcSave(0x21, Node(0xF486014E, Node(0xC332E2BF, characters))));
+            string path = SavedGame(0x555308AE, "save", AcSave(0x21, Node(0xF486014E, Node(0xC332E2BF, characters))));
             Tool tool = Open(path);
-            Assert.Equal("1300", F(tool, "txtHaythamMoney").Text);
-            Assert.Equal("800", F(tool, "txtConorMoney").Text);
+            Assert.Equal("1300", Text(tool, "txtHaythamMoney"));
+            Assert.Equal("800", Text(tool, "txtConorMoney"));
 
-            F(tool, "txtHaythamMoney").Text = "777";
+            Set(tool, "txtHaythamMoney", "777");
             Save(tool);
 
             tool = Open(path);
-            Assert.Equal("777", F(tool, "txtHaythamMoney").Text);
-            Assert.Equal("800", F(tool, "txtConorMoney").Text);
+            Assert.Equal("777", Text(tool, "txtHaythamMoney"));
+            Assert.Equal("800", Text(tool, "txtConorMoney"));
         }
 
         [Fact]
         public void AssassinsCreedLiberationsEditsMoney()
         {
             byte[][] characters = Enumerable.Range(0, 4).Select(i => Character(300)).ToArray();
-            string path = Pkg(0x584113FC, "save", AcSave(0x21, Node(0xF486014E, Node(0xC332E2BF, characters))));
+            string path = SavedGame(0x584113FC, "save", AcSave(0x21, Node(0xF486014E, Node(0xC332E2BF, characters))));
             Tool tool = Open(path);
-            Assert.Equal("300", F(tool, "txtMoney").Text);
+            Assert.Equal("300", Text(tool, "txtMoney"));
 
-            F(tool, "txtMoney").Text = "450";
+            Set(tool, "txtMoney", "450");
             Save(tool);
 
-            Assert.Equal("450", F(Open(path), "txtMoney").Text);
+            Assert.Equal("450", Text(Open(path), "txtMoney"));
         }
 
         [Fact]
         public void AssassinsCreedRevelationsShowsTheBlockTree()
         {
-            string path = Pkg(0x55530879, "save", AcSave(0x16, Leaf(0x10, 500)));
-            TreeView tree = (TreeView)F(Open(path), "treeView1");
+            string path = SavedGame(0x55530879, "save", AcSave(0x16, Leaf(0x10, 500)));
+            TreeView tree = Get<TreeView>(Open(path), "treeView1");
             Assert.Equal("0x10 - 0x11 = 500", tree.Nodes[1].Text);
         }
 
@@ -231,31 +134,31 @@ namespace Modio.Tests
         {
             byte[] inventory = Node(0x303EB186, Enumerable.Range(1, 41).Select(i => Leaf(0xF77B9912, i)).ToArray());
             byte[][] characters = Enumerable.Range(0, 10).Select(i => Node(0x642A8C18, inventory)).ToArray();
-            string path = Pkg(0x555308C2, "save", AcSave(0x23, Node(0xF486014E, Node(0xC332E2BF, characters))));
+            string path = SavedGame(0x555308C2, "save", AcSave(0x23, Node(0xF486014E, Node(0xC332E2BF, characters))));
             Tool tool = Open(path);
-            Assert.Equal("1", F(tool, "txtReels").Text);
-            Assert.Equal("40", F(tool, "txtSugar").Text);
+            Assert.Equal("1", Text(tool, "txtReels"));
+            Assert.Equal("40", Text(tool, "txtSugar"));
 
-            F(tool, "txtWood").Text = "2000";
+            Set(tool, "txtWood", "2000");
             Save(tool);
 
             tool = Open(path);
-            Assert.Equal("2000", F(tool, "txtWood").Text);
-            Assert.Equal("38", F(tool, "txtMetal").Text);
+            Assert.Equal("2000", Text(tool, "txtWood"));
+            Assert.Equal("38", Text(tool, "txtMetal"));
         }
 
         [Fact]
         public void AssassinsCreedBrotherhoodEditsMoney()
         {
             byte[] tree = Node(0xF486014E, Node(1151111507, Node(717136828, Node(0x303EB186, Leaf(0xF77B9912, 900)))));
-            string path = Pkg(0x5553085D, "save", AcSave(0x16, tree));
+            string path = SavedGame(0x5553085D, "save", AcSave(0x16, tree));
             Tool tool = Open(path);
-            Assert.Equal("900", F(tool, "txtMoney").Text);
+            Assert.Equal("900", Text(tool, "txtMoney"));
 
-            F(tool, "txtMoney").Text = "65000";
+            Set(tool, "txtMoney", "65000");
             Save(tool);
 
-            Assert.Equal("65000", F(Open(path), "txtMoney").Text);
+            Assert.Equal("65000", Text(Open(path), "txtMoney"));
         }
 
         #endregion
@@ -266,15 +169,15 @@ namespace Modio.Tests
             byte[] player = new W().S("D\0e\0f\0a\0u\0l\0t").B(0x22, 3, 0, 0, 0, 0, 0x22).I(120).To(29).B(0x22).I(40).To(32768).A;
             byte[] packed = Ionic.Zlib.ZlibStream.CompressBuffer(player);
             byte[] save = new W().U(2653586369).To(12).I(packed.Length, 32768).B(packed).A;
-            string path = Pkg(0x54540861, "Saves\\Header", new byte[4], "Saves\\Save", save);
+            string path = SavedGame(0x54540861, "Saves\\Header", new byte[4], "Saves\\Save", save);
             Tool tool = Open(path);
-            Assert.Equal("120", F(tool, "txtMoney").Text);
-            Assert.Equal("40", F(tool, "txtAdam").Text);
+            Assert.Equal("120", Text(tool, "txtMoney"));
+            Assert.Equal("40", Text(tool, "txtAdam"));
 
-            F(tool, "txtAdam").Text = "1234";
+            Set(tool, "txtAdam", "1234");
             Save(tool);
 
-            Assert.Equal("1234", F(Open(path), "txtAdam").Text);
+            Assert.Equal("1234", Text(Open(path), "txtAdam"));
         }
 
         [Fact]
@@ -286,15 +189,15 @@ namespace Modio.Tests
                 zlib.Write(player, 0, player.Length);
             byte[] block = packed.ToArray();
             byte[] save = new W().U(3259523290).To(16).I(1000, block.Length + 24).To(32).I(block.Length, 94, block.Length, 94).B(block).A;
-            string path = Pkg(0x5454085D, "save", save);
+            string path = SavedGame(0x5454085D, "save", save);
             Tool tool = Open(path, vip: true);
-            Assert.Equal("500", F(tool, "txtMoney").Text);
-            Assert.Equal("7", F(tool, "txtLockpicks").Text);
+            Assert.Equal("500", Text(tool, "txtMoney"));
+            Assert.Equal("7", Text(tool, "txtLockpicks"));
 
-            F(tool, "txtMoney").Text = "99999";
+            Set(tool, "txtMoney", "99999");
             Save(tool);
 
-            Assert.Equal("99999", F(Open(path, vip: true), "txtMoney").Text);
+            Assert.Equal("99999", Text(Open(path, vip: true), "txtMoney"));
         }
 
         [Fact]
@@ -323,25 +226,27 @@ namespace Modio.Tests
             }
             byte[] hash = SHA256.Create().ComputeHash(new byte[16].Concat(iv).Concat(data).ToArray());
             byte[] save = new W().To(0x3E0).S("savegame.svg").To(0x450).I(data.Length).To(0x458).B(hash).B(iv).To(0x580).B(data).A;
-            Tool tool = Open(Pkg(0x415608C3, "savegame.svg", save));
-            ListViewItem dvar = ((ListView)F(tool, "listView1")).Items[0];
+            // The tool shows its hash check in a message box as it opens.
+            Tool tool = null;
+            MessageShown(() => tool = Open(SavedGame(0x415608C3, "savegame.svg", save)));
+            ListViewItem dvar = Get<ListView>(tool, "listView1").Items[0];
             Assert.Equal("g_fov 80", dvar.Text + " " + dvar.SubItems[1].Text);
-            Assert.Equal("Block: 5", F(tool, "coreLabel1").Text);
+            Assert.Equal("Block: 5", Text(tool, "coreLabel1"));
         }
 
         [Fact]
         public void BorderlandsEditsThePlayerStats()
         {
             byte[] save = new W().S("WSG").I(0).U(0x504C5952).I(0, 3).B(1, 2, 3).I(12, 3400, 5, 0, 800, 0).I(1, 4).S("key1").I(7, 0, 0).A;
-            string path = Pkg(0x545407E7, "save", save);
+            string path = SavedGame(0x545407E7, "save", save);
             Tool tool = Open(path);
-            Assert.Equal("12 3400 5 800", string.Join(" ", new[] { "txtLevel", "txtXP", "txtSkill", "txtMoney" }.Select(n => F(tool, n).Text)));
-            Assert.Equal("key1", ((ListView)F(tool, "lstSettings")).Items[0].Text);
+            Assert.Equal("12 3400 5 800", string.Join(" ", new[] { "txtLevel", "txtXP", "txtSkill", "txtMoney" }.Select(n => Text(tool, n))));
+            Assert.Equal("key1", Get<ListView>(tool, "lstSettings").Items[0].Text);
 
-            F(tool, "txtMoney").Text = "123456";
+            Set(tool, "txtMoney", "123456");
             Save(tool);
 
-            Assert.Equal("123456", F(Open(path), "txtMoney").Text);
+            Assert.Equal("123456", Text(Open(path), "txtMoney"));
         }
 
         [Fact]
@@ -349,14 +254,14 @@ namespace Modio.Tests
         {
             byte[] save = new W(true).To(50).S("AutoSave").I(1).B((byte)'N').I(24).S("Player@$ExperiencePoints").I(11).S("1500.000000")
                 .To(1048576).A;
-            string path = Pkg(0x4B4E084D, "data.dat", save);
+            string path = SavedGame(0x4B4E084D, "data.dat", save);
             Tool tool = Open(path);
-            Assert.Equal("1500", F(tool, "experience").Text);
+            Assert.Equal("1500", Text(tool, "experience"));
 
-            F(tool, "experience").Text = "2500";
+            Set(tool, "experience", "2500");
             Save(tool);
 
-            Assert.Equal("2500", F(Open(path), "experience").Text);
+            Assert.Equal("2500", Text(Open(path), "experience"));
             byte[] d = Data(path, "data.dat");
             Assert.Equal(Enumerable.Range(0, d.Length - 4).Aggregate(0u, (sum, i) => sum + (uint)(d[i] ^ (i & 0xFF))), BitConverter.ToUInt32(d, d.Length - 4));
         }
@@ -376,41 +281,39 @@ namespace Modio.Tests
             w.Write(new byte[32 + 4 + 4 + 4 + 4]);
             w.Write(12);
             w.Write(100f);
-            string path = Pkg(0x58410B83, "game.sav", m.ToArray());
+            string path = SavedGame(0x58410B83, "game.sav", m.ToArray());
             Tool tool = Open(path);
-            Assert.Equal("100", F(tool, "cash").Text);
-            Assert.Equal("12", F(tool, "followers").Text);
+            Assert.Equal("100", Text(tool, "cash"));
+            Assert.Equal("12", Text(tool, "followers"));
 
-            F(tool, "followers").Text = "15";
+            Set(tool, "followers", "15");
             Save(tool);
 
-            Assert.Equal("15", F(Open(path), "followers").Text);
+            Assert.Equal("15", Text(Open(path), "followers"));
         }
 
         [Fact]
         public void ChildOfLightEditsTheSelectedCharacter()
         {
             int aurora = 0x160 + 0x224 + 96 + 0x534 + 96 + 0x5D4;
-            string path = Pkg(0x5841140D, "Savegame.sav", new W().To(aurora).I(7).To(0x3000).A);
+            string path = SavedGame(0x5841140D, "Savegame.sav", new W().To(aurora).I(7).To(0x3000).A);
             Tool tool = Open(path);
-            Assert.Equal("Aurora", ((ComboBox)F(tool, "coreComboBox1")).SelectedItem);
-            Assert.Equal("7", F(tool, "level").Text);
+            Assert.Equal("Aurora", Get<ComboBox>(tool, "coreComboBox1").SelectedItem);
+            Assert.Equal("7", Text(tool, "level"));
 
-            F(tool, "level").Text = "9";
+            Set(tool, "level", "9");
             Save(tool);
 
-            Assert.Equal("9", F(Open(path), "level").Text);
+            Assert.Equal("9", Text(Open(path), "level"));
         }
 
         [Fact]
         public void Crysis2WritesTheDecipheredFilesToTheDesktop()
         {
             // The cipher's state table is the zeroed placeholder, under which it changes nothing.
-            string path = Pkg(0x454108E3, "save", Encoding.ASCII.GetBytes("CRYeXB1<Save/>"),
+            string path = SavedGame(0x454108E3, "save", Encoding.ASCII.GetBytes("CRYeXB1<Save/>"),
                 "profile.xml", Encoding.ASCII.GetBytes("CRYeXB1<Profile/>"), "Nomad.CSF", Encoding.ASCII.GetBytes("CRYeXB1nomad"));
-            string desktop = TestPackages.TempPath("");
-            Directory.CreateDirectory(desktop);
-            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", desktop);
+            string desktop = Desktop();
             Open(path);
             Assert.Equal("<Save/> <Profile/> nomad", string.Join(" ", new[] { "dec", "profile", "nomac" }.Select(n => File.ReadAllText(Path.Combine(desktop, "crysis 2 " + n)))));
         }
@@ -429,20 +332,20 @@ namespace Modio.Tests
 
         static string DvarValue(Tool tool, string name)
         {
-            return ((ListView)F(tool, "dvarView")).Items.Cast<ListViewItem>().Single(i => i.Text == name).SubItems[1].Text;
+            return Get<ListView>(tool, "dvarView").Items.Cast<ListViewItem>().Single(i => i.Text == name).SubItems[1].Text;
         }
 
         [Fact]
         public void CoD4SetsADvarAndRedoesTheCrc()
         {
             byte[] save = new W().To(0x450).I(0x200).To(0x45A).I(0).B(Dvar("ai_eve0123456789abc", "100")).B(Dvar("g_speed", "190")).B(0xFF).To(0x700).A;
-            string path = Pkg(0x415607E6, "savegame.svg", save);
+            string path = SavedGame(0x415607E6, "savegame.svg", save);
             Tool tool = Open(path);
             Assert.Equal("190", DvarValue(tool, "g_speed"));
 
-            F(tool, "dvarName").Text = "g_speed";
-            F(tool, "dvarValue").Text = "400";
-            Click(F(tool, "setDvarBtn"));
+            Set(tool, "dvarName", "g_speed");
+            Set(tool, "dvarValue", "400");
+            Click(tool, "setDvarBtn");
             Save(tool);
 
             Assert.Equal("400", DvarValue(Open(path), "g_speed"));
@@ -458,16 +361,16 @@ namespace Modio.Tests
             W w = new W().To(0x500);
             for (int i = 0; i < 8; i++)
                 w.I(i == 2 ? dvars.Length + 5 : 5).B((byte)i).B(i == 2 ? dvars : new byte[0]);
-            string path = Pkg(0x415608FC, "save", w.B(new byte[0x70]).A);
+            string path = SavedGame(0x415608FC, "save", w.B(new byte[0x70]).A);
             Tool tool = Open(path, vip: true);
             Assert.Equal("190", DvarValue(tool, "g_speed"));
 
-            ((CoreCheckBox)F(tool, "superSpeed")).Checked = true;
+            Get<CoreCheckBox>(tool, "superSpeed").Checked = true;
             Save(tool);
 
             Assert.Equal("400", DvarValue(Open(path, vip: true), "g_speed"));
             byte[] d = Data(path, "save");
-            Assert.Equal(d.Skip(0x500).Take(Be(d, 0x484)).ToArray().Adler32(), d.Skip(8).Take(4).ToArray());
+            Assert.Equal(d.Skip(0x500).Take(Int(d, 0x484)).ToArray().Adler32(), d.Skip(8).Take(4).ToArray());
         }
 
         #endregion
@@ -477,14 +380,14 @@ namespace Modio.Tests
         {
             W w = new W().U(0xFFFFFFFF).To(0x70).I(1).B(8, 0).S("wpn_colt").B(0, 0).F(0).I(30).F(0).I(0).B(8, 0).S("wpn_rifl").B(0, 0).F(0).I(12).F(0);
             byte[] save = Ionic.Zlib.GZipStream.CompressBuffer(w.I(0).B(0, 0, 0, 0).I(0, 0, 0, 0).B(0, 0, 0, 0).I(0, 0, 0).B(new byte[44]).I(1500).A);
-            string path = Pkg(0x584112B0, "autosave", save);
+            string path = SavedGame(0x584112B0, "autosave", save);
             Tool tool = Open(path);
-            Assert.Equal("colt 30 rifl 12 1500", string.Join(" ", new[] { "weapon1Lbl", "weapon1Ammo", "weapon2Lbl", "weapon2Ammo", "xp" }.Select(n => F(tool, n).Text)));
+            Assert.Equal("colt 30 rifl 12 1500", string.Join(" ", new[] { "weapon1Lbl", "weapon1Ammo", "weapon2Lbl", "weapon2Ammo", "xp" }.Select(n => Text(tool, n))));
 
-            F(tool, "weapon2Ammo").Text = "99";
+            Set(tool, "weapon2Ammo", "99");
             Save(tool);
 
-            Assert.Equal("99", F(Open(path), "weapon2Ammo").Text);
+            Assert.Equal("99", Text(Open(path), "weapon2Ammo"));
         }
 
         /// <summary>
@@ -497,16 +400,16 @@ namespace Modio.Tests
             skills[0] = 0x5A;
             skills[1] = skills[2] = 2;
             skills[41] = skills[42] = 4;
-            string path = Pkg(titleId, file, new W().I(1, 1, blockId, 0, 51).B(skills).A);
+            string path = SavedGame(titleId, file, new W().I(1, 1, blockId, 0, 51).B(skills).A);
             Tool tool = Open(path);
-            Assert.Equal("2 0 4", F(tool, "agility").Text + " " + F(tool, "strength").Text + " " + F(tool, "firearms").Text);
+            Assert.Equal("2 0 4", Text(tool, "agility") + " " + Text(tool, "strength") + " " + Text(tool, "firearms"));
 
-            F(tool, "strength").Text = "5";
+            Set(tool, "strength", "5");
             Save(tool);
 
-            Assert.Equal("5", F(Open(path), "strength").Text);
+            Assert.Equal("5", Text(Open(path), "strength"));
             byte[] d = Data(path, file);
-            Assert.Equal(d.Skip(20).Aggregate(0, (x, b) => x ^ b), Be(d, 12));
+            Assert.Equal(d.Skip(20).Aggregate(0, (x, b) => x ^ b), Int(d, 12));
         }
 
         [Fact]
@@ -525,14 +428,14 @@ namespace Modio.Tests
         public void DarkSouls2EditsSoulsAndRedoesTheMd5()
         {
             byte[] character = new W().To(8).I(860).To(0x20).H(10).H(11).To(0x3C).I(5000).To(0x48).I(400).To(111308).A;
-            string path = Pkg(0x465307E4, "USER_DATA", new byte[0x400], "USER_DATA001", character);
+            string path = SavedGame(0x465307E4, "USER_DATA", new byte[0x400], "USER_DATA001", character);
             Tool tool = Open(path, vip: true);
-            Assert.Equal("10 11 5000 400", string.Join(" ", new[] { "vgrTxt", "endTxt", "soulsTxt", "hpTxt" }.Select(n => F(tool, n).Text)));
+            Assert.Equal("10 11 5000 400", string.Join(" ", new[] { "vgrTxt", "endTxt", "soulsTxt", "hpTxt" }.Select(n => Text(tool, n))));
 
-            F(tool, "soulsTxt").Text = "9999";
+            Set(tool, "soulsTxt", "9999");
             Save(tool);
 
-            Assert.Equal("9999", F(Open(path, vip: true), "soulsTxt").Text);
+            Assert.Equal("9999", Text(Open(path, vip: true), "soulsTxt"));
             byte[] d = Data(path, "USER_DATA001");
             Assert.Equal(d.Take(111292).ToArray().MD5(), d.Skip(111292).ToArray());
         }
@@ -541,33 +444,33 @@ namespace Modio.Tests
         public void DeadIslandRiptideEditsMoney()
         {
             byte[] player = new W().U(0xFFFFFFFF).To(0x24B).H(3).H(12).I(3400).B(11, 0).S("RespawnFlag").To(0x26C).I(777).A;
-            string path = Pkg(0x4B4D07F2, "save", Ionic.Zlib.GZipStream.CompressBuffer(player));
+            string path = SavedGame(0x4B4D07F2, "save", Ionic.Zlib.GZipStream.CompressBuffer(player));
             Tool tool = Open(path);
-            Assert.Equal("777 12 3400", F(tool, "txtMoney").Text + " " + F(tool, "txtLevel").Text + " " + F(tool, "txtXP").Text);
+            Assert.Equal("777 12 3400", Text(tool, "txtMoney") + " " + Text(tool, "txtLevel") + " " + Text(tool, "txtXP"));
 
-            F(tool, "txtMoney").Text = "999";
+            Set(tool, "txtMoney", "999");
             Save(tool);
 
-            Assert.Equal("999", F(Open(path), "txtMoney").Text);
+            Assert.Equal("999", Text(Open(path), "txtMoney"));
         }
 
         [Fact]
         public void DeadRising2EditsMoneyAndRedoesTheChecksum()
         {
-            string path = Pkg(0x434307EC, "save", new W().To(0xBC0).I(5, 1000, 250).To(0xC00).A);
+            string path = SavedGame(0x434307EC, "save", new W().To(0xBC0).I(5, 1000, 250).To(0xC00).A);
             Tool tool = Open(path, vip: true);
-            Assert.Equal("5 1000 250", F(tool, "txtLevel").Text + " " + F(tool, "txtPP").Text + " " + F(tool, "txtMoney").Text);
+            Assert.Equal("5 1000 250", Text(tool, "txtLevel") + " " + Text(tool, "txtPP") + " " + Text(tool, "txtMoney"));
 
-            F(tool, "txtMoney").Text = "3000";
+            Set(tool, "txtMoney", "3000");
             Save(tool);
 
-            Assert.Equal("3000", F(Open(path, vip: true), "txtMoney").Text);
+            Assert.Equal("3000", Text(Open(path, vip: true), "txtMoney"));
             byte[] d = Data(path, "save");
             CoreIO io = new CoreIO(d, EndianStyle.BigEndian);
             DeadRising2.DeadRising2Save save = new DeadRising2.DeadRising2Save(io);
             io.Position = 4;
-            Assert.Equal((int)save.DR2((uint)d.Length - 8), Be(d, 0));
-            Assert.Equal(Be(d, 0), Be(d, d.Length - 4));
+            Assert.Equal((int)save.DR2((uint)d.Length - 8), Int(d, 0));
+            Assert.Equal(Int(d, 0), Int(d, d.Length - 4));
         }
 
         [Fact]
@@ -576,22 +479,22 @@ namespace Modio.Tests
             byte[] inventory = new W().To(20).I(1, 2, 3, 4, 5, 6, 0x11).B("48CD288BFE6159934D314E4F4B554F42".HexStringToBytes()).I(45, 0, 0).A;
             byte[] data1 = new W().U(3156310493).I(inventory.Length - 16).B(inventory).I(0).A;
             byte[] save = new W().U(0x4D433032).I(0, 128, data1.Length, 0, 0, 0).To(40).I(data1.Length).To(156).B(data1).A;
-            string path = Pkg(0x4541099D, "save", save);
+            string path = SavedGame(0x4541099D, "save", save);
             Tool tool = Open(path, vip: true);
-            Assert.Equal("3", F(tool, "txtScrap").Text);
-            Assert.Equal("Ammunition", Rows(F(tool, "coreListView1"))[0]);
-            Assert.Equal("45", F(tool, "txtInventoryItemQuantity").Text);
+            Assert.Equal("3", Text(tool, "txtScrap"));
+            Assert.Equal("Ammunition", Rows(Get<Control>(tool, "coreListView1"))[0]);
+            Assert.Equal("45", Text(tool, "txtInventoryItemQuantity"));
 
-            F(tool, "txtScrap").Text = "500";
+            Set(tool, "txtScrap", "500");
             Save(tool);
 
-            Assert.Equal("500", F(Open(path, vip: true), "txtScrap").Text);
+            Assert.Equal("500", Text(Open(path, vip: true), "txtScrap"));
             byte[] d = Data(path, "save");
             byte[] data0 = d.Skip(28).Take(128).ToArray();
-            int stored = Be(data0, 8);
+            int stored = Int(data0, 8);
             data0[8] = data0[9] = data0[10] = data0[11] = 0;
             Func<long, byte, long> step = (seed, b) => (long)(uint)seed * 65599L + b;
-            Assert.Equal(stored, (int)d.Skip(156).Take(Be(data0, 12)).Aggregate(data0.Aggregate(0L, step), step));
+            Assert.Equal(stored, (int)d.Skip(156).Take(Int(data0, 12)).Aggregate(data0.Aggregate(0L, step), step));
         }
 
         #region DiRT
@@ -599,17 +502,17 @@ namespace Modio.Tests
         static void DirtEditsXp(uint titleId, int xpOffset)
         {
             string secuInfo = "SECUINFO".EGOEngineStringEncode(), raceHistory = "RACEHISTORY".EGOEngineStringEncode();
-            string path = Pkg(titleId, secuInfo, new W().I(0, 1).U(0x5BC50A32).I(0x200, 0).A, raceHistory, new W().To(xpOffset).I(250).To(0x200).A);
+            string path = SavedGame(titleId, secuInfo, new W().I(0, 1).U(0x5BC50A32).I(0x200, 0).A, raceHistory, new W().To(xpOffset).I(250).To(0x200).A);
             Tool tool = Open(path, vip: true);
-            Assert.Equal("250", F(tool, "txtXP").Text);
+            Assert.Equal("250", Text(tool, "txtXP"));
 
-            F(tool, "txtXP").Text = "500";
+            Set(tool, "txtXP", "500");
             Save(tool);
 
-            Assert.Equal("500", F(Open(path, vip: true), "txtXP").Text);
+            Assert.Equal("500", Text(Open(path, vip: true), "txtXP"));
             byte[] secu = Data(path, secuInfo);
-            Assert.Equal(Data(path, raceHistory).CRC32(0x4A090E98), (uint)Be(secu, 16));
-            Assert.Equal(secu.Skip(4).ToArray().CRC32(0x4A090E98), (uint)Be(secu, 0));
+            Assert.Equal(Data(path, raceHistory).CRC32(0x4A090E98), (uint)Int(secu, 16));
+            Assert.Equal(secu.Skip(4).ToArray().CRC32(0x4A090E98), (uint)Int(secu, 0));
         }
 
         [Fact]
@@ -639,11 +542,11 @@ namespace Modio.Tests
                 hero[i] ^= (byte)key;
                 key = ((key ^ plain) << 56) | (key >> 8);
             }
-            Tool tool = Open(Pkg(0x394F07D1, "account", new byte[8], "heroes\\hero", hero), vip: true);
+            Tool tool = Open(SavedGame(0x394F07D1, "account", new byte[8], "heroes\\hero", hero), vip: true);
             Assert.Equal("Dial (2) Table 1 (1) Table 2 (1) Table 3 (1) Main Hand (1)",
-                string.Join(" ", new[] { "cibDial", "cibTable1", "cibTable2", "cibTable3", "cibMainHand" }.Select(n => ((CoreIndentedBox)F(tool, n)).Title)));
-            Assert.Equal("1234 ABCD", string.Join(" ", Rows(F(tool, "clvDial"))));
-            Assert.Equal("1234 (ABCD)", Rows(F(tool, "clvMainHand"))[0]);
+                string.Join(" ", new[] { "cibDial", "cibTable1", "cibTable2", "cibTable3", "cibMainHand" }.Select(n => Get<CoreIndentedBox>(tool, n).Title)));
+            Assert.Equal("1234 ABCD", string.Join(" ", Rows(Get<Control>(tool, "clvDial"))));
+            Assert.Equal("1234 (ABCD)", Rows(Get<Control>(tool, "clvMainHand"))[0]);
         }
 
         [Fact]
@@ -654,19 +557,19 @@ namespace Modio.Tests
                 items.I(name.Length + 1).S(name + "\0").B(0x14).I(name.EndsWith("EASY") ? 1 : 0);
             int length = 0x15F3 + items.A.Length - 28;
             byte[] profile = new W().To(24).I(length).To(0x1532).I(1234).To(0x15F3).B(items.A).A;
-            string path = Pkg(0x43430824, "PROFILE", profile.BlowfishEncrypt(new byte[20]));
+            string path = SavedGame(0x43430824, "PROFILE", profile.BlowfishEncrypt(new byte[20]));
             Tool tool = Open(path, vip: true);
-            Assert.Equal("1234", F(tool, "txtMoney").Text);
-            Assert.True(((CoreCheckBox)F(tool, "chkEasy")).Checked);
-            Assert.False(((CoreCheckBox)F(tool, "chkHard")).Checked);
+            Assert.Equal("1234", Text(tool, "txtMoney"));
+            Assert.True(Get<CoreCheckBox>(tool, "chkEasy").Checked);
+            Assert.False(Get<CoreCheckBox>(tool, "chkHard").Checked);
 
-            F(tool, "txtMoney").Text = "4321";
-            ((CoreCheckBox)F(tool, "chkHard")).Checked = true;
+            Set(tool, "txtMoney", "4321");
+            Get<CoreCheckBox>(tool, "chkHard").Checked = true;
             Save(tool);
 
             tool = Open(path, vip: true);
-            Assert.Equal("4321", F(tool, "txtMoney").Text);
-            Assert.True(((CoreCheckBox)F(tool, "chkHard")).Checked);
+            Assert.Equal("4321", Text(tool, "txtMoney"));
+            Assert.True(Get<CoreCheckBox>(tool, "chkHard").Checked);
             byte[] d = Data(path, "PROFILE").BlowfishDecrypt(new byte[20]);
             Assert.Equal(d.Skip(28).Take(length).ToArray().SHA1(), d.Skip(4).Take(20).ToArray());
         }

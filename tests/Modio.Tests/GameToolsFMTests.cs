@@ -1,111 +1,30 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
 using Modio.Core.Controls;
 using Modio.Core.IO;
-using Modio.Core.Xbox;
 using Modio.Core.Xbox.STFSBackend;
 using Modio.Tools;
 using Xunit;
+using static Modio.Tests.ToolDriver;
 
 namespace Modio.Tests
 {
     /// <summary>
     /// Game tools F to M on saves built from each tool's own reading code. The package is opened
     /// as FilePage opens it (ToolList.GetTools, then a ToolShell), the tool shows the save's
-    /// values, an edit is saved as the shell's Save button saves it, and reopening shows the edit
-    /// with the file's own checksum redone.
+    /// values, an edit is saved with the shell's Save button (a VIP-only tool is refused by the
+    /// shell and driven as the shell drives it), and reopening shows the edit with the file's own
+    /// checksum redone.
     /// </summary>
     public class GameToolsFMTests
     {
-        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-
-        static string Make(uint titleId, string name, byte[] data)
-        {
-            return Make(titleId, new Dictionary<string, byte[]> { { name, data } });
-        }
-
-        static string Make(uint titleId, Dictionary<string, byte[]> files)
-        {
-            return TestPackages.Create(titleId, ContentTypes.SavedGame, files);
-        }
-
-        /// <summary>
-        /// The one tool ToolList gives for the package, opened by its ToolShell.
-        /// </summary>
-        static Tool Open(string file)
-        {
-            Package package = new Package(file);
-            Tool tool = ToolList.GetTools(package).Single();
-            ToolShell shell = new ToolShell(tool, package, null);
-            package.Close();
-            Assert.True(tool.Parent == shell, string.Join(" ", shell.Controls.Cast<Control>().Select(c => c.Text)));
-            return tool;
-        }
-
-        /// <summary>
-        /// A VIP-only tool: the shell refuses it to a guest, so the test opens it as the shell does
-        /// behind that gate.
-        /// </summary>
-        static Tool OpenVip(string file)
-        {
-            Package package = new Package(file);
-            Tool tool = ToolList.GetTools(package).Single();
-            Assert.Contains("VIP member", new ToolShell(tool, package, null).Controls[0].Text);
-            typeof(Tool).GetMethod("Open", All).Invoke(tool, new object[] { package });
-            package.Close();
-            return tool;
-        }
-
-        /// <summary>
-        /// What the shell's Save button runs.
-        /// </summary>
-        static void Save(Tool tool)
-        {
-            typeof(Tool).GetMethod("Save", All).Invoke(tool, null);
-        }
-
-        static T Get<T>(object owner, string field)
-        {
-            return (T)owner.GetType().GetField(field, All).GetValue(owner);
-        }
-
-        static string Text(Tool tool, string field)
-        {
-            return Get<Control>(tool, field).Text;
-        }
-
-        static void Set(Tool tool, string field, string text)
-        {
-            Get<Control>(tool, field).Text = text;
-        }
-
-        static void Click(Tool tool, string field)
-        {
-            typeof(Control).GetMethod("OnClick", All).Invoke(Get<Control>(tool, field), new object[] { EventArgs.Empty });
-        }
-
-        static byte[] Data(string file, string name)
-        {
-            Package package = new Package(file);
-            byte[] data = package.Filesystem.GetFileData(name);
-            package.Close();
-            return data;
-        }
-
         static CoreIO Writer(EndianStyle style = EndianStyle.BigEndian)
         {
             return new CoreIO(style);
-        }
-
-        static void Str(CoreIO io, string text)
-        {
-            io.Writer.Write(text.Length);
-            io.Writer.WriteAsciiString(text);
         }
 
         static void Str16(CoreIO io, string text)
@@ -124,11 +43,6 @@ namespace Modio.Tests
         {
             for (int i = 0; i < size; i++)
                 data[offset + i] = (byte)(value >> (8 * (size - 1 - i)));
-        }
-
-        static int Int(byte[] data, int offset)
-        {
-            return data[offset] << 24 | data[offset + 1] << 16 | data[offset + 2] << 8 | data[offset + 3];
         }
 
         /// <summary>
@@ -163,7 +77,7 @@ namespace Modio.Tests
             save.Writer.Write(packed.Length);
             save.Writer.Write(packed);
             save.Writer.Write(0);
-            string file = Make(0x575207D3, "save", save.ToArray());
+            string file = SavedGame(0x575207D3, "save", save.ToArray());
 
             Tool tool = Open(file);
             ListView list = Get<ListView>(tool, "lsvSettings");
@@ -210,7 +124,7 @@ namespace Modio.Tests
             }
             save.Writer.Write(new byte[112]);
             save.Writer.Write(new byte[] { 0x7C, 0xF4, 0x0F, 0x49, 0x40 });
-            string file = Make(0x425307E0, "save", save.ToArray());
+            string file = SavedGame(0x425307E0, "save", save.ToArray());
 
             Tool tool = Open(file);
             Assert.Equal(new[] { "7", "5", "25" }, new[] { "txtLevel", "txtStrength", "txtGuns" }.Select(f => Text(tool, f)));
@@ -237,7 +151,7 @@ namespace Modio.Tests
             save.Writer.Write(packed.Length);
             save.Writer.Write(0);
             save.Writer.Write(packed);
-            string file = Make(0x584113BF, "save", save.ToArray());
+            string file = SavedGame(0x584113BF, "save", save.ToArray());
 
             Tool tool = Open(file);
             TreeView tree = Get<TreeView>(tool, "treeView1");
@@ -270,7 +184,7 @@ namespace Modio.Tests
             save.Writer.Write(32);
             save.Writer.Write(new byte[16]);
             save.Writer.Write(encrypted);
-            string file = Make(0x4D53084D, "ForzaProfile", save.ToArray());
+            string file = SavedGame(0x4D53084D, "ForzaProfile", save.ToArray());
 
             Save(Open(file));
 
@@ -286,7 +200,7 @@ namespace Modio.Tests
             CoreIO secuinfo = Writer();
             Ints(secuinfo, 0, 1, 0x6D92B101, (uint)packed.Length, 0);
             string secuinfoName = "SECUINFO".EGOEngineStringEncode(), progressName = "PROGRESS.DAT".EGOEngineStringEncode();
-            string file = Make(0x434D0844, new Dictionary<string, byte[]> { { secuinfoName, secuinfo.ToArray() }, { progressName, packed } });
+            string file = SavedGame(0x434D0844, secuinfoName, secuinfo.ToArray(), progressName, packed);
 
             Tool tool = Open(file);
             Assert.Equal("1234", Text(tool, "txtFans"));
@@ -306,7 +220,7 @@ namespace Modio.Tests
             Put(save, 234, 1000);
             Put(save, 326, 9);
             Put(save, 362, 30, 2);
-            string file = Make(0x545407F2, "save", save);
+            string file = SavedGame(0x545407F2, "save", save);
 
             Tool tool = Open(file);
             Assert.Equal("Desert Eagle", Get<ComboBox>(tool, "coreComboBox3").SelectedItem);
@@ -335,14 +249,14 @@ namespace Modio.Tests
             aes.Mode = CipherMode.ECB;
             aes.Padding = PaddingMode.None;
             aes.Key = new byte[32];
-            string file = Make(0x545408A7, "save", aes.CreateEncryptor().TransformFinalBlock(plain.ToArray(), 0, 96));
+            string file = SavedGame(0x545408A7, "save", aes.CreateEncryptor().TransformFinalBlock(plain.ToArray(), 0, 96));
 
-            Tool tool = OpenVip(file);
+            Tool tool = Open(file, vip: true);
             Assert.Equal(new[] { "1000", "2000", "3000" }, new[] { "michaelMoneyBox", "franklinMoneyBox", "trevorMoneyBox" }.Select(f => Text(tool, f)));
             Set(tool, "trevorMoneyBox", "123456");
             Save(tool);
 
-            Assert.Equal("123456", Text(OpenVip(file), "trevorMoneyBox"));
+            Assert.Equal("123456", Text(Open(file, vip: true), "trevorMoneyBox"));
             byte[] after = aes.CreateDecryptor().TransformFinalBlock(Data(file, "save"), 0, 96);
             Assert.Equal(96, Int(after, 88));
             // The one-at-a-time hash from the tool's seed, over the blocks with both slots zeroed.
@@ -372,7 +286,7 @@ namespace Modio.Tests
             save.Writer.Write(0);
             Str(save, "cp1");
             save.Writer.Write(new byte[6]);
-            string file = Make(0x4D53082D, "save", save.ToArray());
+            string file = SavedGame(0x4D53082D, "save", save.ToArray());
 
             Save(Open(file));
 
@@ -407,7 +321,7 @@ namespace Modio.Tests
             save.Writer.Write((int)data.Length);
             save.Writer.Write(data.ToArray());
             save.Writer.WriteAsciiString("TAIL");
-            string file = Make(0x4D5308AB, "GearsCheckpoint0.sav", save.ToArray());
+            string file = SavedGame(0x4D5308AB, "GearsCheckpoint0.sav", save.ToArray());
 
             Tool tool = Open(file);
             Assert.Equal(new[] { "Marcus", "Lancer", "100" }, new[] { "combCharacter", "combGun1", "gun1Ammo" }.Select(f => Text(tool, f)));
@@ -448,15 +362,15 @@ namespace Modio.Tests
                 Str(save, "GearGame.ItemSpawnable\0");
             Str(save, "GearGame_X");
             save.Writer.WriteAsciiString("TAIL");
-            string file = Make(0x4D530A26, "GearsCheckpoint0.sav", save.ToArray());
+            string file = SavedGame(0x4D530A26, "GearsCheckpoint0.sav", save.ToArray());
 
-            Tool tool = OpenVip(file);
+            Tool tool = Open(file, vip: true);
             Assert.Equal("Marcus", Get<ComboBox>(tool, "ccbPlayers").Items[0]);
             Assert.Equal(new[] { "Assault Rifle", "100", "75", "10" }, new[] { "combGun1", "gun1Ammo", "txtHealth", "txtScore" }.Select(f => Text(tool, f)));
             Set(tool, "txtScore", "5000");
             Save(tool);
 
-            tool = OpenVip(file);
+            tool = Open(file, vip: true);
             Assert.Equal("Marcus", Get<ComboBox>(tool, "ccbPlayers").Items[0]);
             Assert.Equal(new[] { "5000", "3" }, new[] { "txtScore", "txtKills" }.Select(f => Text(tool, f)));
             Assert.Equal((int)save.Length, Data(file, "GearsCheckpoint0.sav").Length);
@@ -485,7 +399,7 @@ namespace Modio.Tests
             Put(save, player + 16 + 0x274, 0xE0030003);
             save[player + 16 + 0x29C] = 3;
             Put(save, weapon + 16 + 0x23A, 120, 2);
-            string file = Make(0x4D530877, "mmiof.bmf", save);
+            string file = SavedGame(0x4D530877, "mmiof.bmf", save);
 
             Tool tool = Open(file);
             Assert.Equal(new[] { "3", "120", "0" }, new[] { "fragGrenades", "weapon1Ammo", "weapon2Ammo" }.Select(f => Text(tool, f)));
@@ -514,15 +428,15 @@ namespace Modio.Tests
             save[player + 16 + 0x106] = 1;
             save[player + 16 + 0x140] = 1;
             Put(save, weapon + 16 + 0x5A6, 200, 2);
-            string file = Make(0x4D530919, "mmiof.bmf", save);
+            string file = SavedGame(0x4D530919, "mmiof.bmf", save);
 
-            Tool tool = OpenVip(file);
+            Tool tool = Open(file, vip: true);
             Assert.Equal(new[] { "2", "200" }, new[] { "fragGrenades", "weapon1Ammo" }.Select(f => Text(tool, f)));
             Set(tool, "fragGrenades", "9");
             Set(tool, "weapon1Ammo", "777");
             Save(tool);
 
-            tool = OpenVip(file);
+            tool = Open(file, vip: true);
             Assert.Equal(new[] { "9", "777" }, new[] { "fragGrenades", "weapon1Ammo" }.Select(f => Text(tool, f)));
             AssertSigned(Data(file, "mmiof.bmf"), 0x2D25C, 34, save.Length);
         }
@@ -552,7 +466,7 @@ namespace Modio.Tests
             Put(save, playerData + 756, 0x22220000);
             Put(save, playerData + 760, 0x33330000);
             Put(save, first + span + 36 + 690, 60, 2);
-            string file = Make(0x4D5309B1, "saves.cfg", save);
+            string file = SavedGame(0x4D5309B1, "saves.cfg", save);
 
             Tool tool = Open(file);
             Assert.Equal(new[] { "4", "60", "0" }, new[] { "fragGrenades", "weapon1Ammo", "weapon2Ammo" }.Select(f => Text(tool, f)));
@@ -591,7 +505,7 @@ namespace Modio.Tests
             Put(save, player + 0x35C, 0xE0030003);
             save[player + 0x388] = 2;
             Put(save, weapon + 0x2E0 + 0x2DA, 64, 2);
-            string file = Make(0x4D53085B, "mmiof.bmf", save);
+            string file = SavedGame(0x4D53085B, "mmiof.bmf", save);
 
             Tool tool = Open(file);
             Assert.Equal(new[] { "2", "0", "64" }, new[] { "fragGrenades", "weapon1Ammo", "weapon2Ammo" }.Select(f => Text(tool, f)));
@@ -615,7 +529,7 @@ namespace Modio.Tests
                 character[0x13] = (byte)name.Length;
                 files.Add(name + "\\Character.dat", character);
             }
-            string file = Make(0x584113E8, files);
+            string file = TestPackages.Create(0x584113E8, ContentTypes.SavedGame, files);
 
             Tool tool = Open(file);
             Assert.Equal(new[] { "400", "5", "500" }, new[] { "txtJackExp", "txtKenjiLevel", "txtKenjiExp" }.Select(f => Text(tool, f)));
@@ -635,7 +549,7 @@ namespace Modio.Tests
             byte[] save = new byte[62032];
             Put(save, 460, 777);
             Put(save, 62024, 5);
-            string file = Make(0x57520829, "save", save);
+            string file = SavedGame(0x57520829, "save", save);
 
             Tool tool = Open(file);
             Assert.Equal(new[] { "777", "5", "0" }, new[] { "txtXP", "txtAccessCards", "txtAccessKeys" }.Select(f => Text(tool, f)));
@@ -657,7 +571,7 @@ namespace Modio.Tests
             Put(save, 12, 900);
             byte[] pattern = { 0, 3, 0, 0, 0, 4, 0, 0, 3, 0x84, 0, 4, 0, 0, 0, 4, 0, 0, 0, 50 };
             pattern.CopyTo(save, 236050);
-            string file = Make(0x534307E7, "save", save);
+            string file = SavedGame(0x534307E7, "save", save);
 
             Tool tool = Open(file);
             Assert.Equal(new[] { "900", "50" }, new[] { "money", "chaos" }.Select(f => Text(tool, f)));
@@ -721,7 +635,7 @@ namespace Modio.Tests
         [Fact]
         public void MW2EditsADvarAndRedoesItsAdler32()
         {
-            string file = Make(0x41560817, "savegame.svg", DvarSave(new string('F', 512)));
+            string file = SavedGame(0x41560817, "savegame.svg", DvarSave(new string('F', 512)));
 
             Tool tool = Open(file);
             Assert.Equal(new[] { "hud_missionStatus=1", "g_gravity=800" }, Dvars(tool));
@@ -736,7 +650,7 @@ namespace Modio.Tests
         public void MW3EditsADvarKeepsWhatFollowsItsPaddingAndRedoesItsAdler32()
         {
             // After the terminator: two data bytes, sixteen padding pairs, then bytes the save keeps.
-            string file = Make(0x415608CB, "savegame.svg", DvarSave("4142", string.Concat(Enumerable.Repeat("7F00", 16)), "5A5A5A5A"));
+            string file = SavedGame(0x415608CB, "savegame.svg", DvarSave("4142", string.Concat(Enumerable.Repeat("7F00", 16)), "5A5A5A5A"));
 
             Tool tool = Open(file);
             Assert.Equal(new[] { "hud_missionStatus=1", "g_gravity=800" }, Dvars(tool));
@@ -755,7 +669,7 @@ namespace Modio.Tests
         {
             byte[] save = new byte[0x4AD0];
             Put(save, 0x4ACC, 5000);
-            string file = Make(0x4B4E080A, "save", save);
+            string file = SavedGame(0x4B4E080A, "save", save);
 
             Tool tool = Open(file);
             Assert.Equal("5000", Text(tool, "txtBp"));
@@ -774,7 +688,7 @@ namespace Modio.Tests
             Put(save, 8, 2);
             Put(save, 20, 1);
             Put(save, 156, 1);
-            string file = Make(0x58411297, "HighScores.bin", save);
+            string file = SavedGame(0x58411297, "HighScores.bin", save);
 
             Tool tool = Open(file);
             CheckedListBox levels = Get<CheckedListBox>(tool, "levels");
@@ -795,7 +709,7 @@ namespace Modio.Tests
             Put(save, 0x34, 100);
             Put(save, 0x38, 200);
             Put(save, 0x3C, 300);
-            string file = Make(0x58410B0F, "playerdata.vcd", save);
+            string file = SavedGame(0x58410B0F, "playerdata.vcd", save);
 
             Tool tool = Open(file);
             Assert.Equal(new[] { "100", "200", "300" }, new[] { "money", "xp", "skill" }.Select(f => Text(tool, f)));

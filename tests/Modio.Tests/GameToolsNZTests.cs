@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
@@ -15,88 +14,31 @@ using Modio.Core.Xbox;
 using Modio.Core.Xbox.STFSBackend;
 using Modio.Tools;
 using Xunit;
+using static Modio.Tests.ToolDriver;
 
 namespace Modio.Tests
 {
     /// <summary>
     /// Game tools N to Z and the profile tools on saves and profiles built from each tool's own
     /// reading code. A package is opened as FilePage opens it (ToolList.GetTools, a ToolShell,
-    /// then the page closes the package), the tab shows the save's values, an edit is saved as the
-    /// shell's Save button saves it, and the file is checked and reopened. The tests share a
-    /// collection with the other tests of ToolList, whose tool list is built once for the program.
+    /// then the page closes the package), the tab shows the save's values, an edit is saved with the
+    /// shell's Save button (a VIP-only tool is refused by the shell and driven as the shell drives
+    /// it), and the file is checked and reopened.
     /// </summary>
-    [Collection("Pages")]
     public class GameToolsNZTests
     {
-        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         const EndianStyle LE = EndianStyle.LittleEndian;
 
         #region Host
-
-        static string Save(string titleId, string name, byte[] data)
-        {
-            return TestPackages.Create(Convert.ToUInt32(titleId, 16), ContentTypes.SavedGame, new Dictionary<string, byte[]> { { name, data } });
-        }
 
         static string Profile(Dictionary<string, byte[]> gpds)
         {
             return TestPackages.Create(0xFFFE07D1, ContentTypes.Profile, gpds);
         }
 
-        /// <summary>
-        /// Opens the package's tool of type T in its ToolShell; a VIP-only tool is refused to the
-        /// guest there and is then opened as the shell opens it, behind that gate.
-        /// </summary>
-        static T Open<T>(string file) where T : Tool
-        {
-            Package package = new Package(file);
-            T tool = ToolList.GetTools(package).OfType<T>().Single();
-            ToolShell shell = new ToolShell(tool, package, null);
-            if (tool.VipOnly)
-            {
-                Assert.Contains("VIP member", shell.Controls[0].Text);
-                typeof(Tool).GetMethod("Open", All).Invoke(tool, new object[] { package });
-            }
-            else
-                Assert.True(tool.Parent == shell, shell.Controls[0].Text);
-            package.Close();
-            return tool;
-        }
-
-        /// <summary>
-        /// What the shell's Save button runs.
-        /// </summary>
-        static void SaveTool(Tool tool)
-        {
-            typeof(Tool).GetMethod("Save", All).Invoke(tool, null);
-        }
-
-        static T Get<T>(object owner, string field)
-        {
-            return (T)owner.GetType().GetField(field, All).GetValue(owner);
-        }
-
-        static string Text(Tool tool, string field)
-        {
-            return Get<Control>(tool, field).Text;
-        }
-
-        static void Set(Tool tool, string field, string text)
-        {
-            Get<Control>(tool, field).Text = text;
-        }
-
         static void Check(Tool tool, string field)
         {
             Get<CoreCheckBox>(tool, field).Checked = true;
-        }
-
-        static byte[] Data(string file, string name)
-        {
-            Package package = new Package(file);
-            byte[] data = package.Filesystem.GetFileData(name);
-            package.Close();
-            return data;
         }
 
         static EndianReader At(byte[] data, long position, EndianStyle style = EndianStyle.BigEndian)
@@ -115,54 +57,6 @@ namespace Modio.Tests
         static CoreIO Blank(int size, EndianStyle style = EndianStyle.BigEndian)
         {
             return new CoreIO(new byte[size], style);
-        }
-
-        static void Str(CoreIO io, params string[] texts)
-        {
-            foreach (string text in texts)
-            {
-                io.Writer.Write(text.Length);
-                io.Writer.WriteAsciiString(text);
-            }
-        }
-
-        /// <summary>
-        /// Runs the action and closes the message box it shows, returning the box's text.
-        /// </summary>
-        static string MessageShown(Action action)
-        {
-            string text = null;
-            Timer timer = new Timer() { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                    if (form.GetType().Name == "MessageBoxForm")
-                    {
-                        text = (string)form.GetType().GetField("msgbox_text", All).GetValue(form);
-                        form.Close();
-                    }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-            }
-            return text;
-        }
-
-        /// <summary>
-        /// A fresh folder that stands in for the desktop, where some tools write their dumps.
-        /// </summary>
-        static string Desktop()
-        {
-            string path = TestPackages.TempPath("");
-            Directory.CreateDirectory(path);
-            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", path);
-            return path;
         }
 
         #endregion
@@ -243,14 +137,14 @@ namespace Modio.Tests
             CoreIO io = Blank(fansOffset + 4);
             At(io, skillOffset).Write(400L);
             At(io, fansOffset).Write(7);
-            string file = Save(titleId, "save", io.ToArray());
+            string file = SavedGame(Convert.ToUInt32(titleId, 16), "save", io.ToArray());
 
             Tool tool = Open<Tool>(file);
             Assert.Equal("100", Text(tool, "txtSkillPoints"));
             Assert.Equal("7", Text(tool, "txtFans"));
             Set(tool, "txtSkillPoints", "250");
             Set(tool, "txtFans", "9");
-            SaveTool(tool);
+            Save(tool);
 
             byte[] data = Data(file, "save");
             Assert.Equal(1000L, At(data, skillOffset).ReadInt64());
@@ -278,18 +172,18 @@ namespace Modio.Tests
             At(io, 0x130).Write(500);
             At(io, 0x19E94).Write(3);
             io.Writer.Write(4);
-            string file = Save("4E4D085C", "STORM3.S", io.ToArray());
+            string file = SavedGame(0x4E4D085C, "STORM3.S", io.ToArray());
 
-            Tool tool = Open<Tools.Gamesave.NarutoStorm3>(file);
+            Tool tool = Open<Tools.Gamesave.NarutoStorm3>(file, vip: true);
             Assert.Equal(new[] { "500", "3", "4" }, new[] { "ryo", "hero", "legend" }.Select(f => Text(tool, f)));
             Set(tool, "ryo", "900");
             Check(tool, "unlockCharsChkBx");
-            SaveTool(tool);
+            Save(tool);
 
             byte[] data = Data(file, "STORM3.S");
             Assert.Equal(900, At(data, 0x130).ReadInt32());
             Assert.All(data.Skip(0x1BEA0).Take(16), b => Assert.Equal(0xFF, b));
-            Assert.Equal("900", Text(Open<Tools.Gamesave.NarutoStorm3>(file), "ryo"));
+            Assert.Equal("900", Text(Open<Tools.Gamesave.NarutoStorm3>(file, vip: true), "ryo"));
         }
 
         [Fact]
@@ -302,7 +196,7 @@ namespace Modio.Tests
             foreach (int value in new[] { 0x4D433032, 28 + payload.Length, 0, payload.Length, 0, 0, 0 })
                 io.Writer.Write(value);
             io.Writer.Write(payload);
-            string file = Save("454109C6", "save", io.ToArray());
+            string file = SavedGame(0x454109C6, "save", io.ToArray());
             Desktop();
 
             Tool tool = null;
@@ -320,13 +214,13 @@ namespace Modio.Tests
             io.Writer.Write(30);
             At(io, 0xDA8).Write(50f);
             io.Writer.Write(100f);
-            string file = Save("4B5607E4", "save", io.ToArray());
+            string file = SavedGame(0x4B5607E4, "save", io.ToArray());
 
             Tool tool = Open<Tools.Gamesave.NinjaGaidenRazorsEdge>(file);
             Assert.Equal(new[] { "10", "30", "20", "100", "50" }, new[] { "txtKarma", "txtAyane", "txtRyu", "txtHealth", "txtMana" }.Select(f => Text(tool, f)));
             Set(tool, "txtAyane", "31");
             Set(tool, "txtHealth", "200");
-            SaveTool(tool);
+            Save(tool);
 
             byte[] data = Data(file, "save");
             Assert.Equal(31, At(data, 0x1220).ReadInt32());
@@ -346,14 +240,14 @@ namespace Modio.Tests
             io.Writer.Write(new byte[10 + 191]);
             foreach (int value in new[] { 80, 40, 40 })
                 io.Writer.Write(value);
-            string file = Save("354807D1", "PKCheckpoint0.sav", io.ToArray());
+            string file = SavedGame(0x354807D1, "PKCheckpoint0.sav", io.ToArray());
 
             Tool tool = Open<Tools.Gamesave.PainKiller>(file);
             Assert.Equal("Gun", Get<ComboBox>(tool, "wpnCmb").Items[0]);
             Assert.Equal(new[] { "30", "80", "40" }, new[] { "ammo", "health", "sheilds" }.Select(f => Text(tool, f)));
             Set(tool, "ammo", "99");
             Set(tool, "health", "120");
-            SaveTool(tool);
+            Save(tool);
 
             byte[] data = Data(file, "PKCheckpoint0.sav");
             Assert.Equal(io.Length, data.Length);
@@ -397,32 +291,32 @@ namespace Modio.Tests
             Key(io, "unlocked", 6);
             io.Writer.Write(false);
             io.Writer.Write(new byte[16]);
-            string file = Save("464F0800", "INFO.BIN", io.ToArray());
+            string file = SavedGame(0x464F0800, "INFO.BIN", io.ToArray());
 
-            Tool tool = Open<Tools.Gamesave.Payday2>(file);
+            Tool tool = Open<Tools.Gamesave.Payday2>(file, vip: true);
             Assert.Equal(new[] { "1000", "12", "50", "300" }, new[] { "txtCash", "txtPoints", "txtLevel", "txtOffshore" }.Select(f => Text(tool, f)));
             Set(tool, "txtCash", "2500");
             Check(tool, "coreCheckBox1");
-            SaveTool(tool);
+            Save(tool);
 
             byte[] data = Data(file, "INFO.BIN");
             Assert.Equal(data.Skip(4).Take(data.Length - 20).ToArray().MD5(), data.Skip(data.Length - 16).ToArray());
             Assert.EndsWith("unlocked\0\x06\x01", Encoding.ASCII.GetString(data, 0, data.Length - 16));
-            Assert.Equal("2500", Text(Open<Tools.Gamesave.Payday2>(file), "txtCash"));
+            Assert.Equal("2500", Text(Open<Tools.Gamesave.Payday2>(file, vip: true), "txtCash"));
         }
 
         [Fact]
         public void PortalStillAliveEditsTheControllerBinds()
         {
             string cfg = "unbindall\r\nbind \"A_BUTTON\" \"upgrade_portalgun\"\r\nsensitivity \"3\"\r\n";
-            string file = Save("58410960", "portal_config.cfg", Encoding.ASCII.GetBytes(cfg));
+            string file = SavedGame(0x58410960, "portal_config.cfg", Encoding.ASCII.GetBytes(cfg));
 
             Tool tool = Open<Tools.Gamesave.PortalStillAlive>(file);
             Assert.Equal("upgrade_portalgun", Text(tool, "cmbA_BUTTON"));
             Assert.Equal("None", Text(tool, "cmbB_BUTTON"));
             Assert.Equal(2, Get<ListView>(tool, "listView1").Items.Count);
             Get<ComboBox>(tool, "cmbB_BUTTON").SelectedIndex = 0;
-            SaveTool(tool);
+            Save(tool);
 
             Assert.Equal(cfg.Replace("sens", "bind \"B_BUTTON\" \"fire_rocket_projectile\"\r\nsens"), Encoding.ASCII.GetString(Data(file, "portal_config.cfg")));
             Assert.Equal("fire_rocket_projectile", Text(Open<Tools.Gamesave.PortalStillAlive>(file), "cmbB_BUTTON"));
@@ -442,13 +336,13 @@ namespace Modio.Tests
                 foreach (int value in new[] { 4, 0, s.Item3 })
                     io.Writer.Write(value);
             }
-            string file = Save("4343082F", "Checkpoint", io.ToArray());
+            string file = SavedGame(0x4343082F, "Checkpoint", io.ToArray());
 
             Tool tool = Open<Tools.Gamesave.RememberMe>(file);
             Assert.Equal("250", Text(tool, "health"));
             Assert.Equal("1200", Text(tool, "pmp"));
             Set(tool, "pmp", "5000");
-            SaveTool(tool);
+            Save(tool);
 
             Assert.Equal(5000, At(Data(file, "Checkpoint"), io.Length - 4).ReadInt32());
             Assert.Equal("5000", Text(Open<Tools.Gamesave.RememberMe>(file), "pmp"));
@@ -460,13 +354,13 @@ namespace Modio.Tests
             CoreIO io = Blank(0xDD4A);
             At(io, 0xDD42).Write(11);
             io.Writer.Write(22);
-            string file = Save("43430833", "save", io.ToArray());
+            string file = SavedGame(0x43430833, "save", io.ToArray());
 
             Tool tool = Open<Tools.Gamesave.ResidentEvilRevelations>(file);
             Assert.Equal("11", Text(tool, "txtBP"));
             Assert.Equal("22", Text(tool, "txtXP"));
             Set(tool, "txtXP", "33");
-            SaveTool(tool);
+            Save(tool);
 
             Assert.Equal(33, At(Data(file, "save"), 0xDD46).ReadInt32());
             Assert.Equal("33", Text(Open<Tools.Gamesave.ResidentEvilRevelations>(file), "txtXP"));
@@ -483,7 +377,7 @@ namespace Modio.Tests
                 io.Writer.Write(value);
             At(io, 0x5C).Write(0xB8485450);
             At(io, 0x64).Write(3600);
-            string file = Save("4343081D", "save", io.ToArray());
+            string file = SavedGame(0x4343081D, "save", io.ToArray());
 
             Assert.Equal("3600", MessageShown(() => Open<Tools.Gamesave.ResientEvilORC>(file)));
         }
@@ -500,12 +394,12 @@ namespace Modio.Tests
                     io.Writer.Write(7000);
                 io.Writer.Write(id);
             }
-            string file = Save("555308B6", "save", io.ToArray());
+            string file = SavedGame(0x555308B6, "save", io.ToArray());
 
             Tool tool = Open<Tools.Gamesave.SCBlacklist>(file);
             Assert.Equal("7000", Text(tool, "txtMoney1"));
             Set(tool, "txtMoney1", "123456");
-            SaveTool(tool);
+            Save(tool);
 
             byte[] data = Data(file, "save");
             Assert.Equal(123456, At(data, 20).ReadInt32());
@@ -522,21 +416,21 @@ namespace Modio.Tests
             At(io, 52824).Write(4);
             At(io, 54568).Write(1000);
             At(io, 99880).Write(true);
-            string file = Save("4B4D07F6", "save", io.ToArray());
+            string file = SavedGame(0x4B4D07F6, "save", io.ToArray());
 
-            Tool tool = Open<Tools.Gamesave.SaintRow4>(file);
+            Tool tool = Open<Tools.Gamesave.SaintRow4>(file, vip: true);
             Assert.Equal(new[] { "5", "500", "1000" }, new[] { "level", "xp", "cache" }.Select(f => Text(tool, f)));
             Assert.True(Get<CoreCheckBox>(tool, "telekinesis").Checked);
             Set(tool, "xp", "800");
             Set(tool, "level", "10");
             Check(tool, "stomp");
-            SaveTool(tool);
+            Save(tool);
 
             byte[] data = Data(file, "save");
             Assert.Equal(new[] { 800, 800, 9 }, new[] { 34728, 52816, 52824 }.Select(o => At(data, o).ReadInt32()));
             Assert.Equal(1, data[99881]);
             Assert.Equal(data.Skip(4).ToArray().CRC32(0u), At(data, 0).ReadUInt32());
-            Assert.Equal("10", Text(Open<Tools.Gamesave.SaintRow4>(file), "level"));
+            Assert.Equal("10", Text(Open<Tools.Gamesave.SaintRow4>(file, vip: true), "level"));
         }
 
         [Fact]
@@ -558,7 +452,7 @@ namespace Modio.Tests
             io.Writer.Write(new byte[60 + 508 * 11 + 9]);
             io.Writer.Write(new byte[] { (byte)packed.Length, 40 });
             io.Writer.Write(packed);
-            string file = Save("425307E6", "save", io.ToArray());
+            string file = SavedGame(0x425307E6, "save", io.ToArray());
 
             Assert.Equal("777", MessageShown(() => Open<Tools.Gamesave.Skyrim>(file)));
         }
@@ -573,12 +467,12 @@ namespace Modio.Tests
             io.Writer.Write(2);
             io.Writer.Write(3);
             At(io, 9776).Write(5000);
-            string file = Save("53510811", "save", io.ToArray());
+            string file = SavedGame(0x53510811, "save", io.ToArray());
 
             Tool tool = Open<Tools.Gamesave.SleepingDogs>(file);
             Assert.Equal(new[] { "5000", "1", "2", "3" }, new[] { "nudMoney", "nudMeleeTrainingPoints", "nudTriadUpgradePoints", "nudCopUpgradePoints" }.Select(f => Text(tool, f)));
             Set(tool, "nudMoney", "9000");
-            SaveTool(tool);
+            Save(tool);
 
             byte[] data = Data(file, "save");
             Assert.Equal(9000, At(data, 9776).ReadInt32());
@@ -594,9 +488,9 @@ namespace Modio.Tests
             At(io, 0x1AEC).Write(1);
             At(io, 0x1AF4).Write(3);
             io.Writer.WriteAsciiString("Crossbow");
-            string file = Save("415608E1", "CAREER", io.ToArray());
+            string file = SavedGame(0x415608E1, "CAREER", io.ToArray());
 
-            ListViewItem item = Get<ListView>(Open<Tools.Gamesave.TheWalkingDead>(file), "listView1").Items.Cast<ListViewItem>().Single();
+            ListViewItem item = Get<ListView>(Open<Tools.Gamesave.TheWalkingDead>(file, vip: true), "listView1").Items.Cast<ListViewItem>().Single();
             Assert.Equal("Crossbow", item.Text);
             Assert.Equal("3", item.SubItems[1].Text);
         }
@@ -611,20 +505,20 @@ namespace Modio.Tests
             io.Writer.Write(31968 << 6 | 7);
             foreach (var v in new[] { (912, 1), (916, 67), (920, 67), (0x528, 1), (0x52C, unchecked((int)2288237209)), (0x530, 20 << 16), (0x73C, 5), (0x79C, 2) })
                 At(io, 8528 + v.Item1).Write(v.Item2);
-            string file = Save("53510802", "save", io.ToArray());
+            string file = SavedGame(0x53510802, "save", io.ToArray());
 
-            Tool tool = Open<Tools.Gamesave.TombRaider>(file);
+            Tool tool = Open<Tools.Gamesave.TombRaider>(file, vip: true);
             Assert.Equal("5", Text(tool, "txtSkillPoints"));
             Assert.Equal("20", Text(tool, "txtArrows"));
             Assert.Equal(new[] { 2, 1, 0 }, new[] { "cmbOutfit", "cmbPistol", "cmbBow" }.Select(f => Get<ComboBox>(tool, f).SelectedIndex));
             Set(tool, "txtSkillPoints", "9");
             Get<ComboBox>(tool, "cmbBow").SelectedIndex = 3;
-            SaveTool(tool);
+            Save(tool);
 
             byte[] data = Data(file, "save");
             Assert.Equal(new[] { 2, 67, 67, 276 }, new[] { 912, 916, 920, 924 }.Select(o => At(data, 8528 + o).ReadInt32()));
             Assert.Equal(9, At(data, 8528 + 0x73C).ReadInt32());
-            Assert.Equal(3, Get<ComboBox>(Open<Tools.Gamesave.TombRaider>(file), "cmbBow").SelectedIndex);
+            Assert.Equal(3, Get<ComboBox>(Open<Tools.Gamesave.TombRaider>(file, vip: true), "cmbBow").SelectedIndex);
         }
 
         [Fact]
@@ -633,11 +527,11 @@ namespace Modio.Tests
             CoreIO io = Blank(0x5DE0);
             io.Writer.Write(1480657411);
             io.Writer.Write(6246673);
-            string file = Save("58410A03", "savegame.dat", io.ToArray());
+            string file = SavedGame(0x58410A03, "savegame.dat", io.ToArray());
 
             Tool tool = Open<Tools.Gamesave.YuGiOh>(file);
             Check(tool, "unlockAllCards");
-            SaveTool(tool);
+            Save(tool);
 
             byte[] data = Data(file, "savegame.dat");
             Assert.Equal(0x0E020000, At(data, 0x20F0).ReadInt32());
@@ -655,18 +549,18 @@ namespace Modio.Tests
             io.Writer.Write(0x58411442);
             io.Writer.Write(54329879);
             At(io, 0x2200).Write(new byte[] { 1, 0, 2, 3 });
-            string file = Save("58411442", "save", io.ToArray());
+            string file = SavedGame(0x58411442, "save", io.ToArray());
 
-            Tool tool = Open<Tools.Gamesave.YuGiOhMD>(file);
+            Tool tool = Open<Tools.Gamesave.YuGiOhMD>(file, vip: true);
             Assert.Equal("Currently 3 cards unlocked.", Text(tool, "lblDeckInfo"));
             Check(tool, "unlockAllCards");
-            SaveTool(tool);
+            Save(tool);
 
             byte[] data = Data(file, "save");
             uint crc = At(data, 0xC).ReadUInt32();
             Array.Clear(data, 0xC, 4);
             Assert.Equal(data.CRC32(0u), crc);
-            Assert.Equal("Currently 6086 cards unlocked.", Text(Open<Tools.Gamesave.YuGiOhMD>(file), "lblDeckInfo"));
+            Assert.Equal("Currently 6086 cards unlocked.", Text(Open<Tools.Gamesave.YuGiOhMD>(file, vip: true), "lblDeckInfo"));
         }
 
         #endregion
@@ -714,7 +608,7 @@ namespace Modio.Tests
             Assert.Equal("34", Text(tool, "txtTacos"));
             Set(tool, "txtDP", "99");
             Set(tool, "txtTacos", "77");
-            SaveTool(tool);
+            Save(tool);
 
             byte[] joined = TitleSpecific(file, "415608EC", 1).Append(TitleSpecific(file, "415608EC", 2)).Append(TitleSpecific(file, "415608EC", 3));
             byte[] data = joined.Get(4, joined.Length - 4).LZODecompress(At(joined, 0).ReadInt32());
@@ -750,7 +644,7 @@ namespace Modio.Tests
             CoreGridView grid = Get<CoreGridView>(tool, "coreGridView1");
             grid.Items.Add(new CoreGridView.CoreGridViewItem() { Tag = result });
             tool.GetType().GetMethod("coreGridView1_ItemChosen", All).Invoke(tool, new object[] { grid.Items.Count - 1 });
-            SaveTool(tool);
+            Save(tool);
 
             GPD gpd = new GPD(new CoreIO(Data(file, "FFFE07D1.gpd"), EndianStyle.BigEndian), "FFFE07D1");
             Assert.Equal("4d53085b0002000500010005", gpd.SettingRecords[key].GetValue());
@@ -766,7 +660,7 @@ namespace Modio.Tests
             string file = TitleProfile("4D530A26", packed.Get(0, 4), packed.Get(4, 4), packed.Get(8, packed.Length - 8));
             byte[] before = Data(file, "4D530A26.gpd");
 
-            SaveTool(Open<Tools.Profile.GearsOfWarJudgement>(file));
+            Save(Open<Tools.Profile.GearsOfWarJudgement>(file, vip: true));
             Assert.Equal(before, Data(file, "4D530A26.gpd"));
         }
 
@@ -782,7 +676,7 @@ namespace Modio.Tests
             Tool tool = Open<Tools.Profile.HaloReach>(file);
             Assert.Equal("5000", Text(tool, "txtCredits"));
             Set(tool, "txtCredits", "6000");
-            SaveTool(tool);
+            Save(tool);
 
             byte[] part1 = TitleSpecific(file, "4D53085B", 1), part3 = TitleSpecific(file, "4D53085B", 3);
             Assert.Equal(6000, At(part1, 416).ReadInt32());
@@ -806,7 +700,7 @@ namespace Modio.Tests
             Tool tool = Open<Tools.Profile.ScaredCitadel>(file);
             Assert.Equal(new[] { "1234", "7", "300" }, new[] { "txtXP", "txtLevel", "txtGold" }.Select(f => Text(tool, f)));
             Set(tool, "txtGold", "500");
-            SaveTool(tool);
+            Save(tool);
 
             Assert.Equal(500, At(TitleSpecific(file, "58411236", 1), 0x23F).ReadInt32());
             Assert.Equal("500", Text(Open<Tools.Profile.ScaredCitadel>(file), "txtGold"));
@@ -825,7 +719,7 @@ namespace Modio.Tests
             Assert.Equal("40", Text(tool, "txtXP"));
             Assert.Equal("900", Text(tool, "txtMoney"));
             Set(tool, "txtMoney", "1500");
-            SaveTool(tool);
+            Save(tool);
 
             byte[] part = TitleSpecific(file, "58411401", 1);
             Assert.Equal(1500, At(part, 0xD2).ReadInt32());
@@ -851,7 +745,7 @@ namespace Modio.Tests
             Assert.Empty(list.CheckedIndices.Cast<int>());
             list.SetItemChecked(0, true);
             list.SetItemChecked(1, true);
-            SaveTool(tool);
+            Save(tool);
 
             GPD gameGpd = new GPD(new CoreIO(Data(file, "4D53085B.gpd"), EndianStyle.BigEndian), "4D53085B");
             Assert.True(gameGpd.AchievementRecords[1].Achieved);

@@ -21,7 +21,20 @@ namespace Modio.Tests
         /// </summary>
         public static string TempPath(string extension = ".con")
         {
-            return Path.Combine(Path.GetTempPath(), "modio-test-" + Guid.NewGuid().ToString("N") + extension);
+            return Path.Combine(Folder, Guid.NewGuid().ToString("N") + extension);
+        }
+
+        /// <summary>
+        /// One folder for the files of a test run, emptied when the run starts.
+        /// </summary>
+        static readonly string Folder = NewFolder();
+
+        static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "modio-tests");
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+            return Directory.CreateDirectory(folder).FullName;
         }
 
         /// <summary>

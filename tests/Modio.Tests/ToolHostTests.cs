@@ -1,27 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Modio.Core;
 using Modio.Core.Controls;
 using Modio.Core.Xbox;
-using Modio.Core.Xbox.STFSBackend;
 using Modio.Pages;
 using Modio.Tools;
 using Modio.Tools.Gamesave;
 using Xunit;
+using static Modio.Tests.ToolDriver;
 
 namespace Modio.Tests
 {
     /// <summary>
     /// The tool host: a package's tool found by ToolList, opened and saved by its ToolShell.
     /// </summary>
-    [Collection("Pages")]
     public class ToolHostTests
     {
-        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-
         static ToolHostTests()
         {
             Globals.Initialize();
@@ -51,25 +47,18 @@ namespace Modio.Tests
             byte[] save = new byte[30000];
             BigEndian(151200).CopyTo(save, 8);
             BigEndian(1234).CopyTo(save, 22460);
-            string path = TestPackages.Create(0x41560905, ContentTypes.SavedGame, new Dictionary<string, byte[]> { { "Data.bsg", save } });
+            string path = SavedGame(0x41560905, "Data.bsg", save);
 
-            Package package = new Package(path);
-            Tool tool = ToolList.GetTools(package).Single();
-            ToolShell shell = new ToolShell(tool, package, null);
-            package.Close();
-
+            // Open asserts the tool sits in its shell; Save clicks the shell's Save button.
+            Tool tool = Open(path);
             Assert.IsType<Spiderman2>(tool);
-            Assert.Same(shell, tool.Parent);
-            CoreTextBox points = (CoreTextBox)typeof(Spiderman2).GetField("upgradePoints", All).GetValue(tool);
+            CoreTextBox points = Get<CoreTextBox>(tool, "upgradePoints");
             Assert.Equal("1234", points.Text);
 
             points.Text = "4321";
-            Control saveButton = shell.Controls.OfType<Panel>().Single().Controls[0];
-            typeof(Control).GetMethod("OnClick", All).Invoke(saveButton, new object[] { EventArgs.Empty });
+            Save(tool);
 
-            Package saved = new Package(path);
-            byte[] data = saved.Filesystem.GetFileData("Data.bsg");
-            saved.Close();
+            byte[] data = Data(path, "Data.bsg");
             Assert.Equal(BigEndian(4321), data.Skip(22460).Take(4).ToArray());
             Ionic.Crc.CRC32 crc = new Ionic.Crc.CRC32();
             crc.SlurpBlock(data, 4, data.Length - 4);
@@ -80,7 +69,7 @@ namespace Modio.Tests
         [Fact]
         public void VipOnlyToolIsRefusedToAGuest()
         {
-            string path = TestPackages.Create(0x434307EC, ContentTypes.SavedGame, new Dictionary<string, byte[]> { { "save.dat", new byte[64] } });
+            string path = SavedGame(0x434307EC, "save.dat", new byte[64]);
             Package package = new Package(path);
             Tool tool = ToolList.GetTools(package).Single();
             ToolShell shell = new ToolShell(tool, package, null);
@@ -96,7 +85,7 @@ namespace Modio.Tests
         [Fact]
         public void PackageOfATitleWithoutAToolGetsTheToolListMessage()
         {
-            string path = TestPackages.Create(0x12345678, ContentTypes.SavedGame, new Dictionary<string, byte[]> { { "save.dat", new byte[64] } });
+            string path = SavedGame(0x12345678, "save.dat", new byte[64]);
             FilePage page = new FilePage(path);
 
             ToolShell shell = AllControls(page).OfType<ToolShell>().Single();
