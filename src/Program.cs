@@ -27,6 +27,12 @@ namespace Modio
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // Windows shows an unhandled error and lets the user go on; Mono would end the program.
+            Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e)
+            {
+                if (new ThreadExceptionDialog(e.Exception).ShowDialog() == DialogResult.Abort)
+                    Application.Exit();
+            };
 
             Globals.Initialize();
             Form1 form = new Form1();

@@ -20,19 +20,47 @@ namespace Modio.Tests
     /// The device tests need MONO_IOMAP=all under Mono, as the program does.
     /// </summary>
     [Collection("Pages")]
-    public class PagesTests
+    public class PagesTests : IDisposable
     {
         static PagesTests()
         {
             Globals.Initialize();
         }
 
-        static object Call(object target, string method, params object[] args)
+        public PagesTests()
+        {
+            DropPageHandlers();
+        }
+
+        public void Dispose()
+        {
+            DropPageHandlers();
+        }
+
+        /// <summary>
+        /// Pages made by earlier tests stay subscribed to the global managers (the start tab's save
+        /// chooser never unsubscribes); their handlers are dropped before and after each test, so
+        /// that a test, which may run on another thread, doesn't reach those controls.
+        /// </summary>
+        internal static void DropPageHandlers()
+        {
+            foreach (object manager in new object[] { Globals.UserManager, Globals.DeviceManager, Globals.RecentFileManager, Globals.ProfileManager, Globals.NewsFeedManager })
+            {
+                foreach (FieldInfo field in manager.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
+                {
+                    Delegate handlers = (Delegate)field.GetValue(manager);
+                    if (handlers != null)
+                        field.SetValue(manager, handlers.GetInvocationList().Where(h => !(h.Target is Control)).Aggregate((Delegate)null, Delegate.Combine));
+                }
+            }
+        }
+
+        internal static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
         }
 
-        static T Field<T>(object target, string name)
+        internal static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
         }
@@ -236,6 +264,37 @@ namespace Modio.Tests
             Assert.False(File.Exists(Path.Combine(root, "Content", "E000000012345678", "4D5307E6", "00000001", "SaveGame")));
             Assert.Empty(device.Device.Profiles[0].Titles.Single(t => t.TitleId == "4D5307E6").Files);
             Assert.Equal(1, changes);
+        }
+
+        [Fact]
+        public void ExploreDeviceShowsTheDeviceFolder()
+        {
+            string root;
+            AttachDevice(out root);
+            DeviceExplorer page = new DeviceExplorer();
+
+            Call(page, "DeviceManager_Changed");
+
+            CoreExplorer explorer = Field<CoreExplorer>(page, "coreExplorer1");
+            Assert.True(explorer.Enabled);
+            Assert.Contains(Field<ListView>(explorer, "listView1").Items.Cast<ListViewItem>(), i => i.Text.Contains("Content"));
+        }
+
+        [Fact]
+        public void ToolTransferPutsTheEditedSaveBackInItsPlaceOnTheDevice()
+        {
+            string root;
+            DeviceManager device = AttachDevice(out root);
+            string local = device.Device.Profiles[0].Titles.Single(t => t.TitleId == "4D5307E6").Files[0].Extract(null);
+            FilePage page = new FilePage(local, device.Device.Profiles[0]);
+            Package package = new Package(local);
+            package.PackageDescription = "Edited";
+            package.Save();
+            package.Close();
+
+            Call(page, "newTool_TransferToDeviceRequested");
+
+            Assert.Equal("Edited", device.Device.Profiles[0].Titles.Single(t => t.TitleId == "4D5307E6").Files.Single().Details);
         }
 
         [Fact]

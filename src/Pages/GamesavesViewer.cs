@@ -2,7 +2,9 @@
  * Fills a save's detail page from a Gamesave and its title info. This covers labels for name,
  * game, uploader and votes, the description, and a block of status notes and statistics, along
  * with box art that is redrawn whenever the title info reports a change. The three designer panels
- * then become the Information, Reviews and Comments tabs.
+ * then become the Information, Reviews and Comments tabs. Download, the vote arrows, the reviews
+ * (loaded when their tab is first shown, more with the grid's bottom button; a moderator's click
+ * deletes one) and Submit Review act through the save's own methods.
  */
 using System;
 using System.ComponentModel;
