@@ -117,6 +117,46 @@ namespace Modio.Tests
             string save = Save(0x4D5307E6);
 
             Globals.ArgumentsRecieved(new[] { save });
+            // The same save opened again replaces its tab instead of adding one.
+            Globals.ArgumentsRecieved(new[] { save });
+
+            Assert.Equal(save, Assert.Single(FileTabs(form)).Name);
+        }
+
+        [Fact]
+        public void SaveDroppedOnTheWindowGetsItsFileTab()
+        {
+            Form1 form = new Form1();
+            string save = Save(0x4D5307E6);
+            DataObject data = new DataObject(DataFormats.FileDrop, new[] { save });
+
+            Call(form, "Files_DragDrop", form, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+
+            Assert.Equal(save, Assert.Single(FileTabs(form)).Name);
+        }
+
+        [Fact]
+        public void SecondStartHandsItsSaveToTheRunningWindow()
+        {
+            Form1 form = new Form1();
+            IntPtr handle = form.Handle;
+            string save = Save(0x4D5307E6);
+            MethodInfo listen = typeof(Program).GetMethod("ListenForArguments", BindingFlags.Static | BindingFlags.NonPublic);
+            MethodInfo hand = typeof(Program).GetMethod("HandToRunningInstance", BindingFlags.Static | BindingFlags.NonPublic);
+            System.Net.Sockets.TcpListener listener = (System.Net.Sockets.TcpListener)listen.Invoke(null, new object[] { form });
+            try
+            {
+                Assert.True((bool)hand.Invoke(null, new object[] { new[] { save } }));
+                for (int i = 0; i < 100 && FileTabs(form).Count == 0; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+            }
+            finally
+            {
+                listener.Stop();
+            }
 
             Assert.Equal(save, Assert.Single(FileTabs(form)).Name);
         }
