@@ -82,7 +82,8 @@ namespace Modio.Pages
             try
             {
                 string url = Globals.UpdateInformation.AutoUpdateUrl;
-                string name = new Uri(url).Segments[new Uri(url).Segments.Length - 1];
+                string[] segments = new Uri(url).Segments;
+                string name = segments[segments.Length - 1];
                 string filename = Temp.CacheDirectoryPath + "\\" + (name.Trim('/') == "" ? "ModioUpdate.exe" : name);
 
                 System.IO.File.WriteAllBytes(filename, Misc.DownloadData(url));

@@ -3,8 +3,8 @@
  * to after chat_login.php. A client first writes its 32-character ticket, then each line it
  * writes arrives as one chunk of ASCII text. The server writes frames "<type>:<length>:<message>":
  * type 0 carries an HTML fragment for the chat view, and "1:15:closeconnection" tells the client to
- * close. Each frame goes out whole in one write, since the client drops partial frames. Lines
- * starting with '/' are commands: /who, /quit, and /kick <name> for moderators.
+ * close. Each frame goes out whole in one write, since the client drops partial frames. The line
+ * "/quit" asks the server to close.
  */
 using System;
 using System.Collections.Generic;
@@ -119,39 +119,13 @@ namespace Modio.Stubs
         private void Said(Member me, string line)
         {
             line = line.Trim();
-            if (!line.StartsWith("/"))
+            if (line == "/quit")
             {
-                string name = Html(me.Account.Name) + (me.Account.Mod ? " (mod)" : "");
-                Broadcast("<div><b>" + name + ":</b> " + Html(line) + "</div>");
+                Write(me.Client, 1, "closeconnection");
                 return;
             }
-            string[] command = line.Substring(1).Split(new[] { ' ' }, 2);
-            switch (command[0].ToLowerInvariant())
-            {
-                case "who":
-                    lock (members)
-                        Write(me.Client, 0, "<div><i>Here: " + Html(string.Join(", ", members.Select(m => m.Account.Name))) + "</i></div>");
-                    break;
-                case "quit":
-                    Write(me.Client, 1, "closeconnection");
-                    break;
-                case "kick":
-                    if (!me.Account.Mod)
-                    {
-                        Write(me.Client, 0, "<div><i>Only moderators can kick.</i></div>");
-                        break;
-                    }
-                    List<Member> kicked;
-                    lock (members)
-                        kicked = members.Where(m => command.Length > 1 && string.Equals(m.Account.Name, command[1].Trim(), StringComparison.OrdinalIgnoreCase)).ToList();
-                    foreach (Member m in kicked)
-                        Write(m.Client, 1, "closeconnection");
-                    Write(me.Client, 0, "<div><i>Kicked " + kicked.Count + " user(s).</i></div>");
-                    break;
-                default:
-                    Write(me.Client, 0, "<div><i>Unknown command: " + Html(line) + "</i></div>");
-                    break;
-            }
+            string name = Html(me.Account.Name) + (me.Account.Mod ? " (mod)" : "");
+            Broadcast("<div><b>" + name + ":</b> " + Html(line) + "</div>");
         }
 
         private void Broadcast(string html)

@@ -56,11 +56,10 @@ namespace Modio.Stubs
         }
 
         private readonly object sync = new object();
-        private readonly string dataDirectory;
+        private readonly string dataDirectory = AppDomain.CurrentDomain.BaseDirectory;
         private readonly List<Account> accounts = new List<Account>();
         private readonly List<Save> saves = new List<Save>();
         private readonly Dictionary<string, Account> sessions = new Dictionary<string, Account>();
-        private readonly Dictionary<string, DateTime> sessionStarts = new Dictionary<string, DateTime>();
         private readonly Dictionary<string, Account> chatTickets = new Dictionary<string, Account>();
         private readonly Dictionary<string, string> titleNames = new Dictionary<string, string>();
         private int lastId;
@@ -75,16 +74,12 @@ namespace Modio.Stubs
         /// </summary>
         public double LatestVersion { get; set; }
 
-        /// <summary>How long a sign-in lasts before requests answer that the session has expired.</summary>
-        public TimeSpan SessionLifetime = TimeSpan.FromHours(2);
-
         /// <summary>
-        /// Port 0 picks a free loopback port. The data folder holds accounts.txt and news.txt and
-        /// defaults to the folder of this program.
+        /// Port 0 picks a free loopback port. accounts.txt and news.txt are read from the folder of
+        /// this program.
         /// </summary>
-        public ModioServer(int port = 0, string dataDirectory = null)
+        public ModioServer(int port = 0)
         {
-            this.dataDirectory = dataDirectory ?? AppDomain.CurrentDomain.BaseDirectory;
             LatestVersion = 5.3;
             if (port == 0)
             {
@@ -340,7 +335,6 @@ namespace Modio.Stubs
                 throw new ServerError("Invalid username or password.");
             string token = Guid.NewGuid().ToString("N");
             sessions[token] = a;
-            sessionStarts[token] = DateTime.UtcNow;
             return Block("userid", a.Id, "username", a.Name, "usertitle", a.Title, "email", a.Email,
                 "usergroupid", a.Confirmed ? (a.Mod ? "7" : "2") : "3", "avatarurl", "",
                 "isvip", a.Vip ? "True" : "False", "ismod", a.Mod ? "True" : "False", "token", token, "notice", "");
@@ -353,8 +347,6 @@ namespace Modio.Stubs
             if (token == "0")
                 return null;
             Account a;
-            if (sessions.ContainsKey(token) && DateTime.UtcNow - sessionStarts[token] > SessionLifetime)
-                sessions.Remove(token);
             if (!sessions.TryGetValue(token, out a) || a.Id != req.Headers["Userid"] || a.PassMd5 != (req.Headers["Passhash"] ?? "").ToLowerInvariant())
                 throw new ServerError(SessionExpired);
             return a;
@@ -381,7 +373,7 @@ namespace Modio.Stubs
             string ticket = Guid.NewGuid().ToString("N");
             chatTickets[ticket] = caller;
             string shell = "<html><head><title>Modio Chat</title></head><body style=\"font-family:sans-serif;font-size:12px\">"
-                + "<p>Signed in as " + ChatServer.Html(caller.Name) + ". <a href=\"modio://chat/who\">Who is here?</a></p></body></html>";
+                + "<p>Signed in as " + ChatServer.Html(caller.Name) + ".</p></body></html>";
             return Block("ticketid", ticket, "host", "127.0.0.1", "port", chat.Port, "shell", shell);
         }
 
@@ -511,7 +503,7 @@ namespace Modio.Stubs
                         throw new ServerError("You must be the owner of a save or a moderator to edit it.");
                     s.Title = Limit(Arg(get, post, "title"), 30);
                     s.Description = Limit(Arg(get, post, "description"), 10000);
-                    s.VipOnly = Arg(get, post, "vip_only") == "1" || Arg(get, post, "viponly") == "1";
+                    s.VipOnly = Arg(get, post, "vip_only") == "1";
                     return SaveBlock(s, caller);
                 case "feature":
                 case "unfeature":

@@ -130,11 +130,6 @@ namespace Modio.Core.Managers
                 return ToDevice(base.GetEntry(ToDisk(path)));
             }
 
-            protected override string GetEntryPath(Entry entry)
-            {
-                return entry.Path;
-            }
-
             protected override bool DeleteEntry(Entry entry)
             {
                 return base.DeleteEntry(ToDisk(entry));
@@ -268,10 +263,7 @@ namespace Modio.Core.Managers
                 }
                 set
                 {
-                    byte[] data = Encoding.BigEndianUnicode.GetBytes("\uFEFF" + value);
-                    CoreIO io = fs.GetEntryStream("name.txt", FileMode.Create);
-                    io.Stream.Write(data, 0, data.Length);
-                    io.Close();
+                    fs.SetFileData("name.txt", Encoding.BigEndianUnicode.GetBytes("\uFEFF" + value));
                     manager.RaiseChanged();
                 }
             }
@@ -313,7 +305,8 @@ namespace Modio.Core.Managers
             }
 
             /// <summary>
-            /// Copies a local file to a path on the device, making the folders on the way.
+            /// Copies a local file to a path on the device, making the folders on the way one at a
+            /// time (VirtualWindows finds a new folder's place on disk only when its parent exists).
             /// </summary>
             private void CopyToDevice(string file, string devicePath, CoreIO.FileTransferProgressChanged progress)
             {

@@ -262,10 +262,11 @@ namespace Modio.Core.Managers
                     }
 
                     Directory.CreateDirectory(TitleInfoDirectory);
-                    if (data[0] != null && ReadBitmap(data[0]) != null)
+                    Bitmap art = data[0] == null ? null : ReadBitmap(data[0]);
+                    if (art != null)
                     {
                         File.WriteAllBytes(CachePath("_boxart.png"), data[0]);
-                        boxArt = ReadBitmap(data[0]);
+                        boxArt = art;
                     }
                     var list = new List<Bitmap>();
                     for (int i = 1; i < data.Length; i++)

@@ -78,13 +78,10 @@ namespace Modio.Core.Windows
         }
 
         /// <summary>
-        /// Desktop composition exists from Windows Vista (major version 6) on; anywhere else, or
-        /// when the call fails, the answer is false.
+        /// False where dwmapi is missing (before Windows Vista, and under Mono).
         /// </summary>
         public static bool IsWindowsAeroEnabled()
         {
-            if (Environment.OSVersion.Platform != PlatformID.Win32NT || Environment.OSVersion.Version.Major < 6)
-                return false;
             try
             {
                 bool enabled;

@@ -9,7 +9,6 @@
  */
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Text;
 using Modio.Core.IO.Filesystems;
@@ -139,7 +138,7 @@ namespace Modio.Core.Xbox
                     using (MemoryStream stream = new MemoryStream(MetaData.Thumbnail))
                     using (System.Drawing.Image image = System.Drawing.Image.FromStream(stream))
                     {
-                        return new Bitmap(image);
+                        return image.ToBitmap();
                     }
                 }
                 catch (ArgumentException)
@@ -149,15 +148,12 @@ namespace Modio.Core.Xbox
             }
             set
             {
-                using (MemoryStream stream = new MemoryStream())
+                byte[] png = value.ToPngBytes();
+                if (png.Length > MetaData.ThumbnailMaxSize)
                 {
-                    value.Save(stream, ImageFormat.Png);
-                    if (stream.Length > MetaData.ThumbnailMaxSize)
-                    {
-                        throw new ArgumentException("The image is too large for the package's thumbnail.");
-                    }
-                    MetaData.Thumbnail = stream.ToArray();
+                    throw new ArgumentException("The image is too large for the package's thumbnail.");
                 }
+                MetaData.Thumbnail = png;
             }
         }
 

@@ -4,7 +4,6 @@
  * a page of their type is added; CanClose blocks closing (a blocking search sets it), and the
  * parameterless Dispose runs once when the tab is closed, so pages unhook global events there.
  */
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -29,7 +28,6 @@ namespace Modio.Core.Controls.TabControl
             CanPin = true;
         }
 
-        [Category("Tab")]
         public string Title
         {
             get { return title; }
@@ -41,8 +39,6 @@ namespace Modio.Core.Controls.TabControl
             }
         }
 
-        [Category("Tab")]
-        [DefaultValue(null)]
         public Bitmap Image
         {
             get { return image; }
@@ -54,13 +50,9 @@ namespace Modio.Core.Controls.TabControl
             }
         }
 
-        [Category("Tab")]
         public bool SingleInstance { get; set; }
-        [Category("Tab")]
         public bool CanClose { get; set; }
-        [Category("Tab")]
         public bool CanReopen { get; set; }
-        [Category("Tab")]
         public bool CanPin { get; set; }
 
         /// <summary>

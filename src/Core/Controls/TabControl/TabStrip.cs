@@ -4,7 +4,6 @@
  * out through TabPages, which also holds the selection.
  */
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -144,7 +143,7 @@ namespace Modio.Core.Controls.TabControl
             return true;
         }
 
-        public class TabPageCollection : IEnumerable<TabPage>
+        public class TabPageCollection
         {
             private readonly TabStrip owner;
             private readonly List<TabPage> pages = new List<TabPage>();
@@ -274,16 +273,6 @@ namespace Modio.Core.Controls.TabControl
                 if (selectedIndex >= 0 && selectedIndex < pages.Count)
                     pages[selectedIndex].BringToFront();
                 owner.Invalidate();
-            }
-
-            public IEnumerator<TabPage> GetEnumerator()
-            {
-                return pages.GetEnumerator();
-            }
-
-            IEnumerator IEnumerable.GetEnumerator()
-            {
-                return pages.GetEnumerator();
             }
         }
     }

@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using Modio.Core.Windows.OSIcon;
 
 namespace Modio.Core.IO.Filesystems
 {
@@ -31,8 +30,6 @@ namespace Modio.Core.IO.Filesystems
                 ToolTipText = "";
             }
         }
-
-        private static readonly Dictionary<string, Bitmap> icons = new Dictionary<string, Bitmap>();
 
         protected CoreFilesystem()
         {
@@ -142,17 +139,7 @@ namespace Modio.Core.IO.Filesystems
         public virtual EntryExplorerInfo GetEntryExplorerInfo(Entry entry)
         {
             EntryExplorerInfo info = new EntryExplorerInfo();
-            string key = entry.IsFolder ? "\\folder" : System.IO.Path.GetExtension(entry.Name).ToLower();
-            lock (icons)
-            {
-                if (!icons.ContainsKey(key))
-                {
-                    Icon icon = entry.IsFolder ? IconReader.GetFolderIcon(IconReader.IconSize.Large) : IconReader.GetFileIcon(key, IconReader.IconSize.Large);
-                    // Where the shell gives no icon (not Windows), a blank one stands in.
-                    icons[key] = icon != null ? icon.ToBitmap() : new Bitmap(32, 32);
-                }
-                info.Image = icons[key];
-            }
+            info.Image = Misc.GetFileIcon(entry.IsFolder ? "folder.isafolder" : entry.Name);
             return info;
         }
 
@@ -188,7 +175,7 @@ namespace Modio.Core.IO.Filesystems
         /// </summary>
         public virtual void SetFileData(string path, byte[] data)
         {
-            CoreIO io = GetEntryStream(path, FileMode.Create);
+            CoreIO io = GetEntryStream(path, FileMode.OpenOrCreate);
             try
             {
                 io.Stream.SetLength(data.Length);

@@ -195,26 +195,18 @@ namespace Modio.Core.IO.Filesystems
             {
                 throw new IOException("\"" + path + "\" is a folder.");
             }
-            if (entry != null && mode == FileMode.CreateNew)
-            {
-                throw new IOException("\"" + path + "\" already exists.");
-            }
-            if (entry == null && mode != FileMode.Open && mode != FileMode.Truncate && mode != FileMode.Append && !CreateEntry(path, false))
+            if (entry == null && mode != FileMode.Open && !CreateEntry(path, false))
             {
                 throw new IOException("Unable to create \"" + path + "\".");
             }
-            STFSDirentStream stream = package.GetDirentStream(path, mode == FileMode.CreateNew ? FileMode.Open : mode);
+            STFSDirentStream stream = package.GetDirentStream(path, mode);
             if (stream == null)
             {
                 throw new FileNotFoundException("The file \"" + path + "\" was not found.", path);
             }
-            if (mode == FileMode.Create || mode == FileMode.Truncate)
+            if (mode == FileMode.Create)
             {
                 stream.SetLength(0);
-            }
-            else if (mode == FileMode.Append)
-            {
-                stream.Position = stream.Length;
             }
             return new CoreIO(stream, EndianStyle.BigEndian);
         }
@@ -228,11 +220,7 @@ namespace Modio.Core.IO.Filesystems
         {
             Run(() =>
             {
-                CoreIO io = GetEntryStream(path, FileMode.OpenOrCreate);
-                io.Stream.SetLength(data.Length);
-                io.Stream.Position = 0;
-                io.Stream.Write(data, 0, data.Length);
-                io.Close();
+                base.SetFileData(path, data);
                 return true;
             });
         }

@@ -48,30 +48,25 @@ namespace Modio.Core.Windows.OSIcon
         }
 
         /// <summary>
-        /// Adds the folder icon in the given sizes; returns its index in the first of them, or -1
-        /// when nothing was added.
+        /// Adds the folder icon in the given sizes.
         /// </summary>
-        public int AddFolder(IconReader.IconSize[] sizes)
+        public void AddFolder(IconReader.IconSize[] sizes)
         {
-            if (!this.folderIcons)
-                return -1;
-            return this.Add(sizes, size => IconReader.GetFolderIcon(size));
+            if (this.folderIcons)
+                this.Add(sizes, size => IconReader.GetFolderIcon(size));
         }
 
         /// <summary>
-        /// Adds the icon of a file type (".txt") in the given sizes; returns its index in the first
-        /// of them, or -1 when nothing was added.
+        /// Adds the icon of a file type (".txt") in the given sizes.
         /// </summary>
-        public int AddEx(string extension, IconReader.IconSize[] sizes)
+        public void AddEx(string extension, IconReader.IconSize[] sizes)
         {
-            if (!this.fileIcons)
-                return -1;
-            return this.Add(sizes, size => IconReader.GetFileIcon(extension, size));
+            if (this.fileIcons)
+                this.Add(sizes, size => IconReader.GetFileIcon(extension, size));
         }
 
-        private int Add(IconReader.IconSize[] sizes, System.Func<IconReader.IconSize, Icon> read)
+        private void Add(IconReader.IconSize[] sizes, System.Func<IconReader.IconSize, Icon> read)
         {
-            int index = -1;
             foreach (IconReader.IconSize size in sizes)
             {
                 ImageList list;
@@ -83,13 +78,7 @@ namespace Modio.Core.Windows.OSIcon
                     list.Images.Add(icon);
                 else if (this.blankWhenMissing)
                     list.Images.Add(new Bitmap(list.ImageSize.Width, list.ImageSize.Height));
-                else
-                    continue;
-
-                if (index < 0)
-                    index = list.Images.Count - 1;
             }
-            return index;
         }
     }
 }

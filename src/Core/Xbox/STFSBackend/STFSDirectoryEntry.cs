@@ -5,6 +5,7 @@
  * and two FAT timestamps. An entry with an empty name is unused and is written as zeros.
  */
 using System;
+using System.IO;
 using System.Text;
 using Modio.Core.IO;
 
@@ -47,9 +48,9 @@ namespace Modio.Core.Xbox.STFSBackend
             Name = Encoding.ASCII.GetString(name, 0, Math.Min(flags & 0x3F, 0x28));
             IsDirectory = IsValidEntry && (flags & 0x80) != 0;
             IsConsecutive = IsValidEntry && (flags & 0x40) != 0;
-            CurrentBlocksAllocated = ReadInt24(reader);
-            TotalBlocksAllocated = ReadInt24(reader);
-            BlockNumber = ReadInt24(reader);
+            CurrentBlocksAllocated = reader.ReadInt24(EndianStyle.LittleEndian);
+            TotalBlocksAllocated = reader.ReadInt24(EndianStyle.LittleEndian);
+            BlockNumber = reader.ReadInt24(EndianStyle.LittleEndian);
             DirectoryIndex = reader.ReadInt16(EndianStyle.BigEndian);
             FileSize = reader.ReadInt32(EndianStyle.BigEndian);
             CreateTime = FromFatTime(reader.ReadInt32(EndianStyle.BigEndian));
@@ -65,37 +66,25 @@ namespace Modio.Core.Xbox.STFSBackend
             }
 
             byte[] name = Encoding.ASCII.GetBytes(Name);
-            Array.Copy(name, data, Math.Min(name.Length, 0x28));
-            data[0x28] = (byte)(Math.Min(name.Length, 0x28) | (IsConsecutive ? 0x40 : 0) | (IsDirectory ? 0x80 : 0));
-            WriteInt24(data, 0x29, CurrentBlocksAllocated);
-            WriteInt24(data, 0x2C, TotalBlocksAllocated);
-            WriteInt24(data, 0x2F, BlockNumber);
-            WriteBigEndian(data, 0x32, DirectoryIndex, 2);
-            WriteBigEndian(data, 0x34, FileSize, 4);
-            WriteBigEndian(data, 0x38, ToFatTime(CreateTime), 4);
-            WriteBigEndian(data, 0x3C, ToFatTime(ModTime), 4);
+            int nameLength = Math.Min(name.Length, 0x28);
+            EndianWriter writer = new EndianWriter(new MemoryStream(data), EndianStyle.BigEndian);
+            writer.Write(name, 0, nameLength);
+            writer.Seek(0x28);
+            writer.Write((byte)(nameLength | (IsConsecutive ? 0x40 : 0) | (IsDirectory ? 0x80 : 0)));
+            WriteInt24(writer, CurrentBlocksAllocated);
+            WriteInt24(writer, TotalBlocksAllocated);
+            WriteInt24(writer, BlockNumber);
+            writer.Write(DirectoryIndex);
+            writer.Write(FileSize);
+            writer.Write(ToFatTime(CreateTime));
+            writer.Write(ToFatTime(ModTime));
+            writer.Flush();
             return data;
         }
 
-        private static int ReadInt24(EndianReader reader)
+        private static void WriteInt24(EndianWriter writer, int value)
         {
-            byte[] b = reader.ReadBytes(3);
-            return b[0] | (b[1] << 8) | (b[2] << 16);
-        }
-
-        private static void WriteInt24(byte[] data, int offset, int value)
-        {
-            data[offset] = (byte)value;
-            data[offset + 1] = (byte)(value >> 8);
-            data[offset + 2] = (byte)(value >> 16);
-        }
-
-        private static void WriteBigEndian(byte[] data, int offset, int value, int length)
-        {
-            for (int i = 0; i < length; i++)
-            {
-                data[offset + i] = (byte)(value >> (8 * (length - 1 - i)));
-            }
+            writer.Write(new byte[] { (byte)value, (byte)(value >> 8), (byte)(value >> 16) });
         }
 
         /// <summary>

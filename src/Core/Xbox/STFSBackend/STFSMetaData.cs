@@ -66,8 +66,7 @@ namespace Modio.Core.Xbox.STFSBackend
             Reserved = reader.ReadByte();
             BlockSeperation = reader.ReadByte();
             DirectoryBlockCount = reader.ReadInt16(EndianStyle.LittleEndian);
-            byte[] block = reader.ReadBytes(3);
-            DirectoryBlock = block[0] | (block[1] << 8) | (block[2] << 16);
+            DirectoryBlock = reader.ReadInt24(EndianStyle.LittleEndian);
             ParentHash = reader.ReadBytes(0x14);
             TotalBlockAllocated = reader.ReadInt32(EndianStyle.BigEndian);
             TotalUnusedBlocks = reader.ReadInt32(EndianStyle.BigEndian);

@@ -5,7 +5,6 @@
  * long, double, string, float, byte[] or DateTime by type.
  */
 using System;
-using System.IO;
 using System.Text;
 using Modio.Core.IO;
 
@@ -73,7 +72,7 @@ namespace Modio.Core.Xbox.STFSBackend
         {
             writer.Write(SettingId);
             writer.Write(unknown0);
-            ((BinaryWriter)writer).Write((byte)SettingType);
+            writer.Write((byte)SettingType);
             writer.Write(unknown1);
 
             switch (SettingType)
