@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Modio.Core.Controls;
 using Xunit;
@@ -7,34 +8,56 @@ namespace Modio.Tests
     public class ControlsTests
     {
         /// <summary>
-        /// Starting from "7", the box is given text; the box and its TextChanged handlers (which
-        /// the tools use to parse) must both end on the expected text.
+        /// A box typed into as the user types: key messages through its WndProc.
+        /// </summary>
+        class TypingBox : CoreTextBox
+        {
+            public void Type(string keys)
+            {
+                foreach (char key in keys)
+                {
+                    Message m = Message.Create(this.Handle, 0x0102, (IntPtr)key, IntPtr.Zero);
+                    this.WndProc(ref m);
+                }
+            }
+
+            public void LeaveBox()
+            {
+                this.OnLeave(EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// A tool puts text in by code, which the box keeps as given; the user then types over the
+        /// selected text and leaves the box. The box and its TextChanged handlers (which the tools
+        /// use to parse) must both end on the expected text.
         /// </summary>
         [Theory]
-        [InlineData(CoreTextBox.TextInputStyle.Int8, 0, 0, "300", "127")]
-        [InlineData(CoreTextBox.TextInputStyle.Int16, 0, 0, "40000", "32767")]
-        [InlineData(CoreTextBox.TextInputStyle.Int32, 0, 0, "99999999999", "2147483647")]
-        [InlineData(CoreTextBox.TextInputStyle.Int64, 0, 0, "99999999999999999999", "9223372036854775807")]
-        [InlineData(CoreTextBox.TextInputStyle.UInt32, -5, 0, "-3", "0")]
-        [InlineData(CoreTextBox.TextInputStyle.NumberCustomMax, 0, 99, "150", "99")]
-        [InlineData(CoreTextBox.TextInputStyle.NumberCustomMax, 5, 99, "2", "5")]
-        [InlineData(CoreTextBox.TextInputStyle.Int32, 1000, 0, "10", "1000")]
-        [InlineData(CoreTextBox.TextInputStyle.NumberCustomMax, 5, 99, "", "5")]
-        [InlineData(CoreTextBox.TextInputStyle.Int32, 0, 0, "12a", "7")]
-        [InlineData(CoreTextBox.TextInputStyle.HexDecimal, 0, 0, "E00G0x1f", "E0001f")]
-        public void TextBoxKeepsTextParseableForItsStyle(CoreTextBox.TextInputStyle style, long min, long max, string input, string expected)
+        [InlineData(CoreTextBox.TextInputStyle.Int8, 0, 0, "200", "-300", "255", "255")]
+        [InlineData(CoreTextBox.TextInputStyle.NumberCustomMax, 0, 70, "90210", "150", "70", "70")]
+        [InlineData(CoreTextBox.TextInputStyle.Int32, 150000, 0, "150000", "200500", "200500", "200500")]
+        [InlineData(CoreTextBox.TextInputStyle.Int32, 150000, 0, "150000", "5", "5", "150000")]
+        [InlineData(CoreTextBox.TextInputStyle.Int32, 0, 0, "654.25", "12a", "12", "12")]
+        [InlineData(CoreTextBox.TextInputStyle.Int32, 0, 0, "654.25", "", "654.25", "654.25")]
+        [InlineData(CoreTextBox.TextInputStyle.HexDecimal, 0, 0, "", "E00G0x1f", "E0001f", "E0001f")]
+        public void TextBoxKeepsCodeTextAndGovernsTyping(CoreTextBox.TextInputStyle style, long min, long max, string code, string typed, string expectedTyped, string expectedLeft)
         {
-            CoreTextBox box = new CoreTextBox { TextInput = style, MinNumber = min };
+            TypingBox box = new TypingBox { TextInput = style };
             if (max != 0)
                 box.CustomMax = max;
-            box.Text = "7";
+            box.MinNumber = min;
+            box.Text = code;
+            Assert.Equal(code, box.Text);
             string seen = null;
             box.TextChanged += (s, e) => seen = box.Text;
 
-            box.Text = input;
+            box.SelectAll();
+            box.Type(typed);
+            Assert.Equal(expectedTyped, box.Text);
+            box.LeaveBox();
 
-            Assert.Equal(expected, box.Text);
-            Assert.Equal(expected, seen);
+            Assert.Equal(expectedLeft, box.Text);
+            Assert.Equal(typed == "" ? null : expectedLeft, seen);
         }
 
         class ClickablePageView : CorePageView

@@ -272,7 +272,7 @@ namespace Modio.Tests
             Key(io, "moneymanager", 7);
             io.Writer.Write(2);
             Key(io, "total", 2);
-            io.Writer.Write(1000f);
+            io.Writer.Write(12345678f);
             Key(io, "offshore", 5);
             io.Writer.Write((ushort)300);
             Key(io, "skilltreemanager", 7);
@@ -294,7 +294,7 @@ namespace Modio.Tests
             string file = SavedGame(0x464F0800, "INFO.BIN", io.ToArray());
 
             Tool tool = Open<Tools.Gamesave.Payday2>(file, vip: true);
-            Assert.Equal(new[] { "1000", "12", "50", "300" }, new[] { "txtCash", "txtPoints", "txtLevel", "txtOffshore" }.Select(f => Text(tool, f)));
+            Assert.Equal(new[] { "12345678", "12", "50", "300" }, new[] { "txtCash", "txtPoints", "txtLevel", "txtOffshore" }.Select(f => Text(tool, f)));
             Set(tool, "txtCash", "2500");
             Check(tool, "coreCheckBox1");
             Save(tool);

@@ -1,15 +1,17 @@
 /*
- * A themed text box that shows a gray Placeholder while it is empty and unfocused, and that can
- * hold only what its TextInput style allows. The tools parse Text straight away (often from their
- * TextChanged handlers), so every change, typed, pasted or set from code, passes through
- * OnTextChanged and is corrected there before any handler sees it:
+ * A themed text box that shows a gray Placeholder while it is empty and unfocused, and whose
+ * TextInput style governs what the user types in it. Text set by code is kept as it is given
+ * (the tools put in floats and values of their own), so a Save without an edit writes it back.
+ * What the user types, pastes or deletes passes through OnTextChanged and is corrected there
+ * before any handler sees it (the tools parse Text straight away, often from TextChanged):
  *   Normal          any text.
  *   HexDecimal      hex digits only; anything else is dropped ("12G4" becomes "124"). May be empty.
- *   Int8..Int64     a whole number within the type's range (Int8 is the signed byte) and not
+ *   Int8..Int64     a whole number within the type's range (Int8 is 0 to 255) and not
  *   UInt32          below MinNumber; NumberCustomMax a whole number from MinNumber to CustomMax.
- * A number past a bound is set to that bound, an empty box holds the allowed value nearest 0,
- * and text that is no number at all is undone. Typing filters keys the same way; '-' flips the
- * sign where negative values are allowed.
+ * A number past the top is set to it, an empty box holds 0, and text that is no number at all
+ * is undone. MinNumber is met when the box is left, so a larger value can be typed digit by
+ * digit over a selected one. Typing filters keys the same way; '-' flips the sign where negative
+ * values are allowed.
  */
 using System;
 using System.ComponentModel;
@@ -25,13 +27,23 @@ namespace Modio.Core.Controls
 
         public enum TextInputStyle { Normal, Int8, Int16, Int32, Int64, UInt32, NumberCustomMax, HexDecimal }
 
-        private const int WM_PAINT = 0x000F;
+        private const int WM_PAINT = 0x000F, WM_KEYDOWN = 0x0100, WM_CHAR = 0x0102, WM_CUT = 0x0300, WM_UNDO = 0x0304;
 
         /// <summary>
         /// Set while OnTextChanged writes a corrected text back, so that write is not checked and
         /// reported again.
         /// </summary>
         private bool correcting;
+        /// <summary>
+        /// Set while a key or clipboard message is handled: the text changes then come from the
+        /// user.
+        /// </summary>
+        private bool typing;
+        /// <summary>
+        /// Set when the last change of the text came from the user, so leaving the box checks it
+        /// against MinNumber.
+        /// </summary>
+        private bool edited;
         /// <summary>
         /// The last text that passed the rules; text that is no number returns to it.
         /// </summary>
@@ -74,7 +86,6 @@ namespace Modio.Core.Controls
             set
             {
                 this.textInput = value;
-                this.ApplyRules();
             }
         }
 
@@ -89,7 +100,6 @@ namespace Modio.Core.Controls
             set
             {
                 this.customMax = value;
-                this.ApplyRules();
             }
         }
 
@@ -104,7 +114,6 @@ namespace Modio.Core.Controls
             set
             {
                 this.minNumber = value;
-                this.ApplyRules();
             }
         }
 
@@ -124,7 +133,7 @@ namespace Modio.Core.Controls
         {
             switch (this.textInput)
             {
-                case TextInputStyle.Int8: min = sbyte.MinValue; max = sbyte.MaxValue; break;
+                case TextInputStyle.Int8: min = byte.MinValue; max = byte.MaxValue; break;
                 case TextInputStyle.Int16: min = short.MinValue; max = short.MaxValue; break;
                 case TextInputStyle.Int32: min = int.MinValue; max = int.MaxValue; break;
                 case TextInputStyle.UInt32: min = uint.MinValue; max = uint.MaxValue; break;
@@ -135,9 +144,10 @@ namespace Modio.Core.Controls
         }
 
         /// <summary>
-        /// The text as the current style allows it, or null when it is no number at all.
+        /// The text as the current style allows it, or null when it is no number at all. While
+        /// typing, the lower bound is MinNumber only where that is below 0.
         /// </summary>
-        private string Correct(string text)
+        private string Correct(string text, bool leaving)
         {
             if (this.textInput == TextInputStyle.Normal)
                 return text;
@@ -153,6 +163,8 @@ namespace Modio.Core.Controls
 
             long min, max;
             this.GetRange(out min, out max);
+            if (!leaving)
+                min = Math.Min(min, 0);
 
             long value;
             string trimmed = text.Trim();
@@ -171,21 +183,12 @@ namespace Modio.Core.Controls
             return value.ToString(CultureInfo.InvariantCulture);
         }
 
-        /// <summary>
-        /// Re-checks the current text after the style or a bound changed.
-        /// </summary>
-        private void ApplyRules()
-        {
-            if (this.Correct(this.Text) != this.Text)
-                this.OnTextChanged(EventArgs.Empty);
-        }
-
         protected override void OnTextChanged(EventArgs e)
         {
             if (this.correcting)
                 return;
 
-            string corrected = this.Correct(this.Text) ?? this.Correct(this.lastValidText) ?? this.Correct("");
+            string corrected = this.typing ? this.Correct(this.Text, false) ?? this.lastValidText : this.Text;
             if (corrected != this.Text)
             {
                 this.correcting = true;
@@ -193,9 +196,18 @@ namespace Modio.Core.Controls
                 this.SelectionStart = corrected.Length;
                 this.correcting = false;
             }
+            this.edited = this.typing;
             this.lastValidText = corrected;
             this.Invalidate();
             base.OnTextChanged(e);
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            base.OnLeave(e);
+            string corrected = this.edited ? this.Correct(this.Text, true) : null;
+            if (corrected != null)
+                this.Text = corrected;
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
@@ -245,11 +257,14 @@ namespace Modio.Core.Controls
 
         /// <summary>
         /// The text box paints itself natively, so the placeholder is drawn over it after each
-        /// paint.
+        /// paint. Key and clipboard messages mark the text changes they cause as typed.
         /// </summary>
         protected override void WndProc(ref Message m)
         {
+            bool wasTyping = this.typing;
+            this.typing = wasTyping || m.Msg == WM_KEYDOWN || m.Msg == WM_CHAR || (m.Msg >= WM_CUT && m.Msg <= WM_UNDO);
             base.WndProc(ref m);
+            this.typing = wasTyping;
             if (m.Msg == WM_PAINT && this.placeholder != "" && this.Text == "" && !this.Focused)
             {
                 using (Graphics g = this.CreateGraphics())

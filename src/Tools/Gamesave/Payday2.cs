@@ -50,7 +50,7 @@ namespace Modio.Tools.Gamesave
 			save = new Payday2Save(FileIo.ToArray());
 			
 			// Player
-			txtCash.Text = save.Cash.ToString();
+			txtCash.Text = ((uint)save.Cash).ToString();
 			txtPoints.Text = save.Points.ToString();
 			txtLevel.Text = save.Level.ToString();
 			txtOffshore.Text = save.OffshoreMoney.ToString();
@@ -270,14 +270,14 @@ namespace Modio.Tools.Gamesave
 			#region "Setter & Getter"
 			
 			/// <summary>
-			/// Parses Data's text, so Byte, UShort, Float and Empty values all work; results above
+			/// Converts Data, so Byte, UShort, Float and Empty values all work; results above
 			/// uint.MaxValue are capped.
 			/// </summary>
 			public float Cash
 			{
 				get 
 				{
-					float cash = float.Parse(cashEntry.Data.ToString());
+					float cash = Convert.ToSingle(cashEntry.Data);
 					if(cash > uint.MaxValue)
 						cash = uint.MaxValue;
 					
