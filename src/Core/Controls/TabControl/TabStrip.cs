@@ -175,6 +175,7 @@ namespace Modio.Core.Controls.TabControl
             public void Add(TabPage page)
             {
                 Insert(pages.Count, page);
+                SelectedIndex = pages.IndexOf(page);
             }
 
             /// <summary>
@@ -183,7 +184,6 @@ namespace Modio.Core.Controls.TabControl
             /// </summary>
             public void Insert(int index, TabPage page)
             {
-                bool append = index == pages.Count;
                 foreach (TabPage existing in pages.ToArray())
                 {
                     if (existing.GetType() != page.GetType() || existing.NewInstanceAttempted(page))
@@ -197,7 +197,7 @@ namespace Modio.Core.Controls.TabControl
                     return;
                 }
                 Place(index, page);
-                if (append || selectedIndex < 0)
+                if (selectedIndex < 0)
                     SelectedIndex = index;
             }
 
