@@ -75,6 +75,12 @@ namespace Modio.Stubs
         public double LatestVersion { get; set; }
 
         /// <summary>
+        /// A file the news feed offers as the update download (autoUpdateUrl), served under
+        /// update/; null offers none.
+        /// </summary>
+        public string UpdateFile { get; set; }
+
+        /// <summary>
         /// Port 0 picks a free loopback port. accounts.txt and news.txt are read from the folder of
         /// this program.
         /// </summary>
@@ -202,7 +208,12 @@ namespace Modio.Stubs
                 if (script == "feed.php")
                 {
                     type = "text/xml";
-                    return Encoding.UTF8.GetBytes(Feed());
+                    return Encoding.UTF8.GetBytes(Feed(req.Url));
+                }
+                if (UpdateFile != null && path.EndsWith("/update/" + script))
+                {
+                    type = "application/octet-stream";
+                    return File.ReadAllBytes(UpdateFile);
                 }
                 if (script == "titleinfo.php")
                     return Text(TitleInfo(Arg(get, post, "titleid"), Arg(get, post, "search")));
@@ -390,12 +401,14 @@ namespace Modio.Stubs
 
         // ---- news feed ----
 
-        private string Feed()
+        private string Feed(Uri at)
         {
             StringBuilder x = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<rss version=\"2.0\"><channel>");
             x.Append("<title>Modio</title><latestVersion>" + LatestVersion.ToString(CultureInfo.InvariantCulture) + "</latestVersion>");
             if (LatestVersion > 5.3)
                 x.Append("<updateInfo>" + Xml("Modio " + LatestVersion.ToString(CultureInfo.InvariantCulture) + " is available.\\nUpdate to keep sharing and searching saves.") + "</updateInfo><updateInfoUrl>http://www.modcommunity.example/community/</updateInfoUrl>");
+            if (UpdateFile != null)
+                x.Append("<autoUpdateUrl>" + Xml(new Uri(at, "update/" + Path.GetFileName(UpdateFile)).AbsoluteUri) + "</autoUpdateUrl>");
             long date = File.GetLastWriteTime(Path.Combine(dataDirectory, "news.txt")).Ticks;
             foreach (string line in DataLines("news.txt"))
             {

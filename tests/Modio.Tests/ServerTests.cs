@@ -254,6 +254,9 @@ namespace Modio.Tests
         {
             Users.LogOut();
             server.LatestVersion = 5.4;
+            byte[] update = TestPackages.RandomBytes(3000, 7);
+            server.UpdateFile = TestPackages.TempPath(".exe");
+            File.WriteAllBytes(server.UpdateFile, update);
             try
             {
                 NewsFeedManager feed = new NewsFeedManager();
@@ -264,10 +267,12 @@ namespace Modio.Tests
 
                 Assert.Equal("Welcome to Modio, Guest", feed.Items[0].Title);
                 Assert.True(Globals.UpdateInformation.Available);
+                Assert.Equal(update, Misc.DownloadData(Globals.UpdateInformation.AutoUpdateUrl));
             }
             finally
             {
                 server.LatestVersion = 5.3;
+                server.UpdateFile = null;
                 Globals.UpdateInformation = new Globals.UpdateInformationStruct();
             }
         }
