@@ -506,10 +506,10 @@ namespace Modio.Tests
             Tool tool = Open(path, vip: true);
             Assert.Equal("250", Text(tool, "txtXP"));
 
-            Set(tool, "txtXP", "500");
+            Click(tool, "coreButton1");
             Save(tool);
 
-            Assert.Equal("500", Text(Open(path, vip: true), "txtXP"));
+            Assert.Equal("2147483647", Text(Open(path, vip: true), "txtXP"));
             byte[] secu = Data(path, secuInfo);
             Assert.Equal(Data(path, raceHistory).CRC32(0x4A090E98), (uint)Int(secu, 16));
             Assert.Equal(secu.Skip(4).ToArray().CRC32(0x4A090E98), (uint)Int(secu, 0));

@@ -129,11 +129,11 @@ namespace Modio.Tests
             Tool tool = Open(file);
             Assert.Equal(new[] { "7", "5", "25" }, new[] { "txtLevel", "txtStrength", "txtGuns" }.Select(f => Text(tool, f)));
             Set(tool, "txtStrength", "9");
-            Set(tool, "txtGuns", "50");
+            Click(tool, "coreButton2");
             Save(tool);
 
             tool = Open(file);
-            Assert.Equal(new[] { "9", "5", "50", "1" }, new[] { "txtStrength", "txtLuck", "txtGuns", "txtSneak" }.Select(f => Text(tool, f)));
+            Assert.Equal(new[] { "9", "5", "100", "100" }, new[] { "txtStrength", "txtLuck", "txtGuns", "txtSneak" }.Select(f => Text(tool, f)));
         }
 
         [Fact]

@@ -699,11 +699,11 @@ namespace Modio.Tests
 
             Tool tool = Open<Tools.Profile.ScaredCitadel>(file);
             Assert.Equal(new[] { "1234", "7", "300" }, new[] { "txtXP", "txtLevel", "txtGold" }.Select(f => Text(tool, f)));
-            Set(tool, "txtGold", "500");
+            Click(tool, "coreButton3");
             Save(tool);
 
-            Assert.Equal(500, At(TitleSpecific(file, "58411236", 1), 0x23F).ReadInt32());
-            Assert.Equal("500", Text(Open<Tools.Profile.ScaredCitadel>(file), "txtGold"));
+            Assert.Equal(int.MaxValue, At(TitleSpecific(file, "58411236", 1), 0x23F).ReadInt32());
+            Assert.Equal("2147483647", Text(Open<Tools.Profile.ScaredCitadel>(file), "txtGold"));
         }
 
         [Fact]

@@ -53,6 +53,7 @@ namespace Modio.Tools.Gamesave
 
         private void coreButton1_Click(object sender, System.EventArgs e)
         {
+            txtXP.Text = int.MaxValue.ToString();
         }
 
         /// <summary>

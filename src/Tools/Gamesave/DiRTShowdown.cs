@@ -51,6 +51,10 @@ namespace Modio.Tools.Gamesave
 
         }
 
+        private void coreButton1_Click(object sender, EventArgs e)
+        {
+            this.txtXP.Text = Int32.MaxValue.ToString();
+        }
 
         protected override void Dispose(bool disposing)
         {
@@ -107,6 +111,7 @@ namespace Modio.Tools.Gamesave
             this.coreButton1.Size = new System.Drawing.Size(74, 26);
             this.coreButton1.TabIndex = 2;
             this.coreButton1.Text = "Max XP";
+            this.coreButton1.Click += new System.EventHandler(this.coreButton1_Click);
             // 
             // coreLabel3
             // 

@@ -191,6 +191,15 @@ namespace Modio.Tools.Gamesave
         }
 
         /// <summary>
+        /// Fills all thirteen skill boxes with 100, their CustomMax.
+        /// </summary>
+        private void coreButton2_Click(object sender, EventArgs e)
+        {
+            txtBarter.Text = txtEnergyWeapons.Text = txtExplosives.Text = txtGuns.Text = txtLockpicks.Text = txtMedicine.Text = txtMelee.Text = "100";
+            txtRepair.Text = txtScience.Text = txtSneak.Text = txtSpeech.Text = txtSurvival.Text = txtUnarmed.Text = "100";
+        }
+
+        /// <summary>
         /// Disposes the designer container when managed resources are being released, then lets the
         /// base class release the rest.
         /// </summary>
@@ -207,7 +216,7 @@ namespace Modio.Tools.Gamesave
         /// Builds three group boxes. General holds a disabled, read-only Level box. S.P.E.C.I.A.L
         /// holds seven boxes configured with MinNumber 0 and CustomMax 10, plus the Max All button
         /// wired to coreButton1_Click. Player Skills holds thirteen boxes with CustomMax 100 and a
-        /// second Max All button.
+        /// second Max All button wired to coreButton2_Click.
         /// </summary>
         private void InitializeComponent()
         {
@@ -627,6 +636,7 @@ namespace Modio.Tools.Gamesave
             this.coreButton2.Size = new System.Drawing.Size(145, 26);
             this.coreButton2.TabIndex = 41;
             this.coreButton2.Text = "Max All";
+            this.coreButton2.Click += new System.EventHandler(this.coreButton2_Click);
             // 
             // coreLabel20
             // 

@@ -159,6 +159,53 @@ namespace Modio.Tools.Profile
             if (this.loading) return;
             this.selectedCharacter.skill = byte.Parse(this.txtSkill.Text);
         }
+        /// <summary>
+        /// Each Max button fills the box beside it with that field's maximum.
+        /// </summary>
+        private void coreButton1_Click(object sender, EventArgs e)
+        {
+            this.txtXP.Text = int.MaxValue.ToString();
+        }
+        private void coreButton2_Click(object sender, EventArgs e)
+        {
+            this.txtLevel.Text = byte.MaxValue.ToString();
+        }
+        private void coreButton3_Click(object sender, EventArgs e)
+        {
+            this.txtGold.Text = int.MaxValue.ToString();
+        }
+        private void coreButton6_Click(object sender, EventArgs e)
+        {
+            this.txtRed.Text = byte.MaxValue.ToString();
+        }
+        private void coreButton5_Click(object sender, EventArgs e)
+        {
+            this.txtBlue.Text = byte.MaxValue.ToString();
+        }
+        private void coreButton4_Click(object sender, EventArgs e)
+        {
+            this.txtYellow.Text = byte.MaxValue.ToString();
+        }
+        private void coreButton9_Click(object sender, EventArgs e)
+        {
+            this.txtAttack.Text = byte.MaxValue.ToString();
+        }
+        private void coreButton8_Click(object sender, EventArgs e)
+        {
+            this.txtDefense.Text = byte.MaxValue.ToString();
+        }
+        private void coreButton7_Click(object sender, EventArgs e)
+        {
+            this.txtDexterity.Text = byte.MaxValue.ToString();
+        }
+        private void coreButton11_Click(object sender, EventArgs e)
+        {
+            this.txtPower.Text = byte.MaxValue.ToString();
+        }
+        private void coreButton10_Click(object sender, EventArgs e)
+        {
+            this.txtSkill.Text = byte.MaxValue.ToString();
+        }
 
 
         #region "Scared CItadel Structs"
@@ -397,6 +444,7 @@ namespace Modio.Tools.Profile
             this.coreButton3.Size = new System.Drawing.Size(46, 26);
             this.coreButton3.TabIndex = 8;
             this.coreButton3.Text = "Max";
+            this.coreButton3.Click += new System.EventHandler(this.coreButton3_Click);
             // 
             // txtGold
             // 
@@ -435,6 +483,7 @@ namespace Modio.Tools.Profile
             this.coreButton2.Size = new System.Drawing.Size(46, 26);
             this.coreButton2.TabIndex = 5;
             this.coreButton2.Text = "Max";
+            this.coreButton2.Click += new System.EventHandler(this.coreButton2_Click);
             // 
             // coreButton1
             // 
@@ -445,6 +494,7 @@ namespace Modio.Tools.Profile
             this.coreButton1.Size = new System.Drawing.Size(46, 26);
             this.coreButton1.TabIndex = 4;
             this.coreButton1.Text = "Max";
+            this.coreButton1.Click += new System.EventHandler(this.coreButton1_Click);
             // 
             // txtLevel
             // 
@@ -531,6 +581,7 @@ namespace Modio.Tools.Profile
             this.coreButton4.Size = new System.Drawing.Size(46, 26);
             this.coreButton4.TabIndex = 17;
             this.coreButton4.Text = "Max";
+            this.coreButton4.Click += new System.EventHandler(this.coreButton4_Click);
             // 
             // txtYellow
             // 
@@ -569,6 +620,7 @@ namespace Modio.Tools.Profile
             this.coreButton5.Size = new System.Drawing.Size(46, 26);
             this.coreButton5.TabIndex = 14;
             this.coreButton5.Text = "Max";
+            this.coreButton5.Click += new System.EventHandler(this.coreButton5_Click);
             // 
             // coreButton6
             // 
@@ -579,6 +631,7 @@ namespace Modio.Tools.Profile
             this.coreButton6.Size = new System.Drawing.Size(46, 26);
             this.coreButton6.TabIndex = 13;
             this.coreButton6.Text = "Max";
+            this.coreButton6.Click += new System.EventHandler(this.coreButton6_Click);
             // 
             // txtBlue
             // 
@@ -671,6 +724,7 @@ namespace Modio.Tools.Profile
             this.coreButton10.Size = new System.Drawing.Size(46, 26);
             this.coreButton10.TabIndex = 32;
             this.coreButton10.Text = "Max";
+            this.coreButton10.Click += new System.EventHandler(this.coreButton10_Click);
             // 
             // txtSkill
             // 
@@ -709,6 +763,7 @@ namespace Modio.Tools.Profile
             this.coreButton11.Size = new System.Drawing.Size(46, 26);
             this.coreButton11.TabIndex = 29;
             this.coreButton11.Text = "Max";
+            this.coreButton11.Click += new System.EventHandler(this.coreButton11_Click);
             // 
             // txtPower
             // 
@@ -747,6 +802,7 @@ namespace Modio.Tools.Profile
             this.coreButton7.Size = new System.Drawing.Size(46, 26);
             this.coreButton7.TabIndex = 26;
             this.coreButton7.Text = "Max";
+            this.coreButton7.Click += new System.EventHandler(this.coreButton7_Click);
             // 
             // txtDexterity
             // 
@@ -785,6 +841,7 @@ namespace Modio.Tools.Profile
             this.coreButton8.Size = new System.Drawing.Size(46, 26);
             this.coreButton8.TabIndex = 23;
             this.coreButton8.Text = "Max";
+            this.coreButton8.Click += new System.EventHandler(this.coreButton8_Click);
             // 
             // coreButton9
             // 
@@ -795,6 +852,7 @@ namespace Modio.Tools.Profile
             this.coreButton9.Size = new System.Drawing.Size(46, 26);
             this.coreButton9.TabIndex = 22;
             this.coreButton9.Text = "Max";
+            this.coreButton9.Click += new System.EventHandler(this.coreButton9_Click);
             // 
             // txtDefense
             // 
