@@ -564,11 +564,13 @@ namespace Modio.Tests
             Assert.False(Get<CoreCheckBox>(tool, "chkHard").Checked);
 
             Set(tool, "txtMoney", "4321");
+            Set(tool, "txtAdvanced", "77");
             Get<CoreCheckBox>(tool, "chkHard").Checked = true;
             Save(tool);
 
             tool = Open(path, vip: true);
             Assert.Equal("4321", Text(tool, "txtMoney"));
+            Assert.Equal("77", Text(tool, "txtAdvanced"));
             Assert.True(Get<CoreCheckBox>(tool, "chkHard").Checked);
             byte[] d = Data(path, "PROFILE").BlowfishDecrypt(new byte[20]);
             Assert.Equal(d.Skip(28).Take(length).ToArray().SHA1(), d.Skip(4).Take(20).ToArray());

@@ -79,6 +79,10 @@ namespace Modio.Tools.Gamesave
 
         private void txtAdvanced_TextChanged(object sender, EventArgs e)
         {
+            // The text a selection shows is set back only once edited: a Single may show rounded.
+            DmC5Parser.Item item = dmc.Items[ccbAdvancedSettings.SelectedIndex];
+            if (txtAdvanced.Text != Convert.ToString(item.GetValue()))
+                item.SetValue(txtAdvanced.Text);
         }
 
         private void chkAnyBoxChanged(object sender, EventArgs e)
