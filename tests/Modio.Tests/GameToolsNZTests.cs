@@ -109,15 +109,23 @@ namespace Modio.Tests
         }
 
         /// <summary>
-        /// A profile whose title GPD holds the three title-specific settings.
+        /// The sections of the three title-specific settings of a title GPD.
         /// </summary>
-        static string TitleProfile(string titleId, params byte[][] parts)
+        static List<(Namespace, long, ISection)> TitleSpecificSections(params byte[][] parts)
         {
             long[] ids = Enum.GetValues(typeof(ProfilePackageExtender.Settings)).Cast<int>().Select(i => (long)i).OrderByDescending(i => i).ToArray();
             var sections = ids.Select((id, i) => (Namespace.Setting, id, (ISection)Setting(id, SettingRecord.DataTypes.Binary, parts[i]))).ToList();
             sections.Add((Namespace.Setting, 0x100000000, Index(Namespace.Setting, ids)));
             sections.Add((Namespace.Setting, 0x200000000, Sync(Namespace.Setting)));
-            return Profile(new Dictionary<string, byte[]> { { titleId + ".gpd", Gpd(sections.ToArray()) } });
+            return sections;
+        }
+
+        /// <summary>
+        /// A profile whose title GPD holds the three title-specific settings.
+        /// </summary>
+        static string TitleProfile(string titleId, params byte[][] parts)
+        {
+            return Profile(new Dictionary<string, byte[]> { { titleId + ".gpd", Gpd(TitleSpecificSections(parts).ToArray()) } });
         }
 
         static byte[] TitleSpecific(string file, string titleId, int slot)
@@ -730,28 +738,45 @@ namespace Modio.Tests
         [Fact]
         public void AchievementUnlockerUnlocksAnAchievementAndAnAwardAndCountsThem()
         {
-            const long game = 0x4D53085B;
+            const long game = 0x4D53085B, unreadable = 0x4D530877;
             PlayedTitleRecord played = new PlayedTitleRecord() { TitleId = (int)game, TitleName = "Reach", AchievementsPossible = 1, CreditPossible = 10, LastPlayed = DateTime.FromFileTimeUtc(0) };
-            byte[] dash = Gpd((Namespace.Title, game, played), (Namespace.Title, 0x100000000, Index(Namespace.Title, game)), (Namespace.Title, 0x200000000, Sync(Namespace.Title)));
+            PlayedTitleRecord other = new PlayedTitleRecord() { TitleId = (int)unreadable, TitleName = "Other", LastPlayed = DateTime.FromFileTimeUtc(0) };
+            byte[] dash = Gpd((Namespace.Title, game, played), (Namespace.Title, unreadable, other), (Namespace.Title, 0x100000000, Index(Namespace.Title, game, unreadable)), (Namespace.Title, 0x200000000, Sync(Namespace.Title)));
             AchievementRecord achievement = new AchievementRecord() { Id = 1, Credit = 10, Title = "First", AchievedDescription = "", UnachievedDescription = "", AchievedDate = DateTime.FromFileTimeUtc(0) };
             AvatarAwardRecord award = new AvatarAwardRecord() { AssetId = new byte[16], Title = "Shirt", AchievedDescription = "", UnachievedDescription = "", AchievedDate = DateTime.FromFileTimeUtc(0) };
-            byte[] title = Gpd((Namespace.Achievement, 1, achievement), (Namespace.AvatarAward, 3, award), (Namespace.String, 0x8000, new StringRecord(12) { Value = "Reach" }));
-            string file = Profile(new Dictionary<string, byte[]> { { "FFFE07D1.gpd", dash }, { "4D53085B.gpd", title } });
+            var sections = TitleSpecificSections(new byte[1000], new byte[1000], new byte[1000]);
+            sections.AddRange(new (Namespace, long, ISection)[] { (Namespace.Achievement, 1, achievement), (Namespace.AvatarAward, 3, award), (Namespace.String, 0x8000, new StringRecord(12) { Value = "Reach" }) });
+            string file = Profile(new Dictionary<string, byte[]> { { "FFFE07D1.gpd", dash }, { "4D53085B.gpd", Gpd(sections.ToArray()) }, { "4D530877.gpd", new byte[16] } });
 
-            Tool tool = Open<Tools.Profile.AchievementUnlocker>(file);
+            // Both tabs of the profile share its package.
+            Package package = new Package(file);
+            Tool tool = Open<Tools.Profile.AchievementUnlocker>(file, package: package);
+            Tool reach = Open<Tools.Profile.HaloReach>(file, package: package);
             Assert.Equal("Reach", Text(tool, "gameComboBox"));
             CheckedListBox list = Get<CheckedListBox>(tool, "recordsListBox");
             Assert.Equal(new[] { "First (10)", "Avatar award: Shirt" }, list.Items.Cast<string>());
             Assert.Empty(list.CheckedIndices.Cast<int>());
+            // A game whose GPD can't be read is not switched to, and the reason is shown.
+            Assert.Contains("Not a valid XDBF file.", MessageShown(() => Get<ComboBox>(tool, "gameComboBox").SelectedIndex = 1));
+            Assert.Equal("Reach", Text(tool, "gameComboBox"));
+            Assert.Equal(new[] { "First (10)", "Avatar award: Shirt" }, list.Items.Cast<string>());
             list.SetItemChecked(0, true);
             list.SetItemChecked(1, true);
+            // Saved meanwhile: Reach's credits by its own tab, and another game's record on the dashboard.
+            Set(reach, "txtCredits", "6000");
+            Save(reach);
+            GPD changed = new GPD(new CoreIO(package.Filesystem.GetFileData("FFFE07D1.gpd"), EndianStyle.BigEndian), "FFFE07D1");
+            changed.TitleRecords[unreadable].AchievementsEarned = 7;
+            changed.Save();
+            package.Filesystem.SetFileData("FFFE07D1.gpd", changed.IO.ToArray());
             Save(tool);
 
             GPD gameGpd = new GPD(new CoreIO(Data(file, "4D53085B.gpd"), EndianStyle.BigEndian), "4D53085B");
             Assert.True(gameGpd.AchievementRecords[1].Achieved);
             Assert.True(gameGpd.AvatarAwardRecords[3].Achieved);
-            PlayedTitleRecord counts = new GPD(new CoreIO(Data(file, "FFFE07D1.gpd"), EndianStyle.BigEndian), "FFFE07D1").TitleRecords[game];
-            Assert.Equal(new[] { 1, 10 }, new[] { counts.AchievementsEarned, counts.CreditEarned });
+            Assert.Equal(6000, At(TitleSpecific(file, "4D53085B", 1), 416).ReadInt32());
+            GPD dashboard = new GPD(new CoreIO(Data(file, "FFFE07D1.gpd"), EndianStyle.BigEndian), "FFFE07D1");
+            Assert.Equal(new[] { 1, 10, 7 }, new[] { dashboard.TitleRecords[game].AchievementsEarned, dashboard.TitleRecords[game].CreditEarned, dashboard.TitleRecords[unreadable].AchievementsEarned });
             Assert.Equal(2, Get<CheckedListBox>(Open<Tools.Profile.AchievementUnlocker>(file), "recordsListBox").CheckedIndices.Count);
         }
 

@@ -51,10 +51,11 @@ namespace Modio.Tests
         /// <summary>
         /// The package's one tool of type T, opened by its ToolShell. A VIP-only tool (vip) must be
         /// refused to the guest by the shell; it is then opened as the shell opens it, behind that gate.
+        /// A package given is shared, as a profile's tabs share theirs.
         /// </summary>
-        public static T Open<T>(string path, bool vip = false) where T : Tool
+        public static T Open<T>(string path, bool vip = false, Package package = null) where T : Tool
         {
-            Package package = new Package(path);
+            package = package ?? new Package(path);
             T tool = ToolList.GetTools(package).OfType<T>().Single();
             ToolShell shell = new ToolShell(tool, package, null);
             if (vip)

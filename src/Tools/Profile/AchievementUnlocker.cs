@@ -3,8 +3,9 @@
  * AfterOpen reads the dashboard GPD and lists each played-title record whose game GPD is in the
  * profile. Choosing a game loads that game's GPD once and lists its achievements and avatar
  * awards, checked when achieved; checking an entry sets its Achieved flag and date in memory.
- * BeforeSave writes each changed game GPD back and refreshes that game's played-title record
- * (achievements and credit earned and possible) in the dashboard GPD.
+ * BeforeSave reads each changed game GPD again, so what another tool saved to it meanwhile stays,
+ * sets the changed entries in it and writes it back, then refreshes that game's played-title
+ * record (achievements and credit earned and possible) in the dashboard GPD, read again too.
  */
 using System;
 using System.Collections.Generic;
@@ -31,6 +32,10 @@ namespace Modio.Tools.Profile
         private Dictionary<string, GPD> titleGpds = new Dictionary<string, GPD>();
         private HashSet<string> changedGpds = new HashSet<string>();
         /// <summary>
+        /// The achievement and avatar award records checked or unchecked since the last save.
+        /// </summary>
+        private HashSet<object> changedRecords = new HashSet<object>();
+        /// <summary>
         /// The records behind the rows of the list, achievements first and then avatar awards.
         /// </summary>
         private List<object> listedRecords = new List<object>();
@@ -52,11 +57,16 @@ namespace Modio.Tools.Profile
             return record.TitleId.ToString("X8") + ".gpd";
         }
 
+        private GPD LoadGpd(string name, string titleId)
+        {
+            return new GPD(new CoreIO(Package.Filesystem.GetFileData(name), EndianStyle.BigEndian), titleId);
+        }
+
         public override void AfterOpen()
         {
             base.AfterOpen();
 
-            dashGpd = new GPD(new CoreIO(Package.Filesystem.GetFileData(DashboardGpd), EndianStyle.BigEndian), "FFFE07D1");
+            dashGpd = LoadGpd(DashboardGpd, "FFFE07D1");
 
             foreach (KeyValuePair<long, PlayedTitleRecord> title in dashGpd.TitleRecords)
             {
@@ -75,33 +85,48 @@ namespace Modio.Tools.Profile
         {
             base.BeforeSave();
 
-            bool dashChanged = false;
+            GPD dash = null;
             foreach (long key in titleKeys)
             {
-                PlayedTitleRecord title = dashGpd.TitleRecords[key];
-                string name = GpdName(title);
+                string name = GpdName(dashGpd.TitleRecords[key]);
                 if (!changedGpds.Contains(name))
                     continue;
 
-                GPD gpd = titleGpds[name];
+                GPD gpd = LoadGpd(name, titleGpds[name].TitleId);
+                foreach (AchievementRecord achievement in titleGpds[name].AchievementRecords.Values)
+                    if (changedRecords.Contains(achievement))
+                    {
+                        gpd.AchievementRecords[achievement.Section.Id].Achieved = achievement.Achieved;
+                        gpd.AchievementRecords[achievement.Section.Id].AchievedDate = achievement.AchievedDate;
+                        UpdateSync(gpd, Namespace.Achievement, achievement.Section.Id);
+                    }
+                foreach (AvatarAwardRecord award in titleGpds[name].AvatarAwardRecords.Values)
+                    if (changedRecords.Contains(award))
+                    {
+                        gpd.AvatarAwardRecords[award.Section.Id].Achieved = award.Achieved;
+                        gpd.AvatarAwardRecords[award.Section.Id].AchievedDate = award.AchievedDate;
+                        UpdateSync(gpd, Namespace.AvatarAward, award.Section.Id);
+                    }
                 gpd.Save();
                 Package.Filesystem.SetFileData(name, gpd.IO.ToArray());
 
+                dash = dash ?? LoadGpd(DashboardGpd, "FFFE07D1");
+                PlayedTitleRecord title = dash.TitleRecords[key];
                 PlayedTitleRecord totals = gpd.GenerateTitleRecord();
                 title.AchievementsEarned = totals.AchievementsEarned;
                 title.AchievementsPossible = totals.AchievementsPossible;
                 title.CreditEarned = totals.CreditEarned;
                 title.CreditPossible = totals.CreditPossible;
-                UpdateSync(dashGpd, Namespace.Title, key);
-                dashChanged = true;
+                UpdateSync(dash, Namespace.Title, key);
             }
 
-            if (dashChanged)
+            if (dash != null)
             {
-                dashGpd.Save();
-                Package.Filesystem.SetFileData(DashboardGpd, dashGpd.IO.ToArray());
+                dash.Save();
+                Package.Filesystem.SetFileData(DashboardGpd, dash.IO.ToArray());
             }
             changedGpds.Clear();
+            changedRecords.Clear();
         }
 
         /// <summary>
@@ -118,15 +143,28 @@ namespace Modio.Tools.Profile
 
         private void gameComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (gameComboBox.SelectedIndex < 0)
+                return;
             PlayedTitleRecord title = dashGpd.TitleRecords[titleKeys[gameComboBox.SelectedIndex]];
-            currentGpdName = GpdName(title);
+            string gpdName = GpdName(title);
 
             GPD gpd;
-            if (!titleGpds.TryGetValue(currentGpdName, out gpd))
+            if (!titleGpds.TryGetValue(gpdName, out gpd))
             {
-                gpd = new GPD(new CoreIO(Package.Filesystem.GetFileData(currentGpdName), EndianStyle.BigEndian), title.TitleId.ToString("X8"));
-                titleGpds.Add(currentGpdName, gpd);
+                try
+                {
+                    gpd = LoadGpd(gpdName, title.TitleId.ToString("X8"));
+                }
+                catch (Exception ex)
+                {
+                    // The game listed before stays chosen.
+                    MessageBox.Show("The achievements of " + title.TitleName + " could not be read: " + ex.Message, ToolName);
+                    gameComboBox.SelectedIndex = titleKeys.FindIndex(k => GpdName(dashGpd.TitleRecords[k]) == currentGpdName);
+                    return;
+                }
+                titleGpds.Add(gpdName, gpd);
             }
+            currentGpdName = gpdName;
 
             loadingList = true;
             recordsListBox.Items.Clear();
@@ -150,7 +188,6 @@ namespace Modio.Tools.Profile
                 return;
 
             bool achieved = e.NewValue == CheckState.Checked;
-            GPD gpd = titleGpds[currentGpdName];
             object record = listedRecords[e.Index];
 
             AchievementRecord achievement = record as AchievementRecord;
@@ -158,15 +195,14 @@ namespace Modio.Tools.Profile
             {
                 achievement.Achieved = achieved;
                 achievement.AchievedDate = achieved ? DateTime.Now : DateTime.FromFileTimeUtc(0);
-                UpdateSync(gpd, Namespace.Achievement, achievement.Section.Id);
             }
             else
             {
                 AvatarAwardRecord award = (AvatarAwardRecord)record;
                 award.Achieved = achieved;
                 award.AchievedDate = achieved ? DateTime.Now : DateTime.FromFileTimeUtc(0);
-                UpdateSync(gpd, Namespace.AvatarAward, award.Section.Id);
             }
+            changedRecords.Add(record);
             changedGpds.Add(currentGpdName);
         }
 
