@@ -286,6 +286,16 @@ namespace Modio.Tests
 
             Assert.Equal("Test Save", grid.Items[2].Text);
             Assert.Equal("Gamer One", Globals.ProfileManager.GetGamertag("E000000012345678"));
+
+            // A second profile whose package can't be read: its games show with its storage tile.
+            Call(chooser, "SetMode", Enum.Parse(chooser.GetType().GetNestedType("CurrentModes", BindingFlags.NonPublic), "home"));
+            string unreadable = Path.Combine(root, "Content", "E0000000000000AB", "FFFE07D1", "00010000");
+            Directory.CreateDirectory(unreadable);
+            File.WriteAllBytes(Path.Combine(unreadable, "E0000000000000AB"), new byte[16]);
+            Call(Globals.DeviceManager.Device, "Refresh");
+            Call(chooser, "coreGridView1_ItemChosen", 1);
+            Call(chooser, "coreGridView1_ItemChosen", grid.Items.ToList().FindIndex(i => i.Text == "E0000000000000AB"));
+            Assert.Contains(grid.Items, i => i.Text == "Profile Storage");
         }
 
         [Fact]

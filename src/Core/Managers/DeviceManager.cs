@@ -355,7 +355,7 @@ namespace Modio.Core.Managers
                 private ManagedDevice device;
                 private string profileId;
                 private string gamertag;
-                private Bitmap image;
+                private Bitmap image = new Bitmap(64, 64);
                 private List<Title> titles = new List<Title>();
 
                 internal Profile(ManagedDevice device, string profileId)
@@ -387,7 +387,8 @@ namespace Modio.Core.Managers
                 public string ProfileId { get { return profileId; } }
                 public string Gamertag { get { return gamertag; } }
                 /// <summary>
-                /// The profile's picture, or null when its package has none.
+                /// The profile's picture; a blank 64 by 64 image when its package has none or can't be
+                /// read.
                 /// </summary>
                 public Bitmap Image { get { return image; } }
                 public List<Title> Titles { get { return titles; } }
