@@ -436,13 +436,15 @@ namespace Modio.Core
         private static Dictionary<string, Bitmap> fileIconStorage;
 
         /// <summary>
-        /// Gets the desktop path.
+        /// Gets the desktop path, making the folder when it doesn't exist (under Mono it may not).
         /// </summary>
         public static String DesktopPath
         {
             get
             {
-                return Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                string path = Environment.GetFolderPath(Environment.SpecialFolder.Desktop, Environment.SpecialFolderOption.DoNotVerify);
+                Directory.CreateDirectory(path);
+                return path;
             }
         }
 

@@ -129,12 +129,11 @@ namespace Modio.Tests
         }
 
         /// <summary>
-        /// A fresh folder that stands in for the desktop, where some tools write their dumps.
+        /// A folder, not yet made, that stands in for the desktop, where some tools write their dumps.
         /// </summary>
         public static string Desktop()
         {
             string path = TestPackages.TempPath("");
-            Directory.CreateDirectory(path);
             Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", path);
             return path;
         }
