@@ -150,15 +150,16 @@ namespace Modio.Tests
         [Fact]
         public void AssassinsCreedBrotherhoodEditsMoney()
         {
-            byte[] tree = Node(0xF486014E, Node(1151111507, Node(717136828, Node(0x303EB186, Leaf(0xF77B9912, 900)))));
+            byte[] tree = Node(0xF486014E, Node(1151111507, Node(717136828, Node(0x303EB186, Leaf(0xF77B9912, 1234567890)))));
             string path = SavedGame(0x5553085D, "save", AcSave(0x16, tree));
             Tool tool = Open(path);
-            Assert.Equal("900", Text(tool, "txtMoney"));
+            Assert.Equal("1234567890", Text(tool, "txtMoney"));
 
-            Set(tool, "txtMoney", "65000");
+            // Zero packs shorter than the old value, so the saved file is shorter than before.
+            Set(tool, "txtMoney", "0");
             Save(tool);
 
-            Assert.Equal("65000", Text(Open(path), "txtMoney"));
+            Assert.Equal("0", Text(Open(path), "txtMoney"));
         }
 
         #endregion

@@ -296,44 +296,53 @@ namespace Modio.Tests
         [Fact]
         public void GearsOfWar3EditsAmmoAndPositionOfACharacter()
         {
-            CoreIO data = Writer();
-            data.Writer.Write((byte)1);
-            data.Writer.Write(new byte[15 + 4 + 8]);
-            Str(data, "GearGame.GearPawn_COGMarcus\0");
-            data.Writer.Write(new byte[28]);
-            data.Writer.Write(1.5f);
-            data.Writer.Write(2.5f);
-            data.Writer.Write(3.5f);
-            data.Writer.Write(new byte[18 + 4 + 8]);
-            data.Writer.Write(1);
-            Str(data, "GearGame.GearWeap_AssaultRifle\0");
-            data.Writer.Write(100);
-            data.Writer.Write(new byte[5]);
-            data.Writer.Write(true);
-            data.Writer.Write(new byte[4]);
             CoreIO save = Writer();
             save.Writer.Write(0);
             Str(save, "path");
             save.Writer.Write(new byte[49 + 4]);
-            save.Writer.Write(1);
-            Str(save, "GearGame_P.Marcus");
-            Str(save, "Gear.PC");
-            save.Writer.Write((int)data.Length);
-            save.Writer.Write(data.ToArray());
+            save.Writer.Write(2);
+            // Two characters: the first's gun is selected, the second has no selected gun.
+            foreach (bool selected in new[] { true, false })
+            {
+                CoreIO data = Writer();
+                data.Writer.Write((byte)1);
+                data.Writer.Write(new byte[15 + 4 + 8]);
+                Str(data, "GearGameContent.GearPawn_COGDom\0");
+                data.Writer.Write(new byte[28]);
+                data.Writer.Write(1.5f);
+                data.Writer.Write(2.5f);
+                data.Writer.Write(3.5f);
+                data.Writer.Write(new byte[18 + 4 + 8]);
+                data.Writer.Write(1);
+                Str(data, "GearGame.GearWeap_AssaultRifle\0");
+                data.Writer.Write(100);
+                data.Writer.Write(new byte[5]);
+                data.Writer.Write(selected);
+                data.Writer.Write(new byte[4]);
+                Str(save, "GearGame_P.Dom");
+                Str(save, "Gear.PC");
+                save.Writer.Write((int)data.Length);
+                save.Writer.Write(data.ToArray());
+            }
             save.Writer.WriteAsciiString("TAIL");
             string file = SavedGame(0x4D5308AB, "GearsCheckpoint0.sav", save.ToArray());
 
             Tool tool = Open(file);
-            Assert.Equal(new[] { "Marcus", "Lancer", "100" }, new[] { "combCharacter", "combGun1", "gun1Ammo" }.Select(f => Text(tool, f)));
+            Assert.Equal(new[] { "Dom", "Lancer", "100" }, new[] { "combCharacter", "combGun1", "gun1Ammo" }.Select(f => Text(tool, f)));
             Assert.Equal(1.5m, Get<NumericUpDown>(tool, "nudX").Value);
             Set(tool, "gun1Ammo", "500");
             Get<NumericUpDown>(tool, "nudX").Value = 12;
+            // Marcus's stored name is 4 bytes shorter than Dom's.
+            Get<ComboBox>(tool, "combCharacter").SelectedItem = "Marcus";
             Save(tool);
 
             tool = Open(file);
             Assert.Equal(new[] { "Marcus", "Lancer", "500" }, new[] { "combCharacter", "combGun1", "gun1Ammo" }.Select(f => Text(tool, f)));
             Assert.Equal(12m, Get<NumericUpDown>(tool, "nudX").Value);
-            Assert.Equal((int)save.Length, Data(file, "GearsCheckpoint0.sav").Length);
+            byte[] saved = Data(file, "GearsCheckpoint0.sav");
+            Assert.Equal((int)save.Length - 4, saved.Length);
+            Assert.Equal("TAIL", Encoding.ASCII.GetString(saved, saved.Length - 4, 4));
+            Assert.Equal(0, saved[saved.Length - 9]);
         }
 
         [Fact]
@@ -350,11 +359,15 @@ namespace Modio.Tests
             save.Writer.Write(0.75f);
             Str(save, "Marcus\0");
             save.Writer.Write(new byte[28 + 12 + 18 + 4 + 8]);
-            save.Writer.Write(1);
-            Str(save, "GearGame.GearWeap_AssaultRifle\0");
-            save.Writer.Write(100);
-            save.Writer.Write(new byte[5]);
-            save.Writer.Write(true);
+            save.Writer.Write(2);
+            // Two guns, the first selected.
+            foreach (bool selected in new[] { true, false })
+            {
+                Str(save, "GearGame.GearWeap_AssaultRifle\0");
+                save.Writer.Write(100);
+                save.Writer.Write(new byte[5]);
+                save.Writer.Write(selected);
+            }
             save.Writer.Write(new byte[4 + 4 + 5 + 4 + 22 + 9 * 4 + 4]);
             Ints(save, 10, 20, 3, 4, 5);
             save.Writer.Write(new byte[20]);
@@ -368,11 +381,13 @@ namespace Modio.Tests
             Assert.Equal("Marcus", Get<ComboBox>(tool, "ccbPlayers").Items[0]);
             Assert.Equal(new[] { "Assault Rifle", "100", "75", "10" }, new[] { "combGun1", "gun1Ammo", "txtHealth", "txtScore" }.Select(f => Text(tool, f)));
             Set(tool, "txtScore", "5000");
+            Get<CoreCheckBox>(tool, "rbGun2").Checked = true;
             Save(tool);
 
             tool = Open(file, vip: true);
             Assert.Equal("Marcus", Get<ComboBox>(tool, "ccbPlayers").Items[0]);
             Assert.Equal(new[] { "5000", "3" }, new[] { "txtScore", "txtKills" }.Select(f => Text(tool, f)));
+            Assert.Equal(new[] { false, true }, new[] { "rbGun1", "rbGun2" }.Select(f => Get<CoreCheckBox>(tool, f).Checked));
             Assert.Equal((int)save.Length, Data(file, "GearsCheckpoint0.sav").Length);
         }
 

@@ -246,7 +246,7 @@ namespace Modio.Tests
             Str(io, "W_Gun\0");
             io.Writer.Write(30);
             io.Writer.Write(new byte[10 + 191]);
-            foreach (int value in new[] { 80, 40, 40 })
+            foreach (int value in new[] { 80, 40, 7 })
                 io.Writer.Write(value);
             string file = SavedGame(0x354807D1, "PKCheckpoint0.sav", io.ToArray());
 
@@ -261,6 +261,7 @@ namespace Modio.Tests
             Assert.Equal(io.Length, data.Length);
             Assert.Equal(99, At(data, 157).ReadInt32());
             Assert.Equal(120, At(data, 362).ReadInt32());
+            Assert.Equal(7, At(data, 370).ReadInt32());
             Assert.Equal("120", Text(Open<Tools.Gamesave.PainKiller>(file), "health"));
         }
 

@@ -20,8 +20,8 @@ namespace Modio.Tools.Gamesave
     public class AssassinsCreedSave
     {
         /// <summary>
-        /// The save stream. load reads it once, and writeMainCompressedBlocks later overwrites it
-        /// from position 0.
+        /// The save stream. load reads it once, and writeMainCompressedBlocks later rewrites it
+        /// from position 0 and ends it where the written data ends.
         /// </summary>
         private CoreIO io;
         private AssassinsCreedMagic magic;
@@ -399,6 +399,7 @@ namespace Modio.Tools.Gamesave
                     count -= dSize; ;
                 }               
             }
+            io.Stream.SetLength(io.Position);
         }
 
         /// <summary>

@@ -1125,11 +1125,12 @@ namespace Modio.Tools.Gamesave
             /// </summary>
             void GatherData()
             {
-                // Holds the slot whose selected flag reads true, starting at -1 before the first
-                // block.
-                int selectedGunIndex = -1;
+                // With no accepted block, endFile holds everything from the first block header.
+                io.Position = endFileHeader;
                 for (int i = 0; i < PartsOfFile.Count; i++)
                 {
+                    // Holds the slot whose selected flag reads true, -1 when none does.
+                    int selectedGunIndex = -1;
                     FileParts fp = PartsOfFile[i];
                     CharacterBlockData cd = new CharacterBlockData();
                     cd.filePart = fp;
@@ -1236,7 +1237,8 @@ namespace Modio.Tools.Gamesave
             /// <summary>
             /// Rewrites every character block from endFileHeader in the original order. Each
             /// block's size field is written as 0 first and filled in once the block's end is
-            /// known, because new name lengths can change the size.
+            /// known, because new name lengths can change the size. endFile follows the blocks,
+            /// and the stream ends with it.
             /// </summary>
             public void SaveFile()
             {
@@ -1284,6 +1286,8 @@ namespace Modio.Tools.Gamesave
                     // Returns to the block's end so the next block is written directly after it.
                     io.Position = end;
                 }
+                io.Writer.Write(endFile);
+                io.Stream.SetLength(io.Position);
             }
 
             /// <summary>

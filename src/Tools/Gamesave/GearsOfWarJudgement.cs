@@ -1682,7 +1682,7 @@ namespace Modio.Tools.Gamesave
 
 				/// <summary>
 				/// The getter returns the index of the first gun with isSelected set, or -1 when
-				/// none is.
+				/// none is. The setter selects the gun at the index given and no other.
 				/// </summary>
 				public int SelectedGunIndex
 				{
@@ -1702,6 +1702,8 @@ namespace Modio.Tools.Gamesave
 						for (int i = 0; i < guns.Count; i++)
 						{
 							var cg = guns[i];
+							cg.isSelected = i == value;
+							guns[i] = cg;
 						}
 					}
 				}

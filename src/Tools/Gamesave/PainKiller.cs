@@ -153,7 +153,6 @@ namespace Modio.Tools.Gamesave
                 io.Position += 191;
                 io.Writer.Write(Health);
                 io.Writer.Write(Sheilds);
-                io.Writer.Write(Sheilds);
             }
         }
         #endregion
