@@ -156,7 +156,11 @@ namespace Modio.Tests
             Tool tool = Open(file);
             TreeView tree = Get<TreeView>(tool, "treeView1");
             Assert.Equal(new[] { "7 3", "8 1" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            // A tree view raises AfterSelect once its window exists, as it does on screen.
+            tree.Handle.ToString();
             tree.SelectedNode = tree.Nodes[0].Nodes[0];
+            tree.SelectedNode = tree.Nodes[0];
+            Assert.Equal(new[] { "7 3", "8 1" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             Save(tool);
 
             Assert.Equal(save.ToArray(), Data(file, "save"));

@@ -317,18 +317,27 @@ namespace Modio.Tests
         [Fact]
         public void PortalStillAliveEditsTheControllerBinds()
         {
-            string cfg = "unbindall\r\nbind \"A_BUTTON\" \"upgrade_portalgun\"\r\nsensitivity \"3\"\r\n";
+            string cfg = "unbindall\r\nbind \"A_BUTTON\" \"upgrade_portalgun\"\r\nbind \"Y_BUTTON\" \"give weapon_portalgun\"\r\nsensitivity \"3\"\r\n";
             string file = SavedGame(0x58410960, "portal_config.cfg", Encoding.ASCII.GetBytes(cfg));
 
             Tool tool = Open<Tools.Gamesave.PortalStillAlive>(file);
-            Assert.Equal("upgrade_portalgun", Text(tool, "cmbA_BUTTON"));
-            Assert.Equal("None", Text(tool, "cmbB_BUTTON"));
-            Assert.Equal(2, Get<ListView>(tool, "listView1").Items.Count);
+            Assert.Equal(new[] { "upgrade_portalgun", "None", "give weapon_portalgun" }, new[] { "cmbA_BUTTON", "cmbB_BUTTON", "cmbY_BUTTON" }.Select(f => Text(tool, f)));
+            ListView list = Get<ListView>(tool, "listView1");
+            Assert.Equal(3, list.Items.Count);
             Get<ComboBox>(tool, "cmbB_BUTTON").SelectedIndex = 0;
+            Get<ComboBox>(tool, "cmbY_BUTTON").SelectedIndex = 1;
+            // The sensitivity row, a setting rather than a bind, clicked in place of the first row
+            // and edited on the Advanced tab (a list view takes a selection once its window exists).
+            list.Handle.ToString();
+            list.Items[0].Selected = false;
+            list.Items[2].Selected = true;
+            Set(tool, "txtValue", "5");
+            typeof(Control).GetMethod("OnLeave", All).Invoke(Get<Control>(tool, "txtValue"), new object[] { EventArgs.Empty });
             Save(tool);
 
-            Assert.Equal(cfg.Replace("sens", "bind \"B_BUTTON\" \"fire_rocket_projectile\"\r\nsens"), Encoding.ASCII.GetString(Data(file, "portal_config.cfg")));
-            Assert.Equal("fire_rocket_projectile", Text(Open<Tools.Gamesave.PortalStillAlive>(file), "cmbB_BUTTON"));
+            Assert.Equal(cfg.Replace("give weapon_portalgun", "ent_fire npc_portal_turret_floor toggle").Replace("sensitivity \"3", "bind \"B_BUTTON\" \"fire_rocket_projectile\"\r\nsensitivity \"5"), Encoding.ASCII.GetString(Data(file, "portal_config.cfg")));
+            tool = Open<Tools.Gamesave.PortalStillAlive>(file);
+            Assert.Equal(new[] { "fire_rocket_projectile", "ent_fire npc_portal_turret_floor toggle" }, new[] { "cmbB_BUTTON", "cmbY_BUTTON" }.Select(f => Text(tool, f)));
         }
 
         [Fact]

@@ -38,8 +38,8 @@ namespace Modio.Tools.Gamesave {
         /// <summary>
         /// Adds one child node per inner block, labelled with the id in decimal and the data
         /// length; for example, id 7 with 12 bytes shows as "7 12". A block whose innerBlocks is
-        /// still null gets no children, and nodes already present are kept, so each call appends
-        /// another set.
+        /// still null gets no children. Selecting a node fills it only while it has none, so its
+        /// children show once.
         /// </summary>
         private void populateTree(TreeNode tn) {
             FarCry3BloodDragonSave.FarCryBlock block = (FarCry3BloodDragonSave.FarCryBlock)tn.Tag;
@@ -55,7 +55,7 @@ namespace Modio.Tools.Gamesave {
 
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e) {
             // ParseBlocks replaces the block's innerBlocks before populateTree reads them.
-            if (e.Node.Tag is FarCry3BloodDragonSave.FarCryBlock) {
+            if (e.Node.Tag is FarCry3BloodDragonSave.FarCryBlock && e.Node.Nodes.Count == 0) {
                 save.ParseBlocks((FarCry3BloodDragonSave.FarCryBlock)e.Node.Tag);
                 populateTree(e.Node);
             }

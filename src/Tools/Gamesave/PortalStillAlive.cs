@@ -104,6 +104,7 @@ namespace Modio.Tools.Gamesave
             cmbA_BUTTON.Text = save.GetSetting(PortalStillAliveClass.CFGType.Bind, PortalStillAliveClass.Bind.A_BUTTON);
             cmbB_BUTTON.Text = save.GetSetting(PortalStillAliveClass.CFGType.Bind, PortalStillAliveClass.Bind.B_BUTTON);
             cmbX_BUTTON.Text = save.GetSetting(PortalStillAliveClass.CFGType.Bind, PortalStillAliveClass.Bind.X_BUTTON);
+            cmbY_BUTTON.Text = save.GetSetting(PortalStillAliveClass.CFGType.Bind, PortalStillAliveClass.Bind.Y_BUTTON);
             cmbUP.Text = save.GetSetting(PortalStillAliveClass.CFGType.Bind, PortalStillAliveClass.Bind.UP);
             cmbDOWN.Text = save.GetSetting(PortalStillAliveClass.CFGType.Bind, PortalStillAliveClass.Bind.DOWN);
             cmbLEFT.Text = save.GetSetting(PortalStillAliveClass.CFGType.Bind, PortalStillAliveClass.Bind.LEFT);
@@ -152,6 +153,7 @@ namespace Modio.Tools.Gamesave
             cmbA_BUTTON.Items.AddRange(save.GetComboItems());
             cmbB_BUTTON.Items.AddRange(save.GetComboItems());
             cmbX_BUTTON.Items.AddRange(save.GetComboItems());
+            cmbY_BUTTON.Items.AddRange(save.GetComboItems());
             cmbUP.Items.AddRange(save.GetComboItems());
             cmbDOWN.Items.AddRange(save.GetComboItems());
             cmbLEFT.Items.AddRange(save.GetComboItems());
@@ -195,9 +197,10 @@ namespace Modio.Tools.Gamesave
             if (listView1.SelectedItems.Count == 0)
                 return;
 
-            save.SetSetting((PortalStillAliveClass.CFGType)listView1.SelectedItems[0].Tag,
-                            (PortalStillAliveClass.Bind)Enum.Parse(typeof(PortalStillAliveClass.Bind), listView1.SelectedItems[0].Text),
-                            txtValue.Text);
+            // The row's key is written into the dictionary its tag names; a setting's key, such
+            // as sensitivity, is no Bind member.
+            Dictionary<string, string> dic = (PortalStillAliveClass.CFGType)listView1.SelectedItems[0].Tag == PortalStillAliveClass.CFGType.Bind ? save.GetBindsDic() : save.GetSettingsDic();
+            dic[listView1.SelectedItems[0].Text] = txtValue.Text;
 
             // Updates the row's Value column as well, so the list keeps matching the dictionary.
             listView1.SelectedItems[0].SubItems[1].Text = txtValue.Text;
@@ -296,10 +299,10 @@ namespace Modio.Tools.Gamesave
                 {
                     try
                     {
-                        // For example, bind "A_BUTTON" "upgrade_portalgun" splits into three
-                        // tokens, and with quotes removed this gives key A_BUTTON and value
-                        // upgrade_portalgun.
-                        binds = cfg[i].Split(' ');
+                        // For example, bind "A_BUTTON" "give weapon_portalgun" splits into three
+                        // tokens, the last keeping its spaces, and with quotes removed this gives
+                        // key A_BUTTON and value give weapon_portalgun.
+                        binds = cfg[i].Split(new char[] { ' ' }, cfg[i].StartsWith("bind ") ? 3 : 2);
                         if (binds.Length < 1)
                             continue;
                         // A non-bind line such as name "1" stores the value with quotes removed
