@@ -159,7 +159,7 @@ namespace Modio.Core
                         Title = "Welcome to Hoodio!",
                         Description = "Hoodio is here!",
                         PublishedDate = DateTime.Now,
-                        Image = Misc.DownloadImage("https://images.example/hoodio.jpg"),
+                        Image = Misc.DownloadImage(IxtaDor.ImageUrl("https://images.example/hoodio.jpg")),
                         itemSize = Controls.CoreGridView.CoreGridViewItem.ItemSizes.LargeWide,
                         Link = ""
                     });

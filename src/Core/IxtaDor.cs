@@ -52,6 +52,19 @@ namespace Modio.Core
             }
         }
 
+        /// <summary>
+        /// An address on an image server outside the community service (gamer pictures, avatars)
+        /// with its scheme and host replaced by the MODIO_IMAGES environment variable (for example
+        /// http://127.0.0.1:8080/images/), or as given when it is unset.
+        /// </summary>
+        public static string ImageUrl(string url)
+        {
+            string images = Environment.GetEnvironmentVariable("MODIO_IMAGES");
+            if (string.IsNullOrEmpty(images))
+                return url;
+            return images.TrimEnd('/') + url.Substring(url.IndexOf('/', url.IndexOf("//") + 2));
+        }
+
         private Dictionary<string, string> postArgsEncoded;
         private UploadFile fileToUpload;
 

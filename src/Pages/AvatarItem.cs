@@ -40,7 +40,7 @@ namespace Modio.Pages
         {
             try
             {
-                var url = "http://avatar.xboxlive.com/avatar/" + gamertag + "/avatar-body.png";
+                var url = IxtaDor.ImageUrl("http://avatar.xboxlive.com/avatar/" + gamertag + "/avatar-body.png");
                 // The avatar is set to 95 opacity and fitted within 100×250 before it is stored,
                 // so OnPaint draws it without resizing.
                 image = Misc.DownloadImage(url).SetOpacity(95).ResizeConstrained(new Size(100, 250));
@@ -52,7 +52,7 @@ namespace Modio.Pages
                 // image stays null and only the gamertag is shown.
                 try
                 {
-                    var url = "http://avatar.xboxlive.com/avatar/lol/avatar-body.png";
+                    var url = IxtaDor.ImageUrl("http://avatar.xboxlive.com/avatar/lol/avatar-body.png");
                     image = Misc.DownloadImage(url).ResizeConstrained(new Size(100, 250));
                 }
                 catch

@@ -7,7 +7,9 @@
  * program and news items from news.txt. Shared saves, votes, reviews, reports and sessions live
  * in memory while it runs; game names for titleinfo.php are learnt from the headers of shared
  * packages, and box art is drawn from the name. Every account answers non-VIP; only a test's call
- * to SetVip makes one VIP.
+ * to SetVip makes one VIP. Under http://127.0.0.1:<port>/images/ it also stands in for the image
+ * servers outside the service (MODIO_IMAGES): a known game's gamer pictures and a gamertag's
+ * avatar body are drawn, other pictures are read from the images folder beside the program.
  */
 using System;
 using System.Collections.Generic;
@@ -68,6 +70,7 @@ namespace Modio.Stubs
 
         public int Port { get; private set; }
         public string BaseUrl { get { return "http://127.0.0.1:" + Port + "/modio/resources/"; } }
+        public string ImagesUrl { get { return "http://127.0.0.1:" + Port + "/images/"; } }
 
         /// <summary>
         /// The version the news feed announces; above the program's 5.3 it offers the update.
@@ -176,7 +179,9 @@ namespace Modio.Stubs
             }
             try
             {
-                ctx.Response.StatusCode = 200;
+                // A picture the image servers don't have is missing, as on the web.
+                ctx.Response.StatusCode = reply == null ? 404 : 200;
+                reply = reply ?? new byte[0];
                 ctx.Response.ContentType = type;
                 ctx.Response.ContentLength64 = reply.Length;
                 ctx.Response.OutputStream.Write(reply, 0, reply.Length);
@@ -205,6 +210,11 @@ namespace Modio.Stubs
 
             lock (sync)
             {
+                if (path.StartsWith("/images/"))
+                {
+                    type = "application/octet-stream";
+                    return Image(Uri.UnescapeDataString(path.Substring(8)).Split('/'));
+                }
                 if (script == "feed.php")
                 {
                     type = "text/xml";
@@ -618,16 +628,81 @@ namespace Modio.Stubs
             string name;
             if (!titleNames.TryGetValue(titleId.ToUpperInvariant(), out name))
                 throw new ServerError("Unknown title.");
-            int id = int.Parse(titleId, NumberStyles.HexNumber);
             using (Bitmap art = new Bitmap(120, 168))
             using (Graphics g = Graphics.FromImage(art))
             using (Font font = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold))
             {
-                g.Clear(Color.FromArgb(255, (id >> 16) & 0x7F, (id >> 8) & 0x7F, id & 0x7F));
+                g.Clear(TitleColour(titleId));
                 g.DrawString(name, font, Brushes.White, new RectangleF(6, 6, 108, 156));
-                MemoryStream png = new MemoryStream();
-                art.Save(png, ImageFormat.Png);
-                return png.ToArray();
+                return Png(art);
+            }
+        }
+
+        private static Color TitleColour(string titleId)
+        {
+            int id = int.Parse(titleId, NumberStyles.HexNumber);
+            return Color.FromArgb(255, (id >> 16) & 0x7F, (id >> 8) & 0x7F, id & 0x7F);
+        }
+
+        private static byte[] Png(Bitmap picture)
+        {
+            MemoryStream png = new MemoryStream();
+            picture.Save(png, ImageFormat.Png);
+            return png.ToArray();
+        }
+
+        // ---- image servers: gamer pictures, avatars, other pictures ----
+
+        /// <summary>The gamer pictures of a game: large ids 0x20000 up, each with a small one 0x10000 lower.</summary>
+        private const int GamerPictures = 6;
+
+        /// <summary>
+        /// A picture by its path under /images/: a gamer picture (global/t.&lt;titleid&gt;/tile/0/&lt;imageid&gt;)
+        /// of a game whose name is known, an avatar body (avatar/&lt;gamertag&gt;/avatar-body.png), or a
+        /// file of the images folder; null when there is none.
+        /// </summary>
+        private byte[] Image(string[] p)
+        {
+            uint id;
+            if (p.Length == 5 && p[0] == "global" && p[1].StartsWith("t.") && p[2] == "tile" && titleNames.ContainsKey(p[1].Substring(2).ToUpperInvariant())
+                && uint.TryParse(p[4], NumberStyles.HexNumber, null, out id) && (id >> 16 == 1 || id >> 16 == 2) && (id & 0xFFFF) < GamerPictures)
+                return GamerPicture(p[1].Substring(2), (int)(id & 0xFFFF), id >> 16 == 2 ? 64 : 32);
+            if (p.Length == 3 && p[0] == "avatar" && p[2] == "avatar-body.png")
+                return AvatarBody(p[1]);
+            string file = Path.Combine(dataDirectory, "images", Path.Combine(p));
+            return File.Exists(file) ? File.ReadAllBytes(file) : null;
+        }
+
+        /// <summary>A picture in the title's colour with its number, large (64) or small (32).</summary>
+        private static byte[] GamerPicture(string titleId, int number, int size)
+        {
+            using (Bitmap picture = new Bitmap(size, size))
+            using (Graphics g = Graphics.FromImage(picture))
+            using (Font font = new Font(FontFamily.GenericSansSerif, size / 2, FontStyle.Bold, GraphicsUnit.Pixel))
+            {
+                g.Clear(TitleColour(titleId));
+                g.FillEllipse(Brushes.White, size / 8, size / 8, size * 3 / 4, size * 3 / 4);
+                g.DrawString((number + 1).ToString(), font, Brushes.Black, new RectangleF(0, 0, size, size),
+                    new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center });
+                return Png(picture);
+            }
+        }
+
+        /// <summary>A standing figure on a clear background, its clothes in a colour taken from the gamertag.</summary>
+        private static byte[] AvatarBody(string gamertag)
+        {
+            int c = gamertag.ToLowerInvariant().Aggregate(17, (h, ch) => h * 31 + ch);
+            using (Bitmap body = new Bitmap(150, 300))
+            using (Graphics g = Graphics.FromImage(body))
+            using (Brush clothes = new SolidBrush(Color.FromArgb(255, (c >> 16) & 0xFF, (c >> 8) & 0xFF, c & 0xFF)))
+            {
+                g.FillEllipse(Brushes.PeachPuff, 50, 10, 50, 60);
+                g.FillRectangle(clothes, 40, 75, 70, 110);
+                g.FillRectangle(clothes, 20, 80, 18, 90);
+                g.FillRectangle(clothes, 112, 80, 18, 90);
+                g.FillRectangle(Brushes.DimGray, 45, 185, 27, 105);
+                g.FillRectangle(Brushes.DimGray, 78, 185, 27, 105);
+                return Png(body);
             }
         }
 

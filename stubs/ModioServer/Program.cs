@@ -29,6 +29,7 @@ namespace Modio.Stubs
             server.Start();
             Console.WriteLine("Community service stand-in listening. Start the program with:");
             Console.WriteLine("  MODIO_SERVER=" + server.BaseUrl);
+            Console.WriteLine("  MODIO_IMAGES=" + server.ImagesUrl);
             Thread.Sleep(Timeout.Infinite);
         }
     }

@@ -6,12 +6,15 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
+using Modio.Core;
 using Modio.Core.Classes;
 using Modio.Core.Controls;
 using Modio.Core.IO;
 using Modio.Core.Xbox;
 using Modio.Core.Xbox.STFSBackend;
+using Modio.Stubs;
 using Modio.Tools;
 using Xunit;
 using static Modio.Tests.ToolDriver;
@@ -647,28 +650,45 @@ namespace Modio.Tests
             package.Save();
             package.Close();
 
-            Tool tool = Open<Tools.Profile.GamerpictureChanger>(file);
-            Assert.Equal(new Size(48, 48), Get<PictureBox>(tool, "pictureBox1").Image.Size);
+            // The search runs against the stand-in, which knows the game from a shared save of it.
+            using (ModioServer server = new ModioServer())
+            {
+                server.Start();
+                Environment.SetEnvironmentVariable("MODIO_SERVER", server.BaseUrl);
+                Environment.SetEnvironmentVariable("MODIO_IMAGES", server.ImagesUrl);
+                SynchronizationContext context = SynchronizationContext.Current;
+                try
+                {
+                    Globals.Initialize();
+                    Assert.True(Globals.UserManager.LogIn("alice", "alice123"));
+                    Globals.GamesaveManager.UploadGamesave(ServerTests.MakeSave(), "For its name", "", false);
 
-            // A picture as the search gives it; the small one is fetched on save from its address.
-            Bitmap large = new Bitmap(32, 32);
-            MemoryStream png = new MemoryStream();
-            large.Save(png, ImageFormat.Png);
-            string small = TestPackages.TempPath(".png");
-            File.WriteAllBytes(small, new byte[] { 5, 6 });
-            object result = Activator.CreateInstance(tool.GetType().GetNestedType("PictureSearchResult", All));
-            foreach (var v in new (string, object)[] { ("TitleId", "4D53085B"), ("ImageId", 0x20005u), ("SmallImageId", 0x10005u), ("LargeImage", large), ("LargeImageBytes", png.ToArray()), ("SmallImageUrl", new Uri(small).AbsoluteUri) })
-                result.GetType().GetField(v.Item1).SetValue(result, v.Item2);
-            CoreGridView grid = Get<CoreGridView>(tool, "coreGridView1");
-            grid.Items.Add(new CoreGridView.CoreGridViewItem() { Tag = result });
-            tool.GetType().GetMethod("coreGridView1_ItemChosen", All).Invoke(tool, new object[] { grid.Items.Count - 1 });
-            Save(tool);
+                    Tool tool = Open<Tools.Profile.GamerpictureChanger>(file);
+                    Assert.Equal(new Size(48, 48), Get<PictureBox>(tool, "pictureBox1").Image.Size);
+                    SynchronizationContext.SetSynchronizationContext(new ThisThread());
+                    Set(tool, "coreTextBox1", "server test");
+                    Click(tool, "coreButton1");
+                    ServerTests.WaitFor(() => Text(tool, "coreButton1") == "Search");
+                    Assert.Equal("Server Test Game", Text(tool, "coreTextBox1"));
+                    CoreGridView grid = Get<CoreGridView>(tool, "coreGridView1");
+                    Assert.True(grid.Items.Count > 1);
+                    tool.GetType().GetMethod("coreGridView1_ItemChosen", All).Invoke(tool, new object[] { 0 });
+                    Save(tool);
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(context);
+                    Globals.UserManager.LogOut();
+                    Environment.SetEnvironmentVariable("MODIO_SERVER", null);
+                    Environment.SetEnvironmentVariable("MODIO_IMAGES", null);
+                }
+            }
 
             GPD gpd = new GPD(new CoreIO(Data(file, "FFFE07D1.gpd"), EndianStyle.BigEndian), "FFFE07D1");
-            Assert.Equal("4d53085b0002000500010005", gpd.SettingRecords[key].GetValue());
-            Assert.Equal(png.ToArray(), Data(file, "tile_64.png"));
-            Assert.Equal(new byte[] { 5, 6 }, Data(file, "tile_32.png"));
-            Assert.Equal(new Size(32, 32), new Package(file).Image.Size);
+            Assert.Equal("535256540002000000010000", gpd.SettingRecords[key].GetValue());
+            Assert.Equal(new Size(64, 64), new Bitmap(new MemoryStream(Data(file, "tile_64.png"))).Size);
+            Assert.Equal(new Size(32, 32), new Bitmap(new MemoryStream(Data(file, "tile_32.png"))).Size);
+            Assert.Equal(new Size(64, 64), new Package(file).Image.Size);
         }
 
         [Fact]

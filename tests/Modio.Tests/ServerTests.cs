@@ -66,7 +66,7 @@ namespace Modio.Tests
         /// <summary>
         /// A saved game of the test title, named "Server Test Game" in its header.
         /// </summary>
-        private static string MakeSave()
+        internal static string MakeSave()
         {
             string path = TestPackages.Create(TitleId, ContentTypes.SavedGame, new Dictionary<string, byte[]> { { "savegame.dat", TestPackages.RandomBytes(5000, 1) } });
             STFSContentPackage package = new STFSContentPackage(path);
@@ -86,7 +86,7 @@ namespace Modio.Tests
             return Globals.GamesaveManager.Search(key, type).Any(s => s.Id == save.Id);
         }
 
-        private static void WaitFor(Func<bool> done)
+        internal static void WaitFor(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(10);
             while (!done() && DateTime.Now < end)

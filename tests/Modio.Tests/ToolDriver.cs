@@ -157,5 +157,25 @@ namespace Modio.Tests
         {
             return data[offset] << 24 | data[offset + 1] << 16 | data[offset + 2] << 8 | data[offset + 3];
         }
+
+        /// <summary>
+        /// Sends what background work reports back to this thread, where DoEvents runs it. Mono's
+        /// own window context sends it to the thread of the process's first window, which may be
+        /// another test's. A test that sets it puts the context it had back at its end, for xunit.
+        /// </summary>
+        public class ThisThread : System.Threading.SynchronizationContext
+        {
+            readonly Control control = new Control();
+
+            public ThisThread()
+            {
+                control.CreateControl();
+            }
+
+            public override void Post(System.Threading.SendOrPostCallback callback, object state)
+            {
+                control.BeginInvoke(callback, state);
+            }
+        }
     }
 }

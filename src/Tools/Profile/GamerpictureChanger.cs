@@ -32,9 +32,9 @@ namespace Modio.Tools.Profile
         #region Variables
         /// <summary>
         /// Filled with the title id and an image id in uppercase hex; worker_DoWork uses it for
-        /// both the large and the small picture.
+        /// both the large and the small picture. MODIO_IMAGES points it at another server.
         /// </summary>
-        string urlFormat = @"http://image.xboxlive.com/global/t.{0}/tile/0/{1}";
+        string urlFormat = IxtaDor.ImageUrl(@"http://image.xboxlive.com/global/t.{0}/tile/0/{1}");
         /// <summary>
         /// Each entry starts one worker, and that worker counts upward from its entry, so four
         /// ranges are searched at once.
