@@ -54,7 +54,7 @@ namespace Modio.Pages
 
         private void MainForm_SizeChanged(object sender, System.EventArgs e)
         {
-            if (this.lastState == System.Windows.Forms.FormWindowState.Minimized && Modio.Core.Globals.MainForm.WindowState == System.Windows.Forms.FormWindowState.Normal)
+            if (this.lastState == System.Windows.Forms.FormWindowState.Minimized && Modio.Core.Globals.MainForm.WindowState == System.Windows.Forms.FormWindowState.Normal && this.webBrowser1.Document != null)
             {
                 this.webBrowser1.Document.Window.ScrollTo(0, this.webBrowser1.Document.Body.ScrollRectangle.Height - this.webBrowser1.Height);
             }
@@ -178,31 +178,36 @@ namespace Modio.Pages
                 {
                     bool shouldScroll = false;
 
-                    if (this.webBrowser1.Document.Body == null)
+                    // Under Mono the browser has no engine: there is no document to write into, and
+                    // the message is only counted.
+                    if (this.webBrowser1.Document != null)
                     {
-                        System.DateTime t = System.DateTime.Now;
-                        while (System.DateTime.Now.Subtract(t).TotalSeconds < 1.0 && this.webBrowser1.Document.Body == null)
+                        if (this.webBrowser1.Document.Body == null)
                         {
-                            System.Threading.Thread.Sleep(100);
+                            System.DateTime t = System.DateTime.Now;
+                            while (System.DateTime.Now.Subtract(t).TotalSeconds < 1.0 && this.webBrowser1.Document.Body == null)
+                            {
+                                System.Threading.Thread.Sleep(100);
+                            }
                         }
-                    }
 
-                    if (this.webBrowser1.Document.Body == null)
-                    {
-                        return;
-                    }
+                        if (this.webBrowser1.Document.Body == null)
+                        {
+                            return;
+                        }
 
-                    int yScroll = this.webBrowser1.Document.Body.ScrollRectangle.Height - (this.webBrowser1.Document.Body.ScrollTop + this.webBrowser1.Height);
-                    if (yScroll < 100)
-                    {
-                        shouldScroll = true;
-                    }
+                        int yScroll = this.webBrowser1.Document.Body.ScrollRectangle.Height - (this.webBrowser1.Document.Body.ScrollTop + this.webBrowser1.Height);
+                        if (yScroll < 100)
+                        {
+                            shouldScroll = true;
+                        }
 
-                    this.webBrowser1.Document.Body.InnerHtml += message;
+                        this.webBrowser1.Document.Body.InnerHtml += message;
 
-                    if (shouldScroll)
-                    {
-                        this.webBrowser1.Document.Window.ScrollTo(0, this.webBrowser1.Document.Body.ScrollRectangle.Height - this.webBrowser1.Height);
+                        if (shouldScroll)
+                        {
+                            this.webBrowser1.Document.Window.ScrollTo(0, this.webBrowser1.Document.Body.ScrollRectangle.Height - this.webBrowser1.Height);
+                        }
                     }
                     if (!this.selected)
                     {
@@ -248,12 +253,16 @@ namespace Modio.Pages
             }
 
             this.webBrowser1.DocumentText = this.client.HtmlShell;
-            while (this.webBrowser1.Document.Body == null)
+            // Under Mono the browser has no engine: its document stays null and the view blank.
+            while (this.webBrowser1.Document != null && this.webBrowser1.Document.Body == null)
             {
                 System.Windows.Forms.Application.DoEvents();
             }
 
-            this.webBrowser1.Document.Body.InnerHtml = "";
+            if (this.webBrowser1.Document != null)
+            {
+                this.webBrowser1.Document.Body.InnerHtml = "";
+            }
             this.HideStatus();
         }
 

@@ -291,6 +291,19 @@ namespace Modio.Tests
                 chat.Send("hello there");
                 WaitFor(() => { lock (received) return received.Any(m => m.Contains("<b>alice:</b> hello there")); });
 
+                // The chat page, whose browser has no document under Mono, connects and sends.
+                SynchronizationContext context = SynchronizationContext.Current;
+                new Form1();
+                PagesTests.DropPageHandlers();
+                ChatClientPage page = new ChatClientPage();
+                SynchronizationContext.SetSynchronizationContext(new ToolDriver.ThisThread());
+                PagesTests.Call(page, "LoadChat");
+                PagesTests.Field<Control>(page, "txtChatMessage").Text = "from the page";
+                PagesTests.Call(page, "btnSend_Click", null, EventArgs.Empty);
+                WaitFor(() => { lock (received) return received.Any(m => m.Contains("<b>alice:</b> from the page")); });
+                page.Close();
+                SynchronizationContext.SetSynchronizationContext(context);
+
                 chat.Send("/quit");
                 WaitFor(() => { lock (received) return received.Contains("1:closeconnection"); });
             }
