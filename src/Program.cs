@@ -35,9 +35,10 @@ namespace Modio
             };
 
             Globals.Initialize();
+            // Signed in before the window's start tab loads the news feed, which names the user.
+            Globals.UserManager.LoginFromCache();
             Form1 form = new Form1();
             TcpListener listener = ListenForArguments(form);
-            Globals.UserManager.LoginFromCache();
             form.Shown += delegate { Globals.ArgumentsRecieved(args); };
             Application.Run(form);
 
