@@ -45,7 +45,7 @@ namespace Modio.Core.Controls
         /// </summary>
         private bool edited;
         /// <summary>
-        /// The last text that passed the rules; text that is no number returns to it.
+        /// The last text set by code or passed by the rules; typed text that is no number returns to it.
         /// </summary>
         private string lastValidText = "";
 
