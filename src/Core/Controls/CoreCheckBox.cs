@@ -203,15 +203,15 @@ namespace Modio.Core.Controls
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            // A checked radio ignores the release entirely, so clicking it cannot uncheck it.
-            if (this.boxType == BoxDisplayType.Radio && this.Checked) return;
+            // A checked radio does not toggle on release, so clicking it cannot uncheck it.
+            bool canToggle = !(this.boxType == BoxDisplayType.Radio && this.Checked);
 
             Point p = this.PointToClient(MousePosition);
 
             // A toggle needs the press and release to both happen on the control, with the pointer
             // still inside the client area. Leaving the control clears mouseDown, so dragging out
             // and back in does not toggle.
-            if (this.mouseOver && this.mouseDown)
+            if (canToggle && this.mouseOver && this.mouseDown)
                 if (this.DisplayRectangle.Contains(p))
                     this.Checked = !this.Checked;
 
