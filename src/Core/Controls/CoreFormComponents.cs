@@ -258,7 +258,9 @@ namespace Modio.Core.Controls
                 // control and whose height is at most 75% of the control and 350 pixels, both
                 // capped at the image's own size. For example, a 500x400 image in a 400x300 box
                 // gets limits of 340x225. It is then given opacity 60.
+                Bitmap resized = gradbmp;
                 gradbmp = gradbmp.SetOpacity(60);
+                resized.Dispose();
 
                 // Without a bar the banner touches the rounded top-right corner, so three pixels
                 // there are made transparent.
@@ -286,6 +288,10 @@ namespace Modio.Core.Controls
 
                 e.Graphics.FillRectangle(bottomGradient, bottomGradientRectangle);
                 e.Graphics.FillRectangle(leftGradient, leftGradientRectangle);
+
+                gradbmp.Dispose();
+                bottomGradient.Dispose();
+                leftGradient.Dispose();
             }
 
             //Outline
@@ -309,6 +315,7 @@ namespace Modio.Core.Controls
                             GraphicsExtensions.DrawStringOverflowModes.SingleLineResize);
                 }
             }
+            smallFont.Dispose();
         }
 
         #endregion
