@@ -517,12 +517,12 @@ namespace Modio.Core.Controls
 
             public IEnumerator<CoreGridViewItem> GetEnumerator()
             {
-                return collection.GetEnumerator();
+                return collection.Skip(startingIndex).Take(Count).GetEnumerator();
             }
 
             IEnumerator IEnumerable.GetEnumerator()
             {
-                return collection.GetEnumerator();
+                return GetEnumerator();
             }
 
             #endregion
@@ -802,7 +802,7 @@ namespace Modio.Core.Controls
                             CoreGridView p = (CoreGridView)Parent;
                             if (p.SelectedIndexChanged != null)
                             {
-                                p.SelectedIndexChanged(hoverIndex);
+                                p.SelectedIndexChanged(selectedIndex);
                             }
                         }
                         Invalidate();
@@ -918,8 +918,9 @@ namespace Modio.Core.Controls
                     bottomButtonRect = new RectangleF((Width / 2) - (100 / 2), lowestItemBottom + buttonOffset, 100, 25);
                     bottomButtonPath = bottomButtonRect.GetRoundedRectanglePath(Globals.Theme.ControlRadius);
                     // The height change on the next line would otherwise start another rebuild
-                    // from OnResize; OnResize consumes this flag instead.
-                    updateOnResize = false;
+                    // from OnResize; OnResize consumes this flag instead. When the height is
+                    // already right no resize follows, so the flag stays set.
+                    updateOnResize = Height == lowestItemBottom + buttonOffset + 25 + 10;
                     Height = lowestItemBottom + buttonOffset + 25 + 10;
                 }
 
@@ -1124,7 +1125,7 @@ namespace Modio.Core.Controls
                 }
 
                 // Releasing over empty space cancels any pressed tile.
-                if (hoverIndex<0)
+                if (hoverIndex<0 || hoverIndex >= items.Count)
                 {
                     if (downIndex > -1)
                     {
@@ -1364,9 +1365,11 @@ namespace Modio.Core.Controls
                         continue;
                     }
                     // Full-width (-1) and oversize tiles are given every usable column, or every
-                    // usable column right of the toolbar strip in toolbar mode. With 7 usable
-                    // columns that is 7 blocks, or 5.
-                    if (blocksWide >= _blocksWide || blocksWide < 0)
+                    // usable column right of the toolbar strip in toolbar mode, where a tile too
+                    // wide for those columns is narrowed too. With 7 usable columns that is 7
+                    // blocks, or 5.
+                    if (blocksWide >= _blocksWide || blocksWide < 0
+                        || (leftToolbarMode && blocksWide > LEFT_TOOLBAR_BLOCK_WIDTH && blocksWide > _blocksWide - LEFT_TOOLBAR_BLOCK_WIDTH - 1))
                     {
                         if (leftToolbarMode)
                         {
@@ -2545,8 +2548,9 @@ namespace Modio.Core.Controls
             }
 
             /// <summary>
-            /// A cancelled or failed download leaves the tile as it is. On success the bytes become
-            /// a Bitmap that goes through SetInfo, keeping the current Text.
+            /// A cancelled or failed download, or data that is no image, leaves the tile as it is.
+            /// On success the bytes become a Bitmap that goes through SetInfo, keeping the current
+            /// Text.
             /// </summary>
             private void DownloadComplete(object sender, System.Net.DownloadDataCompletedEventArgs e)
             {
@@ -2558,7 +2562,16 @@ namespace Modio.Core.Controls
                 {
                     return;
                 }
-                SetInfo(Text, new Bitmap[] { new Bitmap(new System.IO.MemoryStream(e.Result)) });
+                Bitmap bitmap;
+                try
+                {
+                    bitmap = new Bitmap(new System.IO.MemoryStream(e.Result));
+                }
+                catch (ArgumentException)
+                {
+                    return;
+                }
+                SetInfo(Text, new Bitmap[] { bitmap });
             }
         }
 
