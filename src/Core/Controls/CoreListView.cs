@@ -143,12 +143,13 @@ namespace Modio.Core.Controls
                         {
                             if (itemsPerRow > Items.Count)
                                 itemsPerRow = Items.Count;
+                            if (itemsPerRow < 1)
+                                itemsPerRow = 1;
                             // Stretches the tiles so a row fills the width. Continuing the example
                             // with 10 items: (400 - 5 * 5) / 4 = 93, and the count then drops to
                             // 3. Because wrapping happens only after j reaches that count, each
                             // row still holds 4 tiles, at x = 0, 98, 196 and 294. This step
-                            // divides by itemsPerRow, so it needs a width that leaves at least one
-                            // tile per row.
+                            // divides by itemsPerRow, so the count is kept at one or more above.
                             tileWidth = (decimal) Math.Floor((decimal)((Width-Items.TILE_PADDING*(itemsPerRow+1))/itemsPerRow));
                             itemsPerRow--;
                         }
@@ -201,7 +202,7 @@ namespace Modio.Core.Controls
 
             /// <summary>
             /// The value -1 means no item. hoverIndex is kept by the mouse handlers and read by
-            /// painting and by the SelectedIndex setter.
+            /// painting and by the click handler.
             /// </summary>
             private int selectedIndex = -1, hoverIndex = -1;
             public int SelectedIndex
@@ -229,14 +230,8 @@ namespace Modio.Core.Controls
                             
                             if(parent.SelectedIndexChanged != null)
                             {
-                                // When the pointer is over an item other than the first, the
-                                // setter is entered again with hoverIndex and that index is
-                                // reported. Otherwise the stored value is reported.
-                                if (hoverIndex > 0)
-                                    parent.SelectedIndexChanged((SelectedIndex = hoverIndex));
-                                else
-                             
-                                    parent.SelectedIndexChanged(selectedIndex);
+                                // The stored value is reported.
+                                parent.SelectedIndexChanged(selectedIndex);
                             }
                         }
                     }
