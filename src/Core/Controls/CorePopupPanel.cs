@@ -5,7 +5,7 @@
  * the panel, or closes the one already open, so repeated calls toggle the popup. The form fits
  * itself on screen, adds room for an arrow pointing at the anchor when the anchor stays outside
  * it, draws its own background, outline and shadow, and closes when it is deactivated while the
- * pointer is outside it.
+ * pointer is outside it and outside the control it was shown from.
  */
 using System;
 using System.Collections.Generic;
@@ -88,6 +88,7 @@ namespace Modio.Core.Controls
                     point = control.PointToScreen(new Point(control.Width - loadedSize.Width, control.Height));
                     break;
             }
+            triggerControl = control;
             currentPopup = new PopupForm(this, point, loadedSize, arrowPosition);
             currentPopup.Enabled = Enabled;
             // The handler clears currentPopup when the form closes by itself, so the next Show
@@ -115,6 +116,7 @@ namespace Modio.Core.Controls
                     point = new Point((int)rect.Right - loadedSize.Width, (int)rect.Bottom);
                     break;
             }
+            triggerControl = null;
             currentPopup = new PopupForm(this, point, loadedSize, arrowPosition);
             currentPopup.Enabled = Enabled;
            currentPopup.FormClosed += currentPopup_FormClosed;
@@ -150,6 +152,7 @@ namespace Modio.Core.Controls
             }
         }
         PopupForm currentPopup = null;
+        Control triggerControl = null;
         [ToolboxItem(false)]
         class PopupForm : Form
         {
@@ -190,13 +193,14 @@ namespace Modio.Core.Controls
                 StartPosition = FormStartPosition.Manual;
  
                 // Working area is where the popupcontrol will fit
-                Size monitorSize = Screen.FromControl(control).WorkingArea.Size;
+                Rectangle workingArea = Screen.FromPoint(point).WorkingArea;
                 // Readjust if the control is too near the edges of the screen
 
-                Location = new Point(Location.X - Math.Max(0, (Location.X + Size.Width)-monitorSize.Width), Location.Y - Math.Max(0, (Location.Y + Size.Height)-monitorSize.Height));
+                Location = new Point(Location.X - Math.Max(0, (Location.X + Size.Width)-workingArea.Right), Location.Y - Math.Max(0, (Location.Y + Size.Height)-workingArea.Bottom));
                 // The shift moves the window left and up by however far it passes the working
-                // area's size. For example, at x = 1800 with width 210 on a 1920-wide area, it
-                // moves left by 90 to 1710. thisRect records the bounds after that shift.
+                // area's right and bottom edges. For example, at x = 1800 with width 210 on a
+                // 1920-wide area at the origin, it moves left by 90 to 1710. thisRect records the
+                // bounds after that shift.
                 thisRect = new Rectangle(Location, Size);
 
                 control.Dock = DockStyle.None;
@@ -260,9 +264,10 @@ namespace Modio.Core.Controls
                 }
                 if (Visible)
                 {
-                    // The popup closes only when the pointer is outside its display rectangle, so
-                    // losing activation through a click inside it leaves it open.
-                    if (!RectangleToScreen(DisplayRectangle).Contains(Cursor.Position))
+                    // The popup closes only when the pointer is outside its display rectangle and
+                    // outside the trigger control, so losing activation through a click inside it
+                    // leaves it open, and a click on the trigger closes it through the toggle.
+                    if (!RectangleToScreen(DisplayRectangle).Contains(Cursor.Position) && !(control.triggerControl != null && control.triggerControl.RectangleToScreen(control.triggerControl.ClientRectangle).Contains(Cursor.Position)))
                     {
                         // Control was out of focus
                         Globals.MainForm.Activate();
