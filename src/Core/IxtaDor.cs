@@ -65,7 +65,7 @@ namespace Modio.Core
             return images.TrimEnd('/') + url.Substring(url.IndexOf('/', url.IndexOf("//") + 2));
         }
 
-        private Dictionary<string, string> postArgsEncoded;
+        private Dictionary<string, string> postArgsEncoded = new Dictionary<string, string>();
         private UploadFile fileToUpload;
 
         private string postArgsString = "";
