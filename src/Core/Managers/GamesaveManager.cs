@@ -577,6 +577,7 @@ namespace Modio.Core.Managers
                 pack.ConsoleID = "0000000000";
                 pack.GamesavesSharerId = this.id;
                 pack.Save();
+                pack.Close();
 
                 // Update
                 downloads++;
@@ -1339,7 +1340,6 @@ namespace Modio.Core.Managers
                     try { if (boxart == null) boxart = titleinfo.BoxArt.ResizeConstrained(new Size(DESCRIPTION_MAX_LEN, (int)e.Rectangle.Height - 1)); }
                     catch
                     {
-                        this.OnPaint(e);
                         return;
                     }
 
@@ -1371,7 +1371,7 @@ namespace Modio.Core.Managers
                         gamesave.Points.ToString("n0") + " point" + (gamesave.Points != 1 ? "s" : "") + Environment.NewLine + gamesave.Downloads.ToString("n0") + " download" + (gamesave.Downloads != 1 ? "s" : ""),
                         GraphicsExtensions.DrawStringOverflowModes.AutoResize, true);
                 }
-                catch { this.OnPaint(e); }
+                catch { }
             }
         }
     }
