@@ -55,6 +55,8 @@ namespace Modio.Core.Managers
         {
             if (Changed != null)
                 Changed();
+            if (e.Error == null && e.Result is List<RSSItem>)
+                ((List<RSSItem>)e.Result).ForEach(new Action<RSSItem>((item) => { item.Dispose(); }));
         }
         private string FixString(string str)
         {
@@ -119,8 +121,7 @@ namespace Modio.Core.Managers
                 catch
                 {
                 }
-                items.ForEach(new Action<RSSItem>((item) => { item.Dispose(); }));
-                items.Clear();
+                List<RSSItem> newItems = new List<RSSItem>();
                 for (int i = 0; i < root.ChildNodes.Count; i++)
                 {
                     if (root.ChildNodes[i].Name == "item")
@@ -189,9 +190,11 @@ namespace Modio.Core.Managers
                                 rss_item.itemSize = Controls.CoreGridView.CoreGridViewItem.ItemSizes.ExtraLarge;
                                 break;
                         }
-                        items.Add(rss_item);
+                        newItems.Add(rss_item);
                     }
                 }
+                e.Result = items;
+                items = newItems;
                 lastUpdated = Misc.UnixTimestamp();
             }
             catch
