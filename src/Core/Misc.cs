@@ -565,7 +565,7 @@ namespace Modio.Core
                 final += split[i];
             }
 
-            final += newFilename;
+            final += (final.Length > 0 ? "\\" : "") + newFilename;
 
             return final;
         }
