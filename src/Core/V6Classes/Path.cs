@@ -113,10 +113,12 @@ namespace Modio.Core.V6Classes
         {
             if (!newExtension.StartsWith(".") && !string.IsNullOrEmpty(newExtension))
                 newExtension = "." + newExtension;
-            string[] split = path.Split(".".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            int sepIndex = Math.Max(path.LastIndexOf('\\'), path.LastIndexOf('/'));
+            string dir = path.Substring(0, sepIndex + 1);
+            string[] split = path.Substring(sepIndex + 1).Split(".".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             if (split.Length == 0 || split.Length == 1)
                 return path + newExtension;
-            return string.Join(".", split, 0, split.Length - 1) + newExtension;
+            return dir + string.Join(".", split, 0, split.Length - 1) + newExtension;
         }
     }
 }
