@@ -168,9 +168,9 @@ namespace Modio.Core.V6Classes
             string Path = fixPath(entry.Path);
 
             if (entry.IsFolder == true)
-                System.IO.Directory.Move(entry.Path, fixPath(Modio.Core.V6Classes.Path.SetNameInPath(Path, newName)));
+                System.IO.Directory.Move(Path, fixPath(Modio.Core.V6Classes.Path.SetNameInPath(Path, newName)));
             else
-                System.IO.File.Move(entry.Path, fixPath(Modio.Core.V6Classes.Path.SetNameInPath(Path, newName)));
+                System.IO.File.Move(Path, fixPath(Modio.Core.V6Classes.Path.SetNameInPath(Path, newName)));
             return true;
         }
 
