@@ -17,7 +17,7 @@ namespace Modio.Core.Xbox.STFSBackend
         public string Value
         {
             get { return Encoding.BigEndianUnicode.GetString(buffer); }
-            set { buffer = Encoding.BigEndianUnicode.GetBytes(value); size = Encoding.BigEndianUnicode.GetByteCount(value); }
+            set { buffer = Encoding.BigEndianUnicode.GetBytes(value); size = Encoding.BigEndianUnicode.GetByteCount(value) + 2; }
         }
 
         public StringRecord(int Size)
