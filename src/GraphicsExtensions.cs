@@ -179,8 +179,8 @@ namespace Modio
 			PointF[] destPoints = new PointF[]
 			{
 				new PointF(rect.X, rect.Y),
-				new PointF(rect.X + source.Width, rect.Y),
-				new PointF(rect.X, rect.Y + source.Height)
+				new PointF(rect.X + rect.Width, rect.Y),
+				new PointF(rect.X, rect.Y + rect.Height)
 			};
 
 			g.DrawImage(source, destPoints, new Rectangle(0, 0, source.Width, source.Height), GraphicsUnit.Pixel, imageAttributes);
@@ -234,7 +234,7 @@ namespace Modio
 					{
 						// Keeps three fewer characters than fitted to leave room for the dots; if
 						// 20 of 30 fit, the result is 17 characters plus "...".
-						text = text.Substring(0, charactersFitted - 3) + "...";
+						text = text.Substring(0, Math.Max(0, charactersFitted - 3)) + "...";
 						modified = true;
 						break;
 					}
