@@ -26,7 +26,7 @@ namespace Modio
 		{
 			// Packs eight flags per byte, least significant bit first; for example,
 			// true,false,true followed by five false flags gives 0x05.
-			int len = bits.Length / 8;
+			int len = (bits.Length + 7) / 8;
 			byte[] outarray = new byte[len];
 
 			int q = 0;
