@@ -66,10 +66,11 @@ namespace Modio.Pages
             // Draw background
             e.Graphics.FillRectangle(Globals.Theme.ContainerBackground, e.Rectangle);
             e.Graphics.DrawText(GraphicsExtensions.DrawStringMode.Normal, ContentAlignment.BottomLeft, new System.Drawing.Font(Globals.Theme.Font.FontFamily, 25), Globals.Theme.ControlTextLight, e.Rectangle, gamertag, GraphicsExtensions.DrawStringOverflowModes.SingleLineResize);
-            // The image's left edge is half the rectangle width plus a fifth of the image width,
-            // 30 pixels from the top. A width of 300 with a 100-pixel image gives x = 170.
+            // The image's left edge is offset from the rectangle's left by half the rectangle width plus
+            // a fifth of the image width, 30 pixels below the rectangle's top. A width of 300 with a
+            // 100-pixel image gives an offset of 170.
             if (image != null)
-                e.Graphics.DrawImage(image, (e.Rectangle.Width / 2) + (image.Width / 5), 30);
+                e.Graphics.DrawImage(image, e.Rectangle.X + (e.Rectangle.Width / 2) + (image.Width / 5), e.Rectangle.Y + 30);
 
             // Draw the outline around the whole thing
             e.Graphics.DrawRectangle(Globals.Theme.ControlOutline, e.Rectangle.X, e.Rectangle.Y, e.Rectangle.Width - 1, e.Rectangle.Height - 1);
