@@ -603,16 +603,19 @@ namespace Modio.Pages
 
         /// <summary>
         /// Maps a grid index to an action by position, following RefreshSaveInfoPage's order. Index
-        /// 2 is the share item. Index 3 opens the source of a downloaded save, or the game search
-        /// otherwise. Index 4 is the search for downloaded saves. Any other index is a device item.
+        /// 2 is the share item. Index 3 opens the source of a downloaded save where that item is
+        /// shown (signed in, not a profile), and index 4 is then the game search; otherwise index 3
+        /// is the search. Any other index is a device item.
         /// </summary>
         private void grdImages_ItemChosen(int index)
         {
+            bool hasSourceItem = package.IsFromGamesavesSharer && !package.IsProfile && Globals.UserManager.IsLoggedIn;
+
             if (index == 2)
             {
                 this.corePopupPanel1.ShowFromRectangle(grdImages.GetScreenRectangle(index));
             }
-            else if (index == 3 && package.IsFromGamesavesSharer)
+            else if (index == 3 && hasSourceItem)
             {
                 try
                 {
@@ -624,7 +627,7 @@ namespace Modio.Pages
                     MessageBox.Show("The save couldn't be opened, " + e.Message, "Error");
                 }
             }
-            else if ((index == 3 && !package.IsFromGamesavesSharer) || (index == 4 && package.IsFromGamesavesSharer))
+            else if ((index == 3 && !hasSourceItem) || (index == 4 && hasSourceItem))
             {
                 _tabControl.TabPages.Add(new GamesavesSearchResults(package.TitleId, SearchType.Game));
             }
