@@ -186,7 +186,7 @@ namespace Modio.Pages
 
 
 
-            if (Globals.UpdateInformation.Available && !hasOpenedUpdatePage)
+            if (Globals.UpdateInformation.Available && !hasOpenedUpdatePage && _tabControl != null)
             {
                 hasOpenedUpdatePage = true;
                 _tabControl.TabPages.Insert(_tabControl.TabPages.Count, new UpdatePage());
