@@ -71,8 +71,8 @@ namespace Modio.Tools.Gamesave
         private List<int> decomBlockSizes = new List<int>();
 
         /// <summary>
-        /// Cursors into decomBlockSizes and compressedBlockIds. They start at zero and are never
-        /// reset, so they serve a single write pass.
+        /// Cursors into decomBlockSizes and compressedBlockIds. They are reset to zero at the start
+        /// of each write pass.
         /// </summary>
         private int index;
         private int idIndex;
@@ -314,6 +314,8 @@ namespace Modio.Tools.Gamesave
         {
             io.Position = 0;
             decIo.Position = 0;
+            index = 0;
+            idIndex = 0;
 
             io.Writer.Write((Int32)magic, EndianStyle.BigEndian);
             io.Writer.Write((Int32)0xFEDBAC, EndianStyle.BigEndian);
@@ -380,7 +382,7 @@ namespace Modio.Tools.Gamesave
                 int dSize = 0;
                 int count = counter[i];
                 // Uses the same counting rule as load. Each extra chunk is written as a flag byte
-                // of 1, the compressed and decompressed lengths, a zero Int32, and then the
+                // of 1, the compressed and decompressed lengths, the recorded id, and then the
                 // compressed bytes.
                 while (count != subHeader[i].compressedCounter)
                 {
@@ -393,7 +395,7 @@ namespace Modio.Tools.Gamesave
 
                     io.Writer.Write(cdcd.Length); 
                     io.Writer.Write(dcd.Length);
-                    io.Writer.Write((Int32)0);
+                    io.Writer.Write((Int32)readNextDecompressedBlockId());
                     io.Writer.Write(cdcd);
 
                     count -= dSize; ;
