@@ -169,8 +169,13 @@ namespace Modio.Tools.Gamesave
             // float.Parse turns the Max text 2147483647 into 2147483648, the nearest float, so a
             // maxed cash value is stored as 2^31.
             save.player.cash = float.Parse(cash.Text);
-            // int.Parse accepts at most 2147483647, although the box itself allows larger numbers.
-            save.player.followers = int.Parse(followers.Text);
+            // The box allows larger numbers than 2147483647; those are capped at it, and an empty box
+            // keeps the value read from the file.
+            long followerCount;
+            if (long.TryParse(followers.Text, out followerCount))
+            {
+                save.player.followers = (int)Math.Min(followerCount, int.MaxValue);
+            }
             if (maxDefense.Checked)
             {
                 // Slot 3 of the stat array gets this fixed value only when the box is ticked;
