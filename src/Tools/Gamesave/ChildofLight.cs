@@ -201,10 +201,12 @@ namespace Modio.Tools.Gamesave
         private void level_TextChanged(object sender, EventArgs e)
         {
             // Skips parsing while no record is bound, such as while the selection handler clears
-            // the boxes. With a record bound, empty or non-numeric text makes int.Parse throw.
+            // the boxes. With a record bound, empty or non-numeric text is skipped and the field
+            // keeps its last value.
             if (character != null)
             {
-                character.Level = int.Parse(level.Text);
+                int value;
+                if (int.TryParse(level.Text, out value)) character.Level = value;
             }
         }
 
@@ -212,7 +214,8 @@ namespace Modio.Tools.Gamesave
         {
             if (character != null)
             {
-                character.XP = int.Parse(xp.Text);
+                int value;
+                if (int.TryParse(xp.Text, out value)) character.XP = value;
             }
         }
 
@@ -220,7 +223,8 @@ namespace Modio.Tools.Gamesave
         {
             if (character != null)
             {
-                character.HP = int.Parse(hp.Text);
+                int value;
+                if (int.TryParse(hp.Text, out value)) character.HP = value;
             }
         }
 
@@ -228,7 +232,8 @@ namespace Modio.Tools.Gamesave
         {
             if (character != null)
             {
-                character.Magic = int.Parse(magic.Text);
+                int value;
+                if (int.TryParse(magic.Text, out value)) character.Magic = value;
             }
         }
 
@@ -238,7 +243,8 @@ namespace Modio.Tools.Gamesave
             {
                 // The stat boxes parse as float to match the four-byte singles stored for these
                 // fields.
-                character.HPTotal = float.Parse(stat1.Text);
+                float value;
+                if (float.TryParse(stat1.Text, out value)) character.HPTotal = value;
             }
         }
 
@@ -246,7 +252,8 @@ namespace Modio.Tools.Gamesave
         {
             if (character != null)
             {
-                character.MagicTotal = float.Parse(stat2.Text);
+                float value;
+                if (float.TryParse(stat2.Text, out value)) character.MagicTotal = value;
             }
         }
 
@@ -254,7 +261,8 @@ namespace Modio.Tools.Gamesave
         {
             if (character != null)
             {
-                character.Dodge = float.Parse(stat3.Text);
+                float value;
+                if (float.TryParse(stat3.Text, out value)) character.Dodge = value;
             }
         }
 
@@ -262,7 +270,8 @@ namespace Modio.Tools.Gamesave
         {
             if (character != null)
             {
-                character.CriticalHit = float.Parse(stat4.Text);
+                float value;
+                if (float.TryParse(stat4.Text, out value)) character.CriticalHit = value;
             }
         }
 
@@ -270,7 +279,8 @@ namespace Modio.Tools.Gamesave
         {
             if (character != null)
             {
-                character.Speed = float.Parse(stat5.Text);
+                float value;
+                if (float.TryParse(stat5.Text, out value)) character.Speed = value;
             }
         }
 
@@ -278,7 +288,8 @@ namespace Modio.Tools.Gamesave
         {
             if (character != null)
             {
-                character.Strength = float.Parse(stat6.Text);
+                float value;
+                if (float.TryParse(stat6.Text, out value)) character.Strength = value;
             }
         }
 
@@ -286,7 +297,8 @@ namespace Modio.Tools.Gamesave
         {
             if (character != null)
             {
-                character.Defense = float.Parse(stat7.Text);
+                float value;
+                if (float.TryParse(stat7.Text, out value)) character.Defense = value;
             }
         }
 
@@ -294,7 +306,8 @@ namespace Modio.Tools.Gamesave
         {
             if (character != null)
             {
-                character.MagicStat = float.Parse(stat8.Text);
+                float value;
+                if (float.TryParse(stat8.Text, out value)) character.MagicStat = value;
             }
         }
 
@@ -302,7 +315,8 @@ namespace Modio.Tools.Gamesave
         {
             if (character != null)
             {
-                character.MagicDefense = float.Parse(stat9.Text);
+                float value;
+                if (float.TryParse(stat9.Text, out value)) character.MagicDefense = value;
             }
         }
 
