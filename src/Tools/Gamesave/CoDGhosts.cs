@@ -38,7 +38,7 @@ namespace Modio.Tools.Gamesave
             private CoreIO io;
             private CoreIO blockIo;
             /// <summary>
-            /// Source of filler key names; PadDvars takes prefixes of up to 32 characters from it.
+            /// Source of filler key names; PadDvars takes runs of up to 32 characters from it.
             /// </summary>
             private string dummyDvar = "hereIsACoolDvarWithAReallyLongNameForTestingStuffIsntItCoolIDunnoIfItsLongEnoughYetLetsAddMore";
             /// <summary>
@@ -233,12 +233,13 @@ namespace Modio.Tools.Gamesave
                         // bytes.
                         if (keyPad <= 32)
                         {
-                            Dvars.Add(dummyDvar.Substring(0, keyPad), "aaa");
+                            Dvars.Add(FillerKey(keyPad), "aaa");
                         }
                         else
                         {
-                            Dvars.Add(dummyDvar.Substring(0, 32), "aaa");
+                            Dvars.Add(FillerKey(32), "aaa");
                         }
+                        PadDvars();
                     }
                 }
                 else if (tlen > targetDvarLen)
@@ -256,6 +257,18 @@ namespace Modio.Tools.Gamesave
                     }
                 }
                 tlen = dvarBlockLen();
+            }
+            /// <summary>
+            /// First run of len filler characters, searched from the start, that is not yet a key.
+            /// </summary>
+            private string FillerKey(int len)
+            {
+                int start = 0;
+                while (start + len < dummyDvar.Length && Dvars.ContainsKey(dummyDvar.Substring(start, len)))
+                {
+                    start++;
+                }
+                return dummyDvar.Substring(start, len);
             }
             /// <summary>
             /// Writes the dvars over block 2 from dvarOffset in the layout the constructor reads,
