@@ -148,7 +148,7 @@ namespace Modio.Tools.Gamesave {
             }
 
             // int.Parse throws on empty text or on values above int.MaxValue (2147483647); the
-            // text boxes only restrict input to non-negative numbers.
+            // text boxes restrict input to non-negative numbers up to int.MaxValue.
             save.XP = int.Parse(xp.Text);
             // WriteSave both patches the buffer and rewrites the file, so every field must be set
             // before this call.
@@ -433,7 +433,7 @@ namespace Modio.Tools.Gamesave {
             // weapon4Ammo
             // 
             this.weapon4Ammo.BackColor = System.Drawing.Color.White;
-            this.weapon4Ammo.CustomMax = long.MaxValue;
+            this.weapon4Ammo.CustomMax = int.MaxValue;
             this.weapon4Ammo.Enabled = false;
             this.weapon4Ammo.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.weapon4Ammo.ForeColor = System.Drawing.Color.Gray;
@@ -474,7 +474,7 @@ namespace Modio.Tools.Gamesave {
             // weapon3Ammo
             // 
             this.weapon3Ammo.BackColor = System.Drawing.Color.White;
-            this.weapon3Ammo.CustomMax = long.MaxValue;
+            this.weapon3Ammo.CustomMax = int.MaxValue;
             this.weapon3Ammo.Enabled = false;
             this.weapon3Ammo.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.weapon3Ammo.ForeColor = System.Drawing.Color.Gray;
@@ -515,7 +515,7 @@ namespace Modio.Tools.Gamesave {
             // weapon2Ammo
             // 
             this.weapon2Ammo.BackColor = System.Drawing.Color.White;
-            this.weapon2Ammo.CustomMax = long.MaxValue;
+            this.weapon2Ammo.CustomMax = int.MaxValue;
             this.weapon2Ammo.Enabled = false;
             this.weapon2Ammo.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.weapon2Ammo.ForeColor = System.Drawing.Color.Gray;
@@ -556,7 +556,7 @@ namespace Modio.Tools.Gamesave {
             // weapon1Ammo
             // 
             this.weapon1Ammo.BackColor = System.Drawing.Color.White;
-            this.weapon1Ammo.CustomMax = long.MaxValue;
+            this.weapon1Ammo.CustomMax = int.MaxValue;
             this.weapon1Ammo.Enabled = false;
             this.weapon1Ammo.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.weapon1Ammo.ForeColor = System.Drawing.Color.Gray;
@@ -610,7 +610,7 @@ namespace Modio.Tools.Gamesave {
             // xp
             // 
             this.xp.BackColor = System.Drawing.Color.White;
-            this.xp.CustomMax = long.MaxValue;
+            this.xp.CustomMax = int.MaxValue;
             this.xp.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.xp.ForeColor = System.Drawing.Color.Gray;
             this.xp.Location = new System.Drawing.Point(107, 33);
