@@ -837,6 +837,10 @@ namespace Modio.Tools.Gamesave
             public DarkSouls2Save(CoreIO io)
             {
                 this.io = io;
+                if (io.Length != 111308)
+                {
+                    return; // isSave rejects this length, so nothing is parsed
+                }
 
                 // The nine 16-bit attributes take 18 bytes, ending at 0x32. After 2 skipped bytes,
                 // the six 32-bit values run from 0x34 to 0x4C.
