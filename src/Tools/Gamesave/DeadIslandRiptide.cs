@@ -344,8 +344,8 @@ namespace Modio.Tools.Gamesave
 					long backup = io.Position;
 					io.Position = address;
 					
-					// For block 3 the write starts one byte past address.
-					if(block == 3) io.Position += 1;
+					// For block 3 the write starts just past the prefix's zero byte.
+					if(block == 3) while(io.Reader.ReadByte() != 0) { }
 					
 					io.Writer.Write((short)name.Length, EndianStyle.LittleEndian);
 					io.Writer.Write(name.ToAsciiBytes());
