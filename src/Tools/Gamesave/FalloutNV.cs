@@ -1462,8 +1462,8 @@ namespace Modio.Tools.Gamesave
                 /// fits the attribute layout. It must follow a run that is one 0x00 byte. It must
                 /// also be either 10 bytes long with its last two bytes giving the next run's
                 /// length, or 7 bytes long with the next run's first two bytes giving the length of
-                /// the run after that. A failed batch leaves the stream after its 60th run, so the
-                /// next pass continues from there.
+                /// the run after that. A failed batch moves the stream back to the separator before
+                /// its 58th run, so the next pass checks its last three runs again.
                 /// </summary>
                 private void readSpecials()
                 {
@@ -1495,7 +1495,7 @@ namespace Modio.Tools.Gamesave
                                     specialsIndex = i;
                                     break;
                                 }
-                                else if (nextObject7CTable[i].Length == 7)
+                                else if (nextObject7CTable[i].Length == 7 && nextObject7CTable[i + 1].Length >= 2)
                                 {
                                     test2 = BitConverter.ToInt16(nextObject7CTable[i + 1], 0);
                                     if (nextObject7CTable[i + 2].Length == test2)
@@ -1507,21 +1507,27 @@ namespace Modio.Tools.Gamesave
                                 }
                             }
                         }
+                        if (specialsIndex == 0)
+                        {
+                            io.Position = offset;
+                            read7CTable(io, nextObject7CTable.Length - 3);
+                        }
                     }
                 }
 
                 /// <summary>
-                /// Rewrites all 60 runs from specialsOffset, each preceded by a 0x7C byte. The
-                /// setters change bytes but never run lengths.
+                /// Re-reads the runs from specialsOffset to find the attribute run and writes only
+                /// that run over its bytes. The setters change bytes but never run lengths.
                 /// </summary>
                 private void writeSpecials()
                 {
                     io.Position = specialsOffset;
-                    for (int i = 0; i < nextObject7CTable.Length; i++)
+                    read7CTable(io, specialsIndex);
+                    while (io.Reader.ReadByte() == 0x7C)
                     {
-                        ((BinaryWriter)io.Writer).Write((byte)0x7C);
-                        io.Writer.Write(nextObject7CTable[i]);
                     }
+                    io.Position -= 1;
+                    io.Writer.Write(nextObject7CTable[specialsIndex]);
                 }
 
                 /// <summary>
@@ -1540,9 +1546,8 @@ namespace Modio.Tools.Gamesave
                 }
 
                 /// <summary>
-                /// Each run is read back as a Single and written as a float, so only its first four
-                /// bytes are written; BitConverter.ToSingle throws on a run shorter than four
-                /// bytes.
+                /// Each run is written back byte for byte after a 0x7C byte, so runs keep their
+                /// length.
                 /// </summary>
                 private void writeStats()
                 {
@@ -1550,7 +1555,7 @@ namespace Modio.Tools.Gamesave
                     for (int i = 0; i < statsTable.Length; i++)
                     {
                         ((BinaryWriter)io.Writer).Write((byte)0x7C);
-                        io.Writer.Write(BitConverter.ToSingle(statsTable[i], 0));
+                        io.Writer.Write(statsTable[i]);
                     }
                 }
 
