@@ -43,7 +43,7 @@ namespace Modio.Tools.Gamesave {
         /// </summary>
         private void populateTree(TreeNode tn) {
             FarCry3BloodDragonSave.FarCryBlock block = (FarCry3BloodDragonSave.FarCryBlock)tn.Tag;
-            if (block.innerBlocks == null)
+            if (block == null || block.innerBlocks == null)
                 return;
             for (int i = 0; i < block.innerBlocks.Length; i++) {
                 TreeNode tn2 = new TreeNode(block.innerBlocks[i].id.ToString() + " " + block.innerBlocks[i].data.Length.ToString());
