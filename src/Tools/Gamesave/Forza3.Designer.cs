@@ -167,6 +167,8 @@ namespace Modio.Tools.Gamesave
                     setting.Save(io);
                 }
                 byte[] saveData = io.ToArray();
+                //Forza expects the encrypted data to be padded
+                Array.Resize(ref saveData, (saveData.Length + 15) & ~15);
 
                 AesCryptoServiceProvider aes = new AesCryptoServiceProvider() { Key = key, IV = IV(), Padding = PaddingMode.None, Mode = CipherMode.CBC };
 
@@ -197,15 +199,15 @@ namespace Modio.Tools.Gamesave
                             case Forza3SettingDataType.UInt8:
                                 return data[0];
                             case Forza3SettingDataType.UInt16:
-                                return BitConverter.ToUInt16(data, 0);
+                                return BitConverter.ToUInt16(BigEndian(data), 0);
                             case Forza3SettingDataType.UInt32:
                             case Forza3SettingDataType.CarID:
                             case Forza3SettingDataType.Unknown:
-                                return BitConverter.ToUInt32(data, 0);
+                                return BitConverter.ToUInt32(BigEndian(data), 0);
                             case Forza3SettingDataType.UInt64:
-                                return BitConverter.ToUInt64(data, 0);
+                                return BitConverter.ToUInt64(BigEndian(data), 0);
                             case Forza3SettingDataType.Float32:
-                                return BitConverter.ToSingle(data, 0);
+                                return BitConverter.ToSingle(BigEndian(data), 0);
                         }
                         return data;
                     }
@@ -218,21 +220,29 @@ namespace Modio.Tools.Gamesave
                                 data = new byte[] { Convert.ToByte(value) };
                                 break;
                             case Forza3SettingDataType.UInt16:
-                                data = BitConverter.GetBytes(Convert.ToUInt16(value));
+                                data = BigEndian(BitConverter.GetBytes(Convert.ToUInt16(value)));
                                 break;
                             case Forza3SettingDataType.UInt32:
                             case Forza3SettingDataType.CarID:
                             case Forza3SettingDataType.Unknown:
-                                data = BitConverter.GetBytes(Convert.ToUInt32(value));
+                                data = BigEndian(BitConverter.GetBytes(Convert.ToUInt32(value)));
                                 break;
                             case Forza3SettingDataType.UInt64:
-                                data = BitConverter.GetBytes(Convert.ToUInt64(value));
+                                data = BigEndian(BitConverter.GetBytes(Convert.ToUInt64(value)));
                                 break;
                             case Forza3SettingDataType.Float32:
-                                data = BitConverter.GetBytes(Convert.ToSingle(value));
+                                data = BigEndian(BitConverter.GetBytes(Convert.ToSingle(value)));
                                 break;
                         }
                     }
+                }
+
+                private static byte[] BigEndian(byte[] bytes)
+                {
+                    byte[] ret = (byte[])bytes.Clone();
+                    if (BitConverter.IsLittleEndian)
+                        Array.Reverse(ret);
+                    return ret;
                 }
 
                 private long flags;
