@@ -122,8 +122,8 @@ namespace Modio.Tools.Gamesave
 
                 MemoryStream newSave = new MemoryStream((int)io.Stream.Length);
                 CoreIO ms = new CoreIO(newSave, EndianStyle.BigEndian);
-                // Blocks are written big-endian in the fixed order PSIN, PMAP, PSCH, PSIG, CHKS,
-                // each as ID, size and body. The size fields are reused from load, so every body
+                // Blocks are written big-endian in the fixed order PSIN, PMAP, PSCH, PSIG, STRE (when
+                // loaded), CHKS, each as ID, size and body. The size fields are reused from load, so every body
                 // must still be size - 8 bytes long.
                 ms.Writer.Write(PSIN.ID);
                 ms.Writer.Write(PSIN.size);
@@ -140,6 +140,13 @@ namespace Modio.Tools.Gamesave
                 ms.Writer.Write(PSIG.ID);
                 ms.Writer.Write(PSIG.size);
                 ms.Writer.Write(PSIG.data);
+
+                if (STRE.data != null)
+                {
+                    ms.Writer.Write(STRE.ID);
+                    ms.Writer.Write(STRE.size);
+                    ms.Writer.Write(STRE.data);
+                }
 
                 ms.Writer.Write(CHKS.ID);
                 ms.Writer.Write(CHKS.size);
@@ -160,10 +167,10 @@ namespace Modio.Tools.Gamesave
                 ms.Writer.Write(0);
                 ms.Writer.Write(0);
 
-                // Each size includes its header, so the sum is the byte count of the five blocks,
+                // Each size includes its header, so the sum is the byte count of the blocks written,
                 // padding excluded. It goes in as a signed 32-bit value ahead of the unsigned
                 // checksum.
-                int dataSize = (PSIN.size + PMAP.size + PSCH.size + PSIG.size + CHKS.size);
+                int dataSize = (PSIN.size + PMAP.size + PSCH.size + PSIG.size + (STRE.data != null ? STRE.size : 0) + CHKS.size);
                 uint checksum = Checksum(newSave.ToArray(), dataSize);
 
                 ms.Stream.Position = checksumAddress;
