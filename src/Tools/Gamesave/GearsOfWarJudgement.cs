@@ -183,7 +183,7 @@ namespace Modio.Tools.Gamesave
 				coreCheckBoxTest[i].Enabled = coreComboBoxTest[i].Enabled = coreGunsTest[i].Enabled = true;
 			}
 			// Runs while loadingData is true, so characterSelectedGunChanged ignores this change.
-			coreCheckBoxTest[characterData.SelectedGunIndex].Checked = true;
+			if (characterData.SelectedGunIndex >= 0) coreCheckBoxTest[characterData.SelectedGunIndex].Checked = true;
 			combCharacter.Text = characterData.playerName;
 			// The float coordinates are widened to decimal for the numeric boxes, whose range the
 			// designer sets to plus or minus int.MaxValue.
@@ -337,13 +337,14 @@ namespace Modio.Tools.Gamesave
 		}
 
 		/// <summary>
-		/// Reverses the percentage shown by the player handler: "50" becomes 0.5f. Only whole
-		/// percentages can be entered.
+		/// Reverses the percentage shown by the player handler: "50" becomes 0.5f. Text that is
+		/// not a number is not written.
 		/// </summary>
 		private void txtHealth_TextChanged(object sender, EventArgs e)
 		{
 			if (loadingData) return;
-			characterData.health = Convert.ToInt32(txtHealth.Text) / 100f;
+			float value;
+			if (float.TryParse(txtHealth.Text, out value)) characterData.health = value / 100f;
 		}
 
 		/// <summary>
@@ -1297,8 +1298,9 @@ namespace Modio.Tools.Gamesave
 				{
 					try
 					{
-						// Updated at the start of each block, so after the loop it marks the start
-						// of the block that ended parsing.
+						// Updated at the start of each block and after each parsed character, so
+						// after the loop it marks the start of the block that ended parsing, or
+						// the end of the last block.
 						endOfLastBlock = io.Position;
 						// A block opens with two length-prefixed strings. The first must start
 						// with one of two 42-character object paths. The second's 15-character
@@ -1553,6 +1555,7 @@ namespace Modio.Tools.Gamesave
 							playerActualName = playerActualName,
 							afterName = afterName
 						});
+						endOfLastBlock = io.Position;
 					}
 					catch
 					{
