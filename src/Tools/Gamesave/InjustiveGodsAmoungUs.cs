@@ -18,8 +18,8 @@ namespace Modio.Tools.Gamesave
 
             private byte[] archiveData;
             /// <summary>
-            /// True only when all 128 bytes are 0xFF. Setting it to false zeroes every byte, so
-            /// leaving the box unchecked also clears archives that were only partly unlocked.
+            /// True only when all 128 bytes are 0xFF. Setting it to false zeroes every byte only
+            /// when all were 0xFF, so partly unlocked archives are kept while the box stays unchecked.
             /// </summary>
             public bool ArchiveUnlocks
             {
@@ -37,6 +37,11 @@ namespace Modio.Tools.Gamesave
                 }
                 set
                 {
+                    if (value == ArchiveUnlocks)
+                    {
+                        return;
+                    }
+
                     for (var i = 0; i < archiveData.Length; i++)
                     {
                         archiveData[i] = (value ? (byte)0xFF : (byte)0x00);
