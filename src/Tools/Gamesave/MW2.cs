@@ -143,6 +143,9 @@ namespace Modio.Tools.Gamesave
                 System.IO.BinaryWriter baseWriter = this.io.Writer;
                 this.io.Stream.Position = this.dvarOffset;
                 foreach (string name in this.Dvars.Keys) {
+                    // Entries with an empty name or value have no stored form, so they are left out.
+                    if (name.Length == 0 || this.Dvars[name].Length == 0)
+                        continue;
                     // Writes the same layout the constructor reads. For a 2-char value the bytes
                     // are C2 02 followed by the two chars, and for a 1-char value they are 82 01
                     // followed by the char.
