@@ -291,6 +291,7 @@ namespace Modio.Tools.Gamesave
         {
             // 2147483647 is the same ceiling the clusters text box allows.
             save.Clusters = int.MaxValue;
+            this.clusters.Text = save.Clusters.ToString();
         }
     }
 }
