@@ -1221,25 +1221,26 @@ namespace Modio.Tools.Gamesave
                     byte readValue = io.Reader.ReadByte();
                     byte maskValue = 0x3;
                     maskedValue = Convert.ToByte(readValue & maskValue);
-                    // Compares the byte with its tag bits cleared: byte 0x08 gives 8, at most
-                    // 0x40, so the value becomes 0x08 << 2 = 32.
-                    if(readValue - maskedValue <= 0x40)
+                    // The tag bits give the width: 0 for 1 byte, 1 for 2 bytes, 2 for 4 bytes;
+                    // the value drops the two tag bits, so byte 0x08 gives 2.
+                    if(maskedValue == 0)
                     {
-                        this.value = (uint)readValue << 2;
+                        this.value = (uint)readValue >> 2;
                         return;
                     }
 
-                    if(readValue - maskedValue <= 0x4000)
+                    if(maskedValue == 1)
                     {
-                        // Byte 0x44 clears to 0x44, above 0x40, and reaches this branch: (0x44 <<
-                        // 2) | 1 = 273.
-                        this.value = ((uint)readValue << 2) | 1;
+                        // Steps back so the two-byte value is read whole, tag bits included.
+                        io.Position -= 1;
+                        this.value = (uint)io.Reader.ReadUInt16() >> 2;
                         return;
                     }
 
-                    if(readValue - maskedValue <= 0x40000000)
+                    if(maskedValue == 2)
                     {
-                        this.value = ((uint)readValue << 2) | 2; 
+                        io.Position -= 1;
+                        this.value = io.Reader.ReadUInt32() >> 2; 
                         return;
                     }
 
