@@ -112,7 +112,8 @@ namespace Modio.Tools.Gamesave
                 public void OpenIO()
                 {
                     io = new CoreIO(new ZlibStream(new MemoryStream(CompressedData), CompressionMode.Decompress), EndianStyle.BigEndian);
-                    File.WriteAllBytes("D:\\Thief\\" + Unk1.ToString("X"), io.Reader.ReadBytes(AllocatedSize));
+                    if (Directory.Exists("D:\\Thief\\"))
+                        File.WriteAllBytes("D:\\Thief\\" + Unk1.ToString("X"), io.Reader.ReadBytes(AllocatedSize));
                 }
             }
         }
