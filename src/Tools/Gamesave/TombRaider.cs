@@ -189,7 +189,7 @@ namespace Modio.Tools.Gamesave
                     if (save.Items[i] == TombRaiderSave.Item.Bow1 ||
                         save.Items[i] == TombRaiderSave.Item.Bow2 ||
                            save.Items[i] == TombRaiderSave.Item.Bow3)
-                        save.Items.Remove(save.Items[i]);
+                        save.Items.RemoveAt(i--);
                 }
 
             }
@@ -230,7 +230,7 @@ namespace Modio.Tools.Gamesave
                     if (save.Items[i] == TombRaiderSave.Item.Shotgun1 ||
                         save.Items[i] == TombRaiderSave.Item.Shotgun2 ||
                            save.Items[i] == TombRaiderSave.Item.Shotgun3)
-                        save.Items.Remove(save.Items[i]);
+                        save.Items.RemoveAt(i--);
                 }
 
             }
@@ -270,7 +270,7 @@ namespace Modio.Tools.Gamesave
                     if (save.Items[i] == TombRaiderSave.Item.Pistol1 ||
                         save.Items[i] == TombRaiderSave.Item.Pistol2 ||
                            save.Items[i] == TombRaiderSave.Item.Pistol3)
-                        save.Items.Remove(save.Items[i]);
+                        save.Items.RemoveAt(i--);
                 }
 
             }
@@ -310,7 +310,7 @@ namespace Modio.Tools.Gamesave
                     if (save.Items[i] == TombRaiderSave.Item.AssaultRifle1 ||
                         save.Items[i] == TombRaiderSave.Item.AssaultRifle2 ||
                            save.Items[i] == TombRaiderSave.Item.AssaultRifle3)
-                        save.Items.Remove(save.Items[i]);
+                        save.Items.RemoveAt(i--);
                 }
 
             }
@@ -1112,12 +1112,12 @@ namespace Modio.Tools.Gamesave
             // calls have an open buffer again.
             playerIo.Close();
 
-            // The flags-7 block gets the new bytes and a header size of 31968, whatever the buffer
-            // length is.
+            // The flags-7 block gets the new bytes and a header size of the buffer length plus
+            // the 4-byte header.
             for(int i = 0; i < blocks.Count; i++)
             {
                 if(blocks[i].flags == 7)
-                    blocks[i] = new Block() { data = playerBuffer, flags = 7, size = 31968 };
+                    blocks[i] = new Block() { data = playerBuffer, flags = 7, size = playerBuffer.Length + 4 };
             }
             // Rewrites every block from 8524 in the order they were read, using each stored data
             // array as is.
