@@ -129,6 +129,9 @@ namespace Modio.Tools.Profile
         private void btnAddDailyCredits_Click(object sender, EventArgs e)
         {
             // The sum is only shown here; it reaches the save when BeforeSave parses the text box.
+            int typed;
+            if (int.TryParse(txtCredits.Text, out typed))
+                reachParser.credits = typed;
             reachParser.credits += 1000;
             txtCredits.Text = reachParser.credits.ToString();
         }
