@@ -77,7 +77,7 @@ namespace Modio.Tools.Gamesave
             // level
             // 
             this.level.BackColor = System.Drawing.Color.White;
-            this.level.CustomMax = 9223372036854775807L;
+            this.level.CustomMax = 2147483647L;
             this.level.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.level.ForeColor = System.Drawing.Color.Gray;
             this.level.Location = new System.Drawing.Point(111, 39);
@@ -120,7 +120,7 @@ namespace Modio.Tools.Gamesave
             // xp
             // 
             this.xp.BackColor = System.Drawing.Color.White;
-            this.xp.CustomMax = 9223372036854775807L;
+            this.xp.CustomMax = 2147483647L;
             this.xp.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.xp.ForeColor = System.Drawing.Color.Gray;
             this.xp.Location = new System.Drawing.Point(111, 68);
@@ -149,7 +149,7 @@ namespace Modio.Tools.Gamesave
             // hp
             // 
             this.hp.BackColor = System.Drawing.Color.White;
-            this.hp.CustomMax = 9223372036854775807L;
+            this.hp.CustomMax = 2147483647L;
             this.hp.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.hp.ForeColor = System.Drawing.Color.Gray;
             this.hp.Location = new System.Drawing.Point(111, 97);
@@ -178,7 +178,7 @@ namespace Modio.Tools.Gamesave
             // magic
             // 
             this.magic.BackColor = System.Drawing.Color.White;
-            this.magic.CustomMax = 9223372036854775807L;
+            this.magic.CustomMax = 2147483647L;
             this.magic.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.magic.ForeColor = System.Drawing.Color.Gray;
             this.magic.Location = new System.Drawing.Point(111, 126);
