@@ -154,6 +154,8 @@ namespace Modio.Tools.Gamesave
 
 				foreach (string Dvar in Dvars.Keys)
 				{
+					if (Dvars[Dvar].Length == 0)
+						continue;
 					io.Writer.Write((byte)(Dvar.Length - 1));
 					io.Writer.Write((byte)Dvar.Length);
 					io.Writer.Write(Dvar.Substring(0, Dvar.Length - 1).ToAsciiBytes());

@@ -212,6 +212,11 @@ namespace Modio.Tools.Gamesave
                 this.io.Stream.Position = this.dvarOffset;
                 foreach (string str in this.Dvars.Keys)
                 {
+                    // Entries with an empty name or value have no stored form, so they are left out.
+                    if (str.Length == 0 || this.Dvars[str].Length == 0)
+                    {
+                        continue;
+                    }
                     ((BinaryWriter)this.io.Writer).Write((byte)(str.Length - 1));
                     ((BinaryWriter)this.io.Writer).Write((byte)str.Length);
                     this.io.Writer.Write(str.Substring(0, str.Length - 1).ToAsciiBytes());
