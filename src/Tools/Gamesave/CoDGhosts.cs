@@ -281,7 +281,9 @@ namespace Modio.Tools.Gamesave
                 BinaryWriter writer = (BinaryWriter)blockIo.Writer;
                 foreach (string key in Dvars.Keys)
                 {
-                    if (key == "ai_busyEventDistGrenadePing")
+                    // Entries with an empty name or value have no stored form, so they are left
+                    // out here and in dvarBlockLen.
+                    if (key == "ai_busyEventDistGrenadePing" || key.Length == 0 || Dvars[key].Length == 0)
                     {
                         continue;
                     }
@@ -363,6 +365,10 @@ namespace Modio.Tools.Gamesave
                 int rc = 0;
                 foreach (string key in Dvars.Keys)
                 {
+                    if (key.Length == 0 || Dvars[key].Length == 0)
+                    {
+                        continue;
+                    }
                     rc += 2;
                     if (key == "0")
                     {
