@@ -282,7 +282,13 @@ namespace Modio.Tests
             Call(chooser, "coreGridView1_ItemChosen", 1);
             Assert.Contains(grid.Items, i => i.Text == "Profile Storage");
             int game = grid.Items.ToList().FindIndex(i => i is CoreGridView.TitleItem);
+            // The pointer rests on the last game tile while the shorter list of saves comes in; a
+            // press and release there without moving does nothing.
+            Control canvas = grid.Controls[0];
+            canvas.GetType().GetField("hoverIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(canvas, grid.Items.Count - 1);
             Call(chooser, "coreGridView1_ItemChosen", game);
+            Call(canvas, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Call(canvas, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 
             Assert.Equal("Test Save", grid.Items[2].Text);
             Assert.Equal("Gamer One", Globals.ProfileManager.GetGamertag("E000000012345678"));
@@ -328,6 +334,8 @@ namespace Modio.Tests
             CoreExplorer explorer = Field<CoreExplorer>(page, "coreExplorer1");
             Assert.True(explorer.Enabled);
             Assert.Contains(Field<ListView>(explorer, "listView1").Items.Cast<ListViewItem>(), i => i.Text.Contains("Content"));
+            Assert.True(explorer.fs.RenameEntry("Content\\E000000012345678\\4D5307E6\\00000001\\SaveGame", "Renamed"));
+            Assert.True(File.Exists(Path.Combine(root, "Content", "E000000012345678", "4D5307E6", "00000001", "Renamed")));
         }
 
         [Fact]
@@ -360,6 +368,16 @@ namespace Modio.Tests
             Assert.Equal(File.ReadAllBytes(save), File.ReadAllBytes(copy));
             Assert.Contains(device.Device.Profiles[0].Titles, t => t.TitleId == "41560817");
             Assert.Throws<Exception>(() => device.Device.Profiles[0].AddSave(Assembly.GetExecutingAssembly().Location, null));
+
+            // A downloaded save, signed out, chosen in its file tab for the first device profile.
+            string downloaded = Save(0x41560817);
+            Package package = new Package(downloaded);
+            package.GamesavesSharerId = "42";
+            package.Save();
+            package.Close();
+            Globals.UserManager.LogOut();
+            ToolDriver.MessageShown(() => Call(new FilePage(downloaded), "grdImages_ItemChosen", 4));
+            Assert.True(File.Exists(Path.Combine(root, "Content", "E000000012345678", "41560817", "00000001", Path.GetFileName(downloaded))));
         }
 
         [Fact]
