@@ -78,16 +78,20 @@ namespace Modio.Tests
 
         /// <summary>
         /// Two records, the second holding the first entry and the tree, LZO-compressed in one
-        /// segment behind the format's header.
+        /// segment behind the format's header. With a chunk id, the last 16 bytes go in an extra
+        /// chunk that carries it.
         /// </summary>
-        static byte[] AcSave(int magic, byte[] tree)
+        static byte[] AcSave(int magic, byte[] tree, int chunkId = 0)
         {
             bool arcade = magic == 0x16;
             byte[] second = new W(true).B(new byte[arcade ? 8 : 17]).I(tree.Length).B(tree).I(0).A;
             byte[] data = new W(true).B(new byte[30]).To(39).I(0).B(0).I(1, 0, second.Length, 0).B(second).A;
-            byte[] packed = data.LZOCompress();
-            return new W().I(magic, 0xFEDBAC).B(new byte[arcade ? 0 : 8]).I(0, 1, arcade ? 1 : 3, 0xCAFE00)
-                .E(true).I(data.Length).B(new byte[10]).B(1).I(0).B(0).I(packed.Length, data.Length, 0).B(packed).A;
+            int first = chunkId == 0 ? data.Length : data.Length - 16;
+            byte[] packed = data.Take(first).ToArray().LZOCompress();
+            byte[] extra = data.Skip(first).ToArray().LZOCompress();
+            W w = new W().I(magic, 0xFEDBAC).B(new byte[arcade ? 0 : 8]).I(0, 1, arcade ? 1 : 3, 0xCAFE00)
+                .E(true).I(data.Length).B(new byte[10]).B(1).I(0).B(0).I(packed.Length, first, 0).B(packed);
+            return chunkId == 0 ? w.A : w.B(1).I(extra.Length, 16, chunkId).B(extra).A;
         }
 
         [Fact]
@@ -101,10 +105,17 @@ namespace Modio.Tests
 
             Set(tool, "txtHaythamMoney", "777");
             Save(tool);
+            // Saved again from the same open tool.
+            Save(tool);
 
             tool = Open(path);
             Assert.Equal("777", Text(tool, "txtHaythamMoney"));
             Assert.Equal("800", Text(tool, "txtConorMoney"));
+
+            // An extra chunk keeps its id (7) after its 16-byte size.
+            path = SavedGame(0x555308AE, "save", AcSave(0x21, Node(0xF486014E, Node(0xC332E2BF, characters)), 7));
+            Save(Open(path));
+            Assert.Contains("10-00-00-00-07-00-00-00", BitConverter.ToString(Data(path, "save")));
         }
 
         [Fact]
@@ -291,6 +302,11 @@ namespace Modio.Tests
             Save(tool);
 
             Assert.Equal("15", Text(Open(path), "followers"));
+            // The box takes numbers past the int range; they are saved as its top.
+            tool = Open(path);
+            Set(tool, "followers", "3000000000");
+            Save(tool);
+            Assert.Equal("2147483647", Text(Open(path), "followers"));
         }
 
         [Fact]
@@ -303,9 +319,13 @@ namespace Modio.Tests
             Assert.Equal("7", Text(tool, "level"));
 
             Set(tool, "level", "9");
+            // A stat box cleared before its new value is typed.
+            Set(tool, "stat1", "");
+            Set(tool, "stat1", "250");
             Save(tool);
 
             Assert.Equal("9", Text(Open(path), "level"));
+            Assert.Equal("250", Text(Open(path), "stat1"));
         }
 
         [Fact]
@@ -365,6 +385,12 @@ namespace Modio.Tests
             string path = SavedGame(0x415608FC, "save", w.B(new byte[0x70]).A);
             Tool tool = Open(path, vip: true);
             Assert.Equal("190", DvarValue(tool, "g_speed"));
+            // A dvar renamed to nothing has no stored form and is left out.
+            ListView list = Get<ListView>(tool, "dvarView");
+            list.Handle.ToString();
+            list.Items[0].Selected = true;
+            Set(tool, "dvarName", "");
+            Click(tool, "setDvarBtn");
 
             Get<CoreCheckBox>(tool, "superSpeed").Checked = true;
             Save(tool);
@@ -372,6 +398,20 @@ namespace Modio.Tests
             Assert.Equal("400", DvarValue(Open(path, vip: true), "g_speed"));
             byte[] d = Data(path, "save");
             Assert.Equal(d.Skip(0x500).Take(Int(d, 0x484)).ToArray().Adler32(), d.Skip(8).Take(4).ToArray());
+
+            // g_speed "50" grows by 2, which drops the 46-byte vehHud... entry; the list is padded
+            // back to its size, so its last bytes ('6' of "256", then 0xFF 0 0) stay in place.
+            dvars = new W().B(Dvar("player_abcdefghi", "100")).B(6, 7).S("g_speeBd").B(0xC2, 2).S("50")
+                .B(Dvar("vehHudTargetScreenEdgeClampBufferTop", "0.05")).B(Dvar("r_lightGridIntensity", "1.5"))
+                .B(26, 27).S("ai_busyEventDistGrenadePinBg").B(6, 3).S("256").B(0xFF, 0, 0).A;
+            w = new W().To(0x500);
+            for (int i = 0; i < 8; i++)
+                w.I(i == 2 ? dvars.Length + 5 : 5).B((byte)i).B(i == 2 ? dvars : new byte[0]);
+            path = SavedGame(0x415608FC, "save", w.B(new byte[0x70]).A);
+            tool = Open(path, vip: true);
+            Get<CoreCheckBox>(tool, "superSpeed").Checked = true;
+            Save(tool);
+            Assert.Equal(dvars.Skip(dvars.Length - 4), Data(path, "save").Skip(0x50F + dvars.Length - 4).Take(4));
         }
 
         #endregion
@@ -429,7 +469,8 @@ namespace Modio.Tests
         public void DarkSouls2EditsSoulsAndRedoesTheMd5()
         {
             byte[] character = new W().To(8).I(860).To(0x20).H(10).H(11).To(0x3C).I(5000).To(0x48).I(400).To(111308).A;
-            string path = SavedGame(0x465307E4, "USER_DATA", new byte[0x400], "USER_DATA001", character);
+            // A file too short to be a character, such as USER_DATA010, is passed over.
+            string path = SavedGame(0x465307E4, "USER_DATA", new byte[0x400], "USER_DATA001", character, "USER_DATA010", new byte[0x40]);
             Tool tool = Open(path, vip: true);
             Assert.Equal("10 11 5000 400", string.Join(" ", new[] { "vgrTxt", "endTxt", "soulsTxt", "hpTxt" }.Select(n => Text(tool, n))));
 

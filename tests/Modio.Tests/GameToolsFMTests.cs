@@ -114,6 +114,11 @@ namespace Modio.Tests
             // The last block's byte is the separator the attribute table is rewritten from.
             save.Writer.Write(new byte[] { 0, 0, 0, 0, 1, 0, 0, 0, 0x7C });
             save.Writer.Write(Enumerable.Repeat((byte)1, 11).ToArray());
+            // A seven-byte run after a zero run but before a one-byte run is passed over, and the
+            // attribute run that follows lies across the first two 60-run batches.
+            save.Writer.Write(new byte[] { 0x7C, 0, 0x7C, 2, 2, 2, 2, 2, 2, 2, 0x7C, 1 });
+            for (int i = 0; i < 53; i++)
+                save.Writer.Write(new byte[] { 0x7C, 1 });
             save.Writer.Write(new byte[] { 0x7C, 0, 0x7C, 5, 5, 5, 5, 5, 5, 5, 0x7C, 3, 0, 0x7C, 9, 9, 9, 0x7C });
             for (int i = 0; i < 55; i++)
                 save.Writer.Write(new byte[] { 1, 0x7C });
@@ -164,6 +169,12 @@ namespace Modio.Tests
             Save(tool);
 
             Assert.Equal(save.ToArray(), Data(file, "save"));
+
+            // A save whose payload flag is 0 has no blocks to show.
+            save = Writer();
+            save.Writer.Write(15);
+            save.Writer.Write(new byte[16 + 64 + 1]);
+            Assert.Empty(Get<TreeView>(Open(SavedGame(0x584113BF, "save", save.ToArray())), "treeView1").Nodes[0].Nodes);
         }
 
         /// <summary>
@@ -393,6 +404,15 @@ namespace Modio.Tests
             Assert.Equal(new[] { "5000", "3" }, new[] { "txtScore", "txtKills" }.Select(f => Text(tool, f)));
             Assert.Equal(new[] { false, true }, new[] { "rbGun1", "rbGun2" }.Select(f => Get<CoreCheckBox>(tool, f).Checked));
             Assert.Equal((int)save.Length, Data(file, "GearsCheckpoint0.sav").Length);
+
+            // The same save with its block count (at 84) 1, so that every block is a character,
+            // and its first gun (flag at 318) not selected.
+            byte[] allCharacters = save.ToArray();
+            allCharacters[87] = 1;
+            allCharacters[318] = 0;
+            file = SavedGame(0x4D530A26, "GearsCheckpoint0.sav", allCharacters);
+            Save(Open(file, vip: true));
+            Assert.Equal(allCharacters, Data(file, "GearsCheckpoint0.sav"));
         }
 
         /// <summary>
@@ -568,18 +588,23 @@ namespace Modio.Tests
             byte[] save = new byte[62032];
             Put(save, 460, 777);
             Put(save, 62024, 5);
+            save[61896] = 0xFF;
             string file = SavedGame(0x57520829, "save", save);
 
             Tool tool = Open(file);
             Assert.Equal(new[] { "777", "5", "0" }, new[] { "txtXP", "txtAccessCards", "txtAccessKeys" }.Select(f => Text(tool, f)));
             Assert.False(Get<CoreCheckBox>(tool, "chkArchiveUnlocks").Checked);
             Set(tool, "txtXP", "1000");
-            Get<CoreCheckBox>(tool, "chkArchiveUnlocks").Checked = true;
             Save(tool);
+            // A partly unlocked archive is kept while the box stays unchecked.
+            Assert.Equal(0xFF, Data(file, "save")[61896]);
 
             tool = Open(file);
             Assert.Equal("1000", Text(tool, "txtXP"));
-            Assert.True(Get<CoreCheckBox>(tool, "chkArchiveUnlocks").Checked);
+            Get<CoreCheckBox>(tool, "chkArchiveUnlocks").Checked = true;
+            Save(tool);
+
+            Assert.True(Get<CoreCheckBox>(Open(file), "chkArchiveUnlocks").Checked);
         }
 
         [Fact]
@@ -659,6 +684,9 @@ namespace Modio.Tests
             Tool tool = Open(file);
             Assert.Equal(new[] { "hud_missionStatus=1", "g_gravity=800" }, Dvars(tool));
             SetDvar(tool, "g_gravity", "100");
+            // Neither an empty name nor an empty value has a stored form; both are left out.
+            SetDvar(tool, "", "1");
+            SetDvar(tool, "cg_fov", "");
             Save(tool);
 
             Assert.Equal(new[] { "hud_missionStatus=1", "g_gravity=100" }, Dvars(Open(file)));
@@ -674,6 +702,7 @@ namespace Modio.Tests
             Tool tool = Open(file);
             Assert.Equal(new[] { "hud_missionStatus=1", "g_gravity=800" }, Dvars(tool));
             SetDvar(tool, "hud_missionStatus", "10");
+            SetDvar(tool, "", "");
             Get<CoreCheckBox>(tool, "superSpeed").Checked = true;
             Save(tool);
 

@@ -517,6 +517,20 @@ namespace Modio.Tests
         }
 
         [Fact]
+        public void ThiefOpensTheSavesBlocksAndSavesItUnchanged()
+        {
+            byte[] packed = Ionic.Zlib.ZlibStream.CompressBuffer(new byte[16]);
+            CoreIO io = Blank(40 + packed.Length);
+            foreach (int field in new[] { 1, 0, 1, 0, 0, 16, 16, 0, packed.Length, 0 })
+                io.Writer.Write(field);
+            io.Writer.Write(packed);
+            string file = SavedGame(0x53510803, "R.sav", io.ToArray());
+
+            Save(Open<Tools.Gamesave.Thief>(file));
+            Assert.Equal(io.ToArray(), Data(file, "R.sav"));
+        }
+
+        [Fact]
         public void TombRaiderEditsSkillPointsAndWeaponsInThePlayerBlock()
         {
             // One block of flags 7 at 8524, inside a 0x140000-byte file that ends in 0xDEADBEEF.
