@@ -927,16 +927,16 @@ namespace Modio.Tools.Gamesave
                 InitNames();
                 // Allocating TOTAL_MISC_ITEMS slots makes the valid def values 0 to 21.
                 itemDef = new MiscItemDef[TOTAL_MISC_ITEMS];
-                itemDef[0] = new BreakDown();
-                itemDef[1] = new AgedMalt();
-                itemDef[2] = new GoldBarley();
-                itemDef[3] = new RedWort();
-                itemDef[4] = new AleYeast();
-                itemDef[5] = new WhiteMalt();
-                itemDef[6] = new RedBarley();
-                itemDef[7] = new LagerYeast();
-                itemDef[8] = new BitterWort();
-                itemDef[9] = new SweetWort();
+                itemDef[MISC_ITEM_BREAKDOWN] = new BreakDown();
+                itemDef[MISC_ITEM_AGED_MALT] = new AgedMalt();
+                itemDef[MISC_ITEM_GOLD_BARLEY] = new GoldBarley();
+                itemDef[MISC_ITEM_RED_WORT] = new RedWort();
+                itemDef[MISC_ITEM_ALE_YEAST] = new AleYeast();
+                itemDef[MISC_ITEM_WHITE_MALT] = new WhiteMalt();
+                itemDef[MISC_ITEM_RED_BARLEY] = new RedBarley();
+                itemDef[MISC_ITEM_LAGER_YEAST] = new LagerYeast();
+                itemDef[MISC_ITEM_BITTER_WORT] = new BitterWort();
+                itemDef[MISC_ITEM_SWEET_WORT] = new SweetWort();
                 itemDef[MISC_ITEM_RICH_WORT] = new RichWort();
                 itemDef[MISC_ITEM_WHITE_DYE] = new WhiteDye();
                 itemDef[MISC_ITEM_RED_DYE] = new RedDye();
