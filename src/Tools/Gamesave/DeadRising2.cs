@@ -282,47 +282,47 @@ namespace Modio.Tools.Gamesave
 			}
 			
 			/// <summary>
-			/// Builds a 64-bit mask with bits num1 through num2 set, counting position 0 as the
+			/// Builds a 64-bit mask with bits first through last set, counting position 0 as the
 			/// most significant bit; for example, compute(34, 63) sets the low 30 bits.
-			/// Out-of-range arguments give 0, num1 one past num2 gives all ones, and a larger num1
+			/// Out-of-range arguments give 0, first one past last gives all ones, and a larger first
 			/// wraps the mask around both ends.
 			/// </summary>
-			private ulong compute(int num1, int num2)
+			private ulong compute(int first, int last)
 			{
 				const int length = 63;
-				if (num1 < 0 | num2 < 0 | num1 > 63 | num2 > length)
+				if (first < 0 | last < 0 | first > length | last > length)
 				{
 					return 0;
 				}
 				ulong result = 0;
-				if (num1 < num2 + 1)
+				if (first < last + 1)
 				{
-					for (int i = num1; i <= num2; i++)
+					for (int i = first; i <= last; i++)
 					{
 						result |= (1UL << (length - i));
 					}
 					return result;
 				}
-				else if (num1 == num2 + 1)
+				else if (first == last + 1)
 				{
 					return ulong.MaxValue;
 				}
-				else if (num1 > num2 + 1)
+				else if (first > last + 1)
 				{
-					ulong zNum2 = compute(0, num2);
-					ulong zNum3 = compute(num1, 63);
+					ulong zNum2 = compute(0, last);
+					ulong zNum3 = compute(first, length);
 					result = (zNum2 | zNum3);
 				}
 				return result;
 			}
 			
-			private uint transform(uint num1, int num2)
+			private uint transform(uint value, int shift)
 			{
-				uint num3 = trans(num1, 32 - num2);
-				int num4 = (int)compute(num2 + 32, 63);
-				// ORing num3 masked by num4 with num3 masked by its complement always gives num3,
-				// so the result is num1 rotated right by num2.
-				return (uint)((num3 & (ulong)num4) | (num3 & ~(ulong)num4));
+				uint rotated = trans(value, 32 - shift);
+				int mask = (int)compute(shift + 32, 63);
+				// ORing rotated masked by mask with rotated masked by its complement always gives rotated,
+				// so the result is value rotated right by shift.
+				return (uint)((rotated & (ulong)mask) | (rotated & ~(ulong)mask));
 			}
 			
 			/// <summary>
