@@ -322,10 +322,10 @@ namespace Modio.Tools.Gamesave
         }
 
         /// <summary>
-        /// Despite its name, this handler fills the skill points box with int.MaxValue
+        /// Fills the skill points box with int.MaxValue
         /// (2147483647), the same value as that box's CustomMax.
         /// </summary>
-        private void fragGrenadesMaxBtn_Click(object sender, EventArgs e)
+        private void skillPointsMaxBtn_Click(object sender, EventArgs e)
         {
             txtSkillPoints.Text = int.MaxValue.ToString();
         }
@@ -399,7 +399,7 @@ namespace Modio.Tools.Gamesave
             this.lblSalvage = new CoreLabel();
             this.coreIndentedBox1 = new CoreIndentedBox();
             this.coreButton1 = new CoreButton();
-            this.fragGrenadesMaxBtn = new CoreButton();
+            this.skillPointsMaxBtn = new CoreButton();
             this.txtSalvage = new CoreTextBox();
             this.txtSkillPoints = new CoreTextBox();
             this.coreIndentedBox2 = new CoreIndentedBox();
@@ -584,7 +584,7 @@ namespace Modio.Tools.Gamesave
             // 
             this.coreIndentedBox1.AutoScroll = true;
             this.coreIndentedBox1.Controls.Add(this.coreButton1);
-            this.coreIndentedBox1.Controls.Add(this.fragGrenadesMaxBtn);
+            this.coreIndentedBox1.Controls.Add(this.skillPointsMaxBtn);
             this.coreIndentedBox1.Controls.Add(this.txtSalvage);
             this.coreIndentedBox1.Controls.Add(this.txtSkillPoints);
             this.coreIndentedBox1.Controls.Add(this.lblSkillPoints);
@@ -608,16 +608,16 @@ namespace Modio.Tools.Gamesave
             this.coreButton1.Text = "Max";
             this.coreButton1.Click += new EventHandler(this.coreButton1_Click);
             // 
-            // fragGrenadesMaxBtn
+            // skillPointsMaxBtn
             // 
-            this.fragGrenadesMaxBtn.BackColor = Color.Transparent;
-            this.fragGrenadesMaxBtn.Icon = null;
-            this.fragGrenadesMaxBtn.Location = new Point(234, 33);
-            this.fragGrenadesMaxBtn.Name = "fragGrenadesMaxBtn";
-            this.fragGrenadesMaxBtn.Size = new Size(69, 26);
-            this.fragGrenadesMaxBtn.TabIndex = 1;
-            this.fragGrenadesMaxBtn.Text = "Max";
-            this.fragGrenadesMaxBtn.Click += new EventHandler(this.fragGrenadesMaxBtn_Click);
+            this.skillPointsMaxBtn.BackColor = Color.Transparent;
+            this.skillPointsMaxBtn.Icon = null;
+            this.skillPointsMaxBtn.Location = new Point(234, 33);
+            this.skillPointsMaxBtn.Name = "skillPointsMaxBtn";
+            this.skillPointsMaxBtn.Size = new Size(69, 26);
+            this.skillPointsMaxBtn.TabIndex = 1;
+            this.skillPointsMaxBtn.Text = "Max";
+            this.skillPointsMaxBtn.Click += new EventHandler(this.skillPointsMaxBtn_Click);
             // 
             // txtSalvage
             // 
@@ -835,7 +835,7 @@ namespace Modio.Tools.Gamesave
         private CoreTextBox txtShotgunAmmo;
         private CoreTextBox txtArrows;
         private CoreButton coreButton1;
-        private CoreButton fragGrenadesMaxBtn;
+        private CoreButton skillPointsMaxBtn;
         private CoreButton coreButton5;
         private CoreButton coreButton4;
         private CoreButton coreButton3;
