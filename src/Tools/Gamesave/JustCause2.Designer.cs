@@ -20,8 +20,8 @@ namespace Modio.Tools.Gamesave
 			this.money = new Modio.Core.Controls.CoreTextBox();
 			this.moneyMaxBtn = new Modio.Core.Controls.CoreButton();
 			this.chaos = new Modio.Core.Controls.CoreTextBox();
-			this.xpMaxLbl = new Modio.Core.Controls.CoreButton();
-			this.xpLbl = new Modio.Core.Controls.CoreLabel();
+			this.chaosMaxBtn = new Modio.Core.Controls.CoreButton();
+			this.chaosLbl = new Modio.Core.Controls.CoreLabel();
 			this.coreIndentedBox1.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -32,8 +32,8 @@ namespace Modio.Tools.Gamesave
 			this.coreIndentedBox1.Controls.Add(this.money);
 			this.coreIndentedBox1.Controls.Add(this.moneyMaxBtn);
 			this.coreIndentedBox1.Controls.Add(this.chaos);
-			this.coreIndentedBox1.Controls.Add(this.xpMaxLbl);
-			this.coreIndentedBox1.Controls.Add(this.xpLbl);
+			this.coreIndentedBox1.Controls.Add(this.chaosMaxBtn);
+			this.coreIndentedBox1.Controls.Add(this.chaosLbl);
 			this.coreIndentedBox1.Location = new System.Drawing.Point(3, 3);
 			this.coreIndentedBox1.Name = "coreIndentedBox1";
 			this.coreIndentedBox1.Padding = new System.Windows.Forms.Padding(23, 30, 3, 3);
@@ -94,29 +94,29 @@ namespace Modio.Tools.Gamesave
 			this.chaos.TabIndex = 9;
 			this.chaos.TextInput = Modio.Core.Controls.CoreTextBox.TextInputStyle.NumberCustomMax;
 			// 
-			// xpMaxLbl
+			// chaosMaxBtn
 			// 
-			this.xpMaxLbl.BackColor = System.Drawing.Color.Transparent;
-			this.xpMaxLbl.Icon = null;
-			this.xpMaxLbl.Location = new System.Drawing.Point(210, 62);
-			this.xpMaxLbl.Name = "xpMaxLbl";
-			this.xpMaxLbl.Size = new System.Drawing.Size(77, 26);
-			this.xpMaxLbl.TabIndex = 11;
-			this.xpMaxLbl.Text = "Max";
-			this.xpMaxLbl.Click += new System.EventHandler(this.xpMaxLbl_Click);
+			this.chaosMaxBtn.BackColor = System.Drawing.Color.Transparent;
+			this.chaosMaxBtn.Icon = null;
+			this.chaosMaxBtn.Location = new System.Drawing.Point(210, 62);
+			this.chaosMaxBtn.Name = "chaosMaxBtn";
+			this.chaosMaxBtn.Size = new System.Drawing.Size(77, 26);
+			this.chaosMaxBtn.TabIndex = 11;
+			this.chaosMaxBtn.Text = "Max";
+			this.chaosMaxBtn.Click += new System.EventHandler(this.chaosMaxBtn_Click);
 			// 
-			// xpLbl
+			// chaosLbl
 			// 
-			this.xpLbl.BackColor = System.Drawing.Color.Transparent;
-			this.xpLbl.DisplayType = Modio.Core.Controls.CoreLabel.DisplayTypes.Normal;
-			this.xpLbl.GrayMode = false;
-			this.xpLbl.Location = new System.Drawing.Point(26, 62);
-			this.xpLbl.Name = "xpLbl";
-			this.xpLbl.OverflowMode = GraphicsExtensions.DrawStringOverflowModes.AutoResize;
-			this.xpLbl.Size = new System.Drawing.Size(52, 23);
-			this.xpLbl.TabIndex = 10;
-			this.xpLbl.Text = "Chaos :";
-			this.xpLbl.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.chaosLbl.BackColor = System.Drawing.Color.Transparent;
+			this.chaosLbl.DisplayType = Modio.Core.Controls.CoreLabel.DisplayTypes.Normal;
+			this.chaosLbl.GrayMode = false;
+			this.chaosLbl.Location = new System.Drawing.Point(26, 62);
+			this.chaosLbl.Name = "chaosLbl";
+			this.chaosLbl.OverflowMode = GraphicsExtensions.DrawStringOverflowModes.AutoResize;
+			this.chaosLbl.Size = new System.Drawing.Size(52, 23);
+			this.chaosLbl.TabIndex = 10;
+			this.chaosLbl.Text = "Chaos :";
+			this.chaosLbl.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// JustCause2
 			// 
@@ -136,7 +136,7 @@ namespace Modio.Tools.Gamesave
 		private Modio.Core.Controls.CoreTextBox money;
 		private Modio.Core.Controls.CoreButton moneyMaxBtn;
 		private Modio.Core.Controls.CoreTextBox chaos;
-		private Modio.Core.Controls.CoreButton xpMaxLbl;
-		private Modio.Core.Controls.CoreLabel xpLbl;
+		private Modio.Core.Controls.CoreButton chaosMaxBtn;
+		private Modio.Core.Controls.CoreLabel chaosLbl;
 	}
 }

@@ -122,7 +122,7 @@ namespace Modio.Tools.Gamesave
 			money.Text = money.CustomMax.ToString();
 		}
 
-		private void xpMaxLbl_Click(object sender, EventArgs e)
+		private void chaosMaxBtn_Click(object sender, EventArgs e)
 		{
 			chaos.Text = chaos.CustomMax.ToString();
 		}

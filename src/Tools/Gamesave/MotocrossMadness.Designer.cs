@@ -28,7 +28,7 @@ namespace Modio.Tools.Gamesave
         /// </summary>
         private void InitializeComponent()
         {
-            this.xpMaxLbl = new Modio.Core.Controls.CoreButton();
+            this.xpMaxBtn = new Modio.Core.Controls.CoreButton();
             this.xpLbl = new Modio.Core.Controls.CoreLabel();
             this.xp = new Modio.Core.Controls.CoreTextBox();
             this.moneyMaxBtn = new Modio.Core.Controls.CoreButton();
@@ -41,16 +41,16 @@ namespace Modio.Tools.Gamesave
             this.coreIndentedBox1.SuspendLayout();
             this.SuspendLayout();
             // 
-            // xpMaxLbl
+            // xpMaxBtn
             // 
-            this.xpMaxLbl.BackColor = System.Drawing.Color.Transparent;
-            this.xpMaxLbl.Icon = null;
-            this.xpMaxLbl.Location = new System.Drawing.Point(210, 62);
-            this.xpMaxLbl.Name = "xpMaxLbl";
-            this.xpMaxLbl.Size = new System.Drawing.Size(77, 26);
-            this.xpMaxLbl.TabIndex = 11;
-            this.xpMaxLbl.Text = "Max";
-            this.xpMaxLbl.Click += new System.EventHandler(this.xpMaxLbl_Click);
+            this.xpMaxBtn.BackColor = System.Drawing.Color.Transparent;
+            this.xpMaxBtn.Icon = null;
+            this.xpMaxBtn.Location = new System.Drawing.Point(210, 62);
+            this.xpMaxBtn.Name = "xpMaxBtn";
+            this.xpMaxBtn.Size = new System.Drawing.Size(77, 26);
+            this.xpMaxBtn.TabIndex = 11;
+            this.xpMaxBtn.Text = "Max";
+            this.xpMaxBtn.Click += new System.EventHandler(this.xpMaxBtn_Click);
             // 
             // xpLbl
             // 
@@ -165,7 +165,7 @@ namespace Modio.Tools.Gamesave
             this.coreIndentedBox1.Controls.Add(this.moneyMaxBtn);
             this.coreIndentedBox1.Controls.Add(this.skill);
             this.coreIndentedBox1.Controls.Add(this.xp);
-            this.coreIndentedBox1.Controls.Add(this.xpMaxLbl);
+            this.coreIndentedBox1.Controls.Add(this.xpMaxBtn);
             this.coreIndentedBox1.Controls.Add(this.xpLbl);
             this.coreIndentedBox1.Location = new System.Drawing.Point(3, 3);
             this.coreIndentedBox1.Name = "coreIndentedBox1";
@@ -188,7 +188,7 @@ namespace Modio.Tools.Gamesave
 
         #endregion
 
-        private Core.Controls.CoreButton xpMaxLbl;
+        private Core.Controls.CoreButton xpMaxBtn;
         private Core.Controls.CoreLabel xpLbl;
         private Core.Controls.CoreTextBox xp;
         private Core.Controls.CoreButton moneyMaxBtn;

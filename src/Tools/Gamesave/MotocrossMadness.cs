@@ -45,7 +45,7 @@ namespace Modio.Tools.Gamesave
             this.money.Text = int.MaxValue.ToString();
         }
 
-        private void xpMaxLbl_Click(object sender, EventArgs e)
+        private void xpMaxBtn_Click(object sender, EventArgs e)
         {
             this.xp.Text = int.MaxValue.ToString();
         }
