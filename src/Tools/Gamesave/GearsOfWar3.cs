@@ -40,9 +40,9 @@ namespace Modio.Tools.Gamesave
         /// Filled with the gun 1 to 4 controls in slot order, so list index i always addresses
         /// characterData.guns[i]; handlers find the slot by comparing control Name values.
         /// </summary>
-        List<CoreComboBox> coreComboBoxTest = new List<CoreComboBox>();
-        List<CoreTextBox> coreGunsTest = new List<CoreTextBox>();
-        List<CoreCheckBox> coreCheckBoxTest = new List<CoreCheckBox>();
+        List<CoreComboBox> gunComboBoxes = new List<CoreComboBox>();
+        List<CoreTextBox> gunAmmoBoxes = new List<CoreTextBox>();
+        List<CoreCheckBox> gunSelectBoxes = new List<CoreCheckBox>();
 
         /// <summary>
         /// Entry i is the package file behind ccbCheckpoints item i, because both are appended
@@ -107,9 +107,9 @@ namespace Modio.Tools.Gamesave
 
             // The four lists must be filled in the same 1-to-4 order, because the handlers use one
             // shared index across them.
-            coreComboBoxTest.AddRange(new CoreComboBox[] { combGun1, combGun2, combGun3, combGun4 });
-            coreGunsTest.AddRange(new CoreTextBox[] { gun1Ammo, gun2Ammo, gun3Ammo, gun4Ammo });
-            coreCheckBoxTest.AddRange(new CoreCheckBox[] { rbGun1, rbGun2, rbGun3, rbGun4 });
+            gunComboBoxes.AddRange(new CoreComboBox[] { combGun1, combGun2, combGun3, combGun4 });
+            gunAmmoBoxes.AddRange(new CoreTextBox[] { gun1Ammo, gun2Ammo, gun3Ammo, gun4Ammo });
+            gunSelectBoxes.AddRange(new CoreCheckBox[] { rbGun1, rbGun2, rbGun3, rbGun4 });
 
             //Add gun names to all combo boxes
             combGun1.Items.AddRange(RealGunNames);
@@ -184,9 +184,9 @@ namespace Modio.Tools.Gamesave
             if (loadingData)
                 return;
             CoreComboBox cb = (CoreComboBox)sender;
-            for(int i = 0; i < coreComboBoxTest.Count; i++)
+            for(int i = 0; i < gunComboBoxes.Count; i++)
             {
-                if(coreComboBoxTest[i].Name == cb.Name)
+                if(gunComboBoxes[i].Name == cb.Name)
                 {
                     // CharacterGun is a struct, so the list indexer returns a copy; it is changed
                     // and then stored back, otherwise the edit would be lost.
@@ -207,9 +207,9 @@ namespace Modio.Tools.Gamesave
             if (loadingData)
                 return;
             CoreCheckBox cb = (CoreCheckBox)sender;
-            for (int i = 0; i < coreCheckBoxTest.Count; i++)
+            for (int i = 0; i < gunSelectBoxes.Count; i++)
             {
-                if (coreCheckBoxTest[i].Name == cb.Name)
+                if (gunSelectBoxes[i].Name == cb.Name)
                 {
                     characterData.selectedGunIndex = i;
                     break;
@@ -343,29 +343,29 @@ namespace Modio.Tools.Gamesave
 
             // Resets all four slots first, so a character with fewer guns leaves its unused slots
             // empty and disabled instead of showing the previous character's guns.
-            for (int i = 0; i < coreComboBoxTest.Count; i++)
+            for (int i = 0; i < gunComboBoxes.Count; i++)
             {
-                coreComboBoxTest[i].Text = "";
-                coreGunsTest[i].Text = "";
-                coreCheckBoxTest[i].Enabled =
-                    coreComboBoxTest[i].Enabled =
-                    coreGunsTest[i].Enabled = false;
+                gunComboBoxes[i].Text = "";
+                gunAmmoBoxes[i].Text = "";
+                gunSelectBoxes[i].Enabled =
+                    gunComboBoxes[i].Enabled =
+                    gunAmmoBoxes[i].Enabled = false;
             }
 
             // Enables only slots that hold a gun, so the name and ammo handlers are reached only
             // for indexes below guns.Count; the four-slot lists assume at most four guns.
             for (int i = 0; i < characterData.guns.Count; i++)
             {
-                coreComboBoxTest[i].Text = TransformGunName(characterData.guns[i].gunName, Transform.RawToReal);
-                coreGunsTest[i].Text = characterData.guns[i].ammunition.ToString();
-                coreCheckBoxTest[i].Enabled =
-                    coreComboBoxTest[i].Enabled =
-                    coreGunsTest[i].Enabled = true;
+                gunComboBoxes[i].Text = TransformGunName(characterData.guns[i].gunName, Transform.RawToReal);
+                gunAmmoBoxes[i].Text = characterData.guns[i].ammunition.ToString();
+                gunSelectBoxes[i].Enabled =
+                    gunComboBoxes[i].Enabled =
+                    gunAmmoBoxes[i].Enabled = true;
             }
 
             // A selected index of -1 or outside the four radio boxes leaves every box as it is.
-            if (characterData.selectedGunIndex >= 0 && characterData.selectedGunIndex < coreCheckBoxTest.Count)
-                coreCheckBoxTest[characterData.selectedGunIndex].Checked = true;
+            if (characterData.selectedGunIndex >= 0 && characterData.selectedGunIndex < gunSelectBoxes.Count)
+                gunSelectBoxes[characterData.selectedGunIndex].Checked = true;
             combCharacter.Text = TransformPlayerName(characterData.rawGearName, Transform.RawToReal);
 
             nudX.Value = (decimal)characterData.x;
@@ -383,9 +383,9 @@ namespace Modio.Tools.Gamesave
             if (loadingData)
                 return;
             CoreTextBox tb = (CoreTextBox)sender;
-            for (int i = 0; i < coreGunsTest.Count; i++)
+            for (int i = 0; i < gunAmmoBoxes.Count; i++)
             {
-                if (coreGunsTest[i].Name == tb.Name)
+                if (gunAmmoBoxes[i].Name == tb.Name)
                 {
                     int ammunition;
                     if (!Int32.TryParse(tb.Text, out ammunition))
@@ -409,10 +409,10 @@ namespace Modio.Tools.Gamesave
         {
             loadingData = true;
             for (int i = 0; i < characterData.guns.Count; i++)
-                coreGunsTest[i].Text = 0xFFFFFF.ToString();
+                gunAmmoBoxes[i].Text = 0xFFFFFF.ToString();
             loadingData = false;
             for (int i = 0; i < characterData.guns.Count; i++)
-                characterGunAmmoChanged(coreGunsTest[i], new EventArgs());
+                characterGunAmmoChanged(gunAmmoBoxes[i], new EventArgs());
         }
 
         private System.ComponentModel.IContainer components = null;

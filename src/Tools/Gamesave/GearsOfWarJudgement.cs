@@ -58,9 +58,9 @@ namespace Modio.Tools.Gamesave
 		/// These three lists are parallel: index i is gun slot i (0 to 3) in the combo, ammo box
 		/// and selection box lists.
 		/// </summary>
-		private List<CoreComboBox> coreComboBoxTest = new List<CoreComboBox>();
-		private List<CoreTextBox> coreGunsTest = new List<CoreTextBox>();
-		private List<CoreCheckBox> coreCheckBoxTest = new List<CoreCheckBox>();
+		private List<CoreComboBox> gunComboBoxes = new List<CoreComboBox>();
+		private List<CoreTextBox> gunAmmoBoxes = new List<CoreTextBox>();
+		private List<CoreCheckBox> gunSelectBoxes = new List<CoreCheckBox>();
 
 		/// <summary>
 		/// Parallel to realGunNames by index, so both arrays must keep the same length and order;
@@ -99,10 +99,10 @@ namespace Modio.Tools.Gamesave
 
 			// The gun combos use DropDownList, so the Text later set to a display name only takes
 			// effect when that name is among these items.
-			coreComboBoxTest.AddRange(new[] { combGun1, combGun2, combGun3, combGun4 });
-			coreGunsTest.AddRange(new[] { gun1Ammo, gun2Ammo, gun3Ammo, gun4Ammo });
-			coreCheckBoxTest.AddRange(new[] { rbGun1, rbGun2, rbGun3, rbGun4 });
-			foreach (CoreComboBox comboBox in coreComboBoxTest)
+			gunComboBoxes.AddRange(new[] { combGun1, combGun2, combGun3, combGun4 });
+			gunAmmoBoxes.AddRange(new[] { gun1Ammo, gun2Ammo, gun3Ammo, gun4Ammo });
+			gunSelectBoxes.AddRange(new[] { rbGun1, rbGun2, rbGun3, rbGun4 });
+			foreach (CoreComboBox comboBox in gunComboBoxes)
 			{
 				foreach (string str in realGunNames)
 				{
@@ -170,20 +170,20 @@ namespace Modio.Tools.Gamesave
 
 			characterData = parser.Characters[ccbPlayers.SelectedIndex];
 
-			for (int i = 0; i < coreComboBoxTest.Count; i++)
+			for (int i = 0; i < gunComboBoxes.Count; i++)
 			{
-				coreComboBoxTest[i].Text = "";
-				coreGunsTest[i].Text = "";
-				coreCheckBoxTest[i].Enabled = coreComboBoxTest[i].Enabled = coreGunsTest[i].Enabled = false;
+				gunComboBoxes[i].Text = "";
+				gunAmmoBoxes[i].Text = "";
+				gunSelectBoxes[i].Enabled = gunComboBoxes[i].Enabled = gunAmmoBoxes[i].Enabled = false;
 			}
 			for (int i = 0; i < characterData.guns.Count; i++)
 			{
-				coreComboBoxTest[i].Text = GunNameTransform(characterData.guns[i].gunName, Transform.RawToReal);
-				coreGunsTest[i].Text = characterData.guns[i].count.ToString();
-				coreCheckBoxTest[i].Enabled = coreComboBoxTest[i].Enabled = coreGunsTest[i].Enabled = true;
+				gunComboBoxes[i].Text = GunNameTransform(characterData.guns[i].gunName, Transform.RawToReal);
+				gunAmmoBoxes[i].Text = characterData.guns[i].count.ToString();
+				gunSelectBoxes[i].Enabled = gunComboBoxes[i].Enabled = gunAmmoBoxes[i].Enabled = true;
 			}
 			// Runs while loadingData is true, so characterSelectedGunChanged ignores this change.
-			if (characterData.SelectedGunIndex >= 0) coreCheckBoxTest[characterData.SelectedGunIndex].Checked = true;
+			if (characterData.SelectedGunIndex >= 0) gunSelectBoxes[characterData.SelectedGunIndex].Checked = true;
 			combCharacter.Text = characterData.playerName;
 			// The float coordinates are widened to decimal for the numeric boxes, whose range the
 			// designer sets to plus or minus int.MaxValue.
@@ -231,7 +231,7 @@ namespace Modio.Tools.Gamesave
 			CoreComboBox coreComboBox = (CoreComboBox)sender;
 			for (int i = 0; i < characterData.guns.Count; i++)
 			{
-				if (coreComboBoxTest[i].Name == coreComboBox.Name)
+				if (gunComboBoxes[i].Name == coreComboBox.Name)
 				{
 					var cg = characterData.guns[i];
 					cg.gunName = GunNameTransform(coreComboBox.Text, Transform.RealToRaw);
@@ -273,7 +273,7 @@ namespace Modio.Tools.Gamesave
 			CoreTextBox coreTextBox = (CoreTextBox)sender;
 			for (int i = 0; i < characterData.guns.Count; i++)
 			{
-				if (coreGunsTest[i].Name == coreTextBox.Name)
+				if (gunAmmoBoxes[i].Name == coreTextBox.Name)
 				{
 					var cg = characterData.guns[i];
 					cg.count = int.Parse(coreTextBox.Text);
@@ -292,9 +292,9 @@ namespace Modio.Tools.Gamesave
 			if (loadingData) return;
 
 			CoreCheckBox coreCheckBox = (CoreCheckBox)sender;
-			for (int i = 0; i < coreCheckBoxTest.Count; i++)
+			for (int i = 0; i < gunSelectBoxes.Count; i++)
 			{
-				if (coreCheckBoxTest[i].Name == coreCheckBox.Name)
+				if (gunSelectBoxes[i].Name == coreCheckBox.Name)
 				{
 					characterData.SelectedGunIndex = i;
 					return;
@@ -358,14 +358,14 @@ namespace Modio.Tools.Gamesave
 
 			for (int i = 0; i < characterData.guns.Count; i++)
 			{
-				coreGunsTest[i].Text = (16777215).ToString();
+				gunAmmoBoxes[i].Text = (16777215).ToString();
 			}
 
 			loadingData = false;
 
 			for (int i = 0; i < characterData.guns.Count; i++)
 			{
-				characterGunAmmoChanged(coreGunsTest[i], new EventArgs());
+				characterGunAmmoChanged(gunAmmoBoxes[i], new EventArgs());
 			}
 		}
 
