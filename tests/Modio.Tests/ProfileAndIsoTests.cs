@@ -14,7 +14,6 @@ namespace Modio.Tests
     public class ProfileAndIsoTests
     {
         const int PictureKey = 0x4064000F;
-        const int TitleSpecific2 = 0x63E83FFE;
 
         static byte[] Record(ISection record)
         {
@@ -51,7 +50,7 @@ namespace Modio.Tests
         // A title GPD with the three title-specific settings (4 bytes each) and their index and sync.
         static byte[] TitleGpd()
         {
-            int[] ids = { 0x63E83FFF, TitleSpecific2, 0x63E83FFD };
+            int[] ids = { (int)ProfilePackageExtender.Settings.TitleSpecific1, (int)ProfilePackageExtender.Settings.TitleSpecific2, (int)ProfilePackageExtender.Settings.TitleSpecific3 };
             IndexRecord index = new IndexRecord(Namespace.Setting);
             foreach (int id in ids)
                 index.Records.Add(new IndexRecord.Record() { Id = id, SyncId = 1 });
