@@ -147,41 +147,41 @@ namespace Modio.Tools.Gamesave
                 this.Dvars = new Dictionary<string, string>();
                 // Each entry opens with one byte that is read and ignored (WriteSave puts the name
                 // length minus one there); a 0xff in that place ends the list.
-                for (byte num2 = this.io.Reader.ReadByte(); num2 != 0xff; num2 = this.io.Reader.ReadByte())
+                for (byte leadByte = this.io.Reader.ReadByte(); leadByte != 0xff; leadByte = this.io.Reader.ReadByte())
                 {
                     num = this.io.Reader.ReadByte();
-                    StringBuilder builder = new StringBuilder(num);
+                    StringBuilder name = new StringBuilder(num);
                     // A name is stored as its first length-1 characters, one skipped byte, then
                     // its last character, followed by one more skipped byte; for example, g_speed
                     // is 6, 7, "g_spee", 'B', "d".
-                    builder.Append(this.io.Reader.ReadChars(num - 1));
+                    name.Append(this.io.Reader.ReadChars(num - 1));
                     this.io.Position += 1L;
-                    builder.Append(this.io.Reader.ReadChar());
+                    name.Append(this.io.Reader.ReadChar());
                     this.io.Position += 1L;
-                    int num3 = this.io.Reader.ReadByte();
-                    StringBuilder builder2 = new StringBuilder(num3);
+                    int valueLength = this.io.Reader.ReadByte();
+                    StringBuilder value = new StringBuilder(valueLength);
                     // Values longer than two characters use the same split layout; shorter ones
                     // follow their length byte whole.
-                    if (num3 > 2)
+                    if (valueLength > 2)
                     {
-                        builder2.Append(this.io.Reader.ReadChars(num3 - 1));
+                        value.Append(this.io.Reader.ReadChars(valueLength - 1));
                         this.io.Position += 1L;
-                        builder2.Append(this.io.Reader.ReadChar());
+                        value.Append(this.io.Reader.ReadChar());
 
                     }
                     else
                     {
-                        builder2.Append(this.io.Reader.ReadChars(num3));
+                        value.Append(this.io.Reader.ReadChars(valueLength));
                     }
                     // A name that appears twice keeps its last value, so the rewritten block can
                     // come out shorter.
-                    if (this.Dvars.ContainsKey(builder.ToString()))
+                    if (this.Dvars.ContainsKey(name.ToString()))
                     {
-                        this.Dvars[builder.ToString()] = builder2.ToString();
+                        this.Dvars[name.ToString()] = value.ToString();
                     }
                     else
                     {
-                        this.Dvars.Add(builder.ToString(), builder2.ToString());
+                        this.Dvars.Add(name.ToString(), value.ToString());
                     }
                 }
                 // Position is one past the 0xff, so index points at the terminator and data begins
