@@ -150,7 +150,7 @@ namespace Modio.Pages
             // This heading and title stay for any search type the switch does not name.
             coreLabel3.Text = "Search results for \"" + searchTerm + "\"";
             Title = searchTerm + " - Search";
-            var lbver = true;
+            var showLoadMore = true;
 
 
             switch (searchType)
@@ -266,7 +266,7 @@ namespace Modio.Pages
 
 
             // A full first page suggests more exist: 30 results show Load More, while 29 hide it.
-            if (lbver && results.Count >= PAGE_SIZE)
+            if (showLoadMore && results.Count >= PAGE_SIZE)
                 cgvSearchResults.BottomButtonMode = CoreGridView.CoreGridViewCanvas.BottomButtonModes.Normal;
             else
                 cgvSearchResults.BottomButtonMode = CoreGridView.CoreGridViewCanvas.BottomButtonModes.Hidden;
