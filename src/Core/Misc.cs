@@ -219,22 +219,22 @@ namespace Modio.Core
             // 336 days.
             if (days >= 7)
             {
-                weeks = (int)(days / 7);
-                days = (int)(days % 7);
+                weeks = days / 7;
+                days = days % 7;
             }
 
             // Strictly more than four weeks makes a month, so 28 to 34 days stay as "4w" while 35
             // days become one month and one week.
             if (weeks > 4)
             {
-                months = (int)(weeks / 4);
-                weeks = (int)(weeks % 4);
+                months = weeks / 4;
+                weeks = weeks % 4;
             }
 
             if (months >= 12)
             {
-                years = (int)(months / 12);
-                months = (int)(months % 12);
+                years = months / 12;
+                months = months % 12;
             }
 
             // A second unit is shown only when it is large enough: months from 6 upward, weeks
@@ -310,20 +310,20 @@ namespace Modio.Core
 
             if (days >= 7)
             {
-                weeks = (int)(days / 7);
-                days = (int)(days % 7);
+                weeks = days / 7;
+                days = days % 7;
             }
 
             if (weeks > 4)
             {
-                months = (int)(weeks / 4);
-                weeks = (int)(weeks % 4);
+                months = weeks / 4;
+                weeks = weeks % 4;
             }
 
             if (months >= 12)
             {
-                years = (int)(months / 12);
-                months = (int)(months % 12);
+                years = months / 12;
+                months = months % 12;
             }
 
             // Worked case, a 40-day span: 5 weeks and 5 days, then 1 month and 1 week. One week is

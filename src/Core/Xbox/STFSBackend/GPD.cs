@@ -493,7 +493,7 @@ namespace Modio.Core.Xbox.STFSBackend
             //a - > 0 and e - > 0
             if (x.SyncId == 0 && y.SyncId == 0)
             {
-                return ((long)x.Id).CompareTo((long)y.Id);
+                return x.Id.CompareTo(y.Id);
             }
             else if (x.SyncId == 0 && y.SyncId != 0)
             {
@@ -507,7 +507,7 @@ namespace Modio.Core.Xbox.STFSBackend
             }
             else // a = sync1 && e = ysync2
             {
-                return ((Int64)x.SyncId).CompareTo((long)y.SyncId);
+                return x.SyncId.CompareTo(y.SyncId);
             }
         }
 

@@ -895,7 +895,7 @@ namespace Modio.Core.Xbox.STFSBackend
         {
             byte[] d = CurrentHashTables[level].ToArray();
             int num = CurrentHashTableNums[level];
-            int num2 = (int)((MetaData.VolumeDescriptor.TotalBlockAllocated <= HashBlocksPerLevel[1]) ? ((MetaData.VolumeDescriptor.TotalBlockAllocated <= HashBlocksPerLevel[0]) ? 0 : 1) : 2);
+            int num2 = (MetaData.VolumeDescriptor.TotalBlockAllocated <= HashBlocksPerLevel[1]) ? ((MetaData.VolumeDescriptor.TotalBlockAllocated <= HashBlocksPerLevel[0]) ? 0 : 1) : 2;
             if ((level == num2) && (num == STFSComputeLevelNBackingHashNumber(0, level)))
             {
                 num += MetaData.VolumeDescriptor.ParentHashTable;
