@@ -239,7 +239,7 @@ namespace Modio.Tools.Gamesave {
                 // The int32 at 0x18 is an offset, and the counted list begins 0x50 past it; e.g. a
                 // stored value of 0x100 resumes reading at 0x150.
                 r.Seek(0x18);
-                int p = (int)r.ReadInt32();
+                int p = r.ReadInt32();
 
                 r.Seek(p + 0x50);
 

@@ -101,7 +101,7 @@ namespace Modio.Tools.Gamesave
                 this.io.Reader.Seek(0x48A);
                 // The int32 at 0x48A plus 0x2200 is a forward skip measured from just past that
                 // int, which is offset 0x48E.
-                int fourthChunkSize = (int)this.io.Reader.ReadInt32() + 0x2200;
+                int fourthChunkSize = this.io.Reader.ReadInt32() + 0x2200;
                 this.io.Stream.Position += fourthChunkSize;
                 // The block starts at the first match of this byte pattern after the skip.
                 this.dvarOffset = (int)this.io.Reader.Find(new byte[] { 0x10, 0x11, 0x68, 0x75, 0x64, 0x5F, 0x6D, 0x69 }, EndianReader.FindOrigin.Current, 1)[0];
@@ -173,13 +173,13 @@ namespace Modio.Tools.Gamesave
                 // Writes 256 bytes of 0xFF. The first of these bytes is the 0xFF that stops the
                 // read loop.
                 for (int i = 0; i < 0x40; i++) {
-                    this.io.Writer.Write((uint)0xFFFFFFFF);
+                    this.io.Writer.Write(0xFFFFFFFF);
                 }
                 // The Adler-32 checksum covers the number of bytes given by the int32 at 0x44C,
                 // starting at 0x480. It is read back after the dvars are written, so it reflects
                 // the new bytes in that range.
                 this.io.Reader.Seek(0x44C);
-                int fourChunkSize = (int)this.io.Reader.ReadInt32();
+                int fourChunkSize = this.io.Reader.ReadInt32();
                 this.io.Reader.Seek(0x480);
                 byte[] fourChunkHash = this.io.Reader.ReadBytes(fourChunkSize).Adler32();
                 this.io.Writer.Seek(8);

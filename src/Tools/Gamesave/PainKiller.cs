@@ -146,7 +146,7 @@ namespace Modio.Tools.Gamesave
                     io.Writer.Write(Weapons[i].Name.Length + 1);
                     io.Writer.WriteAsciiString(Weapons[i].Name);
                     io.Writer.Write((byte)0);
-                    io.Writer.Write((Int32)Weapons[i].Ammo);
+                    io.Writer.Write(Weapons[i].Ammo);
                     io.Writer.Write(Weapons[i].unk);
                 }
                 // Skips the same 191 bytes the reader skipped, leaving them unchanged.

@@ -217,7 +217,7 @@ namespace Modio.Tools.Gamesave
 							break;
 						case EntryTypes.Collection:
 							List<Payday2Pair> pairs = (List<Payday2Pair>)this.Data;
-							io.Writer.Write((int)pairs.Count);
+							io.Writer.Write(pairs.Count);
 							for(int i = 0; i < pairs.Count; i++)
 							{
 								pairs[i].Key.Write(io); 
@@ -289,7 +289,7 @@ namespace Modio.Tools.Gamesave
 					// was; a float keeps only 24 bits of precision, so 16777217 is stored as
 					// 16777216.
 					cashEntry.Type = Payday2Entry.EntryTypes.Float;
-					cashEntry.Data = (float)(value);
+					cashEntry.Data = value;
 				}
 			}
 			
@@ -306,7 +306,7 @@ namespace Modio.Tools.Gamesave
 				set
 				{
 					pointsEntry.Type = Payday2Entry.EntryTypes.Float;
-					pointsEntry.Data = (float)(value);
+					pointsEntry.Data = value;
 				}
 			}
 			
@@ -329,7 +329,7 @@ namespace Modio.Tools.Gamesave
 						value = 100;
 					
 					levelEntry.Type = Payday2Entry.EntryTypes.Float;
-					levelEntry.Data = (float)(value);
+					levelEntry.Data = value;
 				}
 			}
 			
@@ -346,7 +346,7 @@ namespace Modio.Tools.Gamesave
 				set 
 				{
 					offshoreEntry.Type = Payday2Entry.EntryTypes.Float;
-					offshoreEntry.Data = (float)(value);
+					offshoreEntry.Data = value;
 				}
 			}
 			#endregion
