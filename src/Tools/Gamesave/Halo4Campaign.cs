@@ -909,9 +909,9 @@ namespace Modio.Tools.Gamesave
                         if (this.baseObj != null)
                         {
                             PoolObject obj = this.baseObj;
-                            return (int)(obj.data[0x140] << 24 | 
+                            return obj.data[0x140] << 24 | 
                                 obj.data[0x141] << 16 | obj.data[0x142] << 8 |
-                                obj.data[0x143]);
+                                obj.data[0x143];
                         }
                         return 0;
                     }
@@ -938,9 +938,9 @@ namespace Modio.Tools.Gamesave
                         if (this.baseObj != null)
                         {
                             PoolObject obj = this.baseObj;
-                            return (int)(obj.data[0x144] << 24 | 
+                            return obj.data[0x144] << 24 | 
                                 obj.data[0x145] << 16 | obj.data[0x146] << 8 |
-                                obj.data[0x147]);
+                                obj.data[0x147];
                         }
                         return 0;
                     }

@@ -231,21 +231,21 @@ namespace Modio.Tools.Gamesave
                 // An object's file position is the pool base plus the link held by the object
                 // before it in the chain. That is where Parse read it from, so the patched bytes
                 // overwrite the original in place at the same length.
-                io.Position = (int)0x76844C + poolObjects[playerIndex - 1].nextObjOffset;
+                io.Position = 0x76844C + poolObjects[playerIndex - 1].nextObjOffset;
                 io.Writer.Write(poolObjects[playerIndex].data);
                 if (vehicleIndex != 0)
                 {
-                    io.Position = (int)0x76844C + poolObjects[vehicleIndex - 1].nextObjOffset;
+                    io.Position = 0x76844C + poolObjects[vehicleIndex - 1].nextObjOffset;
                     io.Writer.Write(poolObjects[vehicleIndex].data);
                 }
                 if (wpn1Index != 0)
                 {
-                    io.Position = (int)0x76844C + poolObjects[wpn1Index - 1].nextObjOffset;
+                    io.Position = 0x76844C + poolObjects[wpn1Index - 1].nextObjOffset;
                     io.Writer.Write(poolObjects[wpn1Index].data);
                 }
                 if (wpn2Index != 0)
                 {
-                    io.Position = (int)0x76844C + poolObjects[wpn2Index - 1].nextObjOffset;
+                    io.Position = 0x76844C + poolObjects[wpn2Index - 1].nextObjOffset;
                     io.Writer.Write(poolObjects[wpn2Index].data);
                 }
                 //Fix the save file checksum
