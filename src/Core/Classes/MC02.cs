@@ -67,7 +67,7 @@ namespace Modio.Core.Classes
 
             // Placeholder for the header checksum, overwritten below once the first 24 bytes can
             // be read back.
-            cio.Writer.Write((int)0);
+            cio.Writer.Write(0);
 
             cio.Position = 0;
             byte[] headerBytes = cio.Reader.ReadBytes(headerSize - 4);

@@ -318,7 +318,7 @@ namespace Modio.Tools.Gamesave
             idIndex = 0;
 
             io.Writer.Write((Int32)magic, EndianStyle.BigEndian);
-            io.Writer.Write((Int32)0xFEDBAC, EndianStyle.BigEndian);
+            io.Writer.Write(0xFEDBAC, EndianStyle.BigEndian);
 
             // The AC2 path writes back exactly the bytes that load copied.
             if (magic == AssassinsCreedMagic.AC2)
@@ -333,7 +333,7 @@ namespace Modio.Tools.Gamesave
                 io.Writer.Write((Int64)0x0, EndianStyle.BigEndian);
             }
 
-            io.Writer.Write((Int32)blockId, EndianStyle.BigEndian);
+            io.Writer.Write(blockId, EndianStyle.BigEndian);
 
             if (blockId != 0)
             {
@@ -360,11 +360,11 @@ namespace Modio.Tools.Gamesave
                 io.Writer.Write(totalLengthOfBlock2[i], EndianStyle.BigEndian);
                 if (magic == AssassinsCreedMagic.ACArcade)
                 {
-                    io.Writer.Write((Int32)1, EndianStyle.BigEndian);
+                    io.Writer.Write(1, EndianStyle.BigEndian);
                 }
                 else
                 {
-                    io.Writer.Write((Int32)3, EndianStyle.BigEndian);
+                    io.Writer.Write(3, EndianStyle.BigEndian);
                 }
 
                 io.Writer.Write(0xCAFE00, EndianStyle.BigEndian);
@@ -395,7 +395,7 @@ namespace Modio.Tools.Gamesave
 
                     io.Writer.Write(cdcd.Length); 
                     io.Writer.Write(dcd.Length);
-                    io.Writer.Write((Int32)readNextDecompressedBlockId());
+                    io.Writer.Write(readNextDecompressedBlockId());
                     io.Writer.Write(cdcd);
 
                     count -= dSize; ;

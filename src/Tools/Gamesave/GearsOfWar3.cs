@@ -1252,7 +1252,7 @@ namespace Modio.Tools.Gamesave
                     io.Writer.Write(cd.filePart.blockHeader);
                     // Placeholder for the data size; its position is start - 4, where the real
                     // size is written back below.
-                    io.Writer.Write((int)0);
+                    io.Writer.Write(0);
                     long start = io.Position;
                     io.Writer.Write(cd.blockHeader);
                     // The length field counts the NUL that is appended next, so a 10-character

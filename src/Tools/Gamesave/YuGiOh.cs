@@ -52,7 +52,7 @@ namespace Modio.Tools.Gamesave
                         // 15600 bytes from 0x20F0 up to 0x5DE0.
                         io.Reader.Seek(0x20F0);
                         for (int i = 0; i < 0xF3C; i++)
-                            io.Writer.Write((Int32)0x0E020000);
+                            io.Writer.Write(0x0E020000);
                     }
                     if (version == 2333968)
                     {
@@ -60,7 +60,7 @@ namespace Modio.Tools.Gamesave
                         // 4084 bytes from 0x1128 up to 0x211C.
                         io.Reader.Seek(0x1128);
                         for (int i = 0; i < 0x3FD; i++)
-                            io.Writer.Write((Int32)0x0E020000);
+                            io.Writer.Write(0x0E020000);
                     }
                 }
 

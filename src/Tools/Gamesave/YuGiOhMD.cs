@@ -106,7 +106,7 @@ namespace Modio.Tools.Gamesave
                 }
 
                 io.Position = 0x0C;
-                io.Writer.Write((int)0x00);
+                io.Writer.Write(0x00);
 
                 uint checksum = io.ToArray().YuGiOhCRC();
 
@@ -124,7 +124,7 @@ namespace Modio.Tools.Gamesave
                 uint savedChecksum = io.Reader.ReadUInt32();
 
                 io.Position = 0x0C;
-                io.Writer.Write((int)0x00);
+                io.Writer.Write(0x00);
 
                 uint checksum = io.ToArray().YuGiOhCRC();
                 if (savedChecksum != checksum)
