@@ -150,7 +150,7 @@ namespace Modio.Core.Controls
                             // 3. Because wrapping happens only after j reaches that count, each
                             // row still holds 4 tiles, at x = 0, 98, 196 and 294. This step
                             // divides by itemsPerRow, so the count is kept at one or more above.
-                            tileWidth = (decimal) Math.Floor((decimal)((Width-Items.TILE_PADDING*(itemsPerRow+1))/itemsPerRow));
+                            tileWidth = Math.Floor((decimal)((Width-Items.TILE_PADDING*(itemsPerRow+1))/itemsPerRow));
                             itemsPerRow--;
                         }
                         else
