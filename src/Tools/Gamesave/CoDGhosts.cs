@@ -278,7 +278,7 @@ namespace Modio.Tools.Gamesave
             private void CompileDvarBlock()
             {
                 blockIo.Position = dvarOffset;
-                BinaryWriter writer = (BinaryWriter)blockIo.Writer;
+                BinaryWriter writer = blockIo.Writer;
                 foreach (string key in Dvars.Keys)
                 {
                     // Entries with an empty name or value have no stored form, so they are left
@@ -403,7 +403,7 @@ namespace Modio.Tools.Gamesave
                 for (int i = 0; i < blocks.Length; i++)
                 {
                     io.Writer.Write(blocks[i].data.Length + 5);
-                    ((BinaryWriter)io.Writer).Write(blocks[i].id);
+                    io.Writer.Write(blocks[i].id);
                     io.Writer.Write(blocks[i].data);
                 }
             }

@@ -211,7 +211,7 @@ namespace Modio.Tools.Gamesave
                 {
                     dio.Writer.Write(item.name.Length + 1);
                     dio.Writer.WriteAsciiString(item.name + '\x00');
-                    ((BinaryWriter) dio.Writer).Write(item.type);
+                    dio.Writer.Write(item.type);
                     Array.Reverse(item.buffer);
                     dio.Writer.Write(item.buffer);
                 }

@@ -1554,7 +1554,7 @@ namespace Modio.Tools.Gamesave
                     io.Position = statsOffset;
                     for (int i = 0; i < statsTable.Length; i++)
                     {
-                        ((BinaryWriter)io.Writer).Write((byte)0x7C);
+                        io.Writer.Write((byte)0x7C);
                         io.Writer.Write(statsTable[i]);
                     }
                 }

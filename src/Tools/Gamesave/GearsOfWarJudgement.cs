@@ -1640,8 +1640,8 @@ namespace Modio.Tools.Gamesave
 						io.Writer.WriteAsciiString(gun.gunName + '\0');
 						io.Writer.Write(gun.count);
 						io.Writer.Write(gun.gunPadding);
-						((System.IO.BinaryWriter)io.Writer).Write(gun.positionInHud);
-						((System.IO.BinaryWriter)io.Writer).Write(gun.isSelected);
+						io.Writer.Write(gun.positionInHud);
+						io.Writer.Write(gun.isSelected);
 					}
 
 					io.Writer.Write(characterData.objectives);

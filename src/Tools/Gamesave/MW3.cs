@@ -217,32 +217,32 @@ namespace Modio.Tools.Gamesave
                     {
                         continue;
                     }
-                    ((BinaryWriter)this.io.Writer).Write((byte)(str.Length - 1));
-                    ((BinaryWriter)this.io.Writer).Write((byte)str.Length);
+                    this.io.Writer.Write((byte)(str.Length - 1));
+                    this.io.Writer.Write((byte)str.Length);
                     this.io.Writer.Write(str.Substring(0, str.Length - 1).ToAsciiBytes());
-                    ((BinaryWriter)this.io.Writer).Write('B');
+                    this.io.Writer.Write('B');
                     this.io.Writer.Write(str.Substring(str.Length - 1, 1).ToAsciiBytes());
                     // Mirrors the reader, so "400" becomes 2, 3, "40", 'B', "0"; two- and
                     // one-character values get a fixed lead byte (0xc2 or 130) that the reader
                     // skips.
                     if (this.Dvars[str].Length > 2)
                     {
-                        ((BinaryWriter)this.io.Writer).Write((byte)(this.Dvars[str].Length - 1));
-                        ((BinaryWriter)this.io.Writer).Write((byte)this.Dvars[str].Length);
+                        this.io.Writer.Write((byte)(this.Dvars[str].Length - 1));
+                        this.io.Writer.Write((byte)this.Dvars[str].Length);
                         this.io.Writer.Write(this.Dvars[str].Substring(0, this.Dvars[str].Length - 1).ToAsciiBytes());
-                        ((BinaryWriter)this.io.Writer).Write('B');
+                        this.io.Writer.Write('B');
                         this.io.Writer.Write(this.Dvars[str].Substring(this.Dvars[str].Length - 1, 1).ToAsciiBytes());
                     }
                     else if (this.Dvars[str].Length == 2)
                     {
-                        ((BinaryWriter)this.io.Writer).Write((byte)0xc2);
-                        ((BinaryWriter)this.io.Writer).Write((byte)this.Dvars[str].Length);
+                        this.io.Writer.Write((byte)0xc2);
+                        this.io.Writer.Write((byte)this.Dvars[str].Length);
                         this.io.Writer.Write(this.Dvars[str].ToAsciiBytes());
                     }
                     else if (this.Dvars[str].Length == 1)
                     {
-                        ((BinaryWriter)this.io.Writer).Write((byte)130);
-                        ((BinaryWriter)this.io.Writer).Write((byte)this.Dvars[str].Length);
+                        this.io.Writer.Write((byte)130);
+                        this.io.Writer.Write((byte)this.Dvars[str].Length);
                         this.io.Writer.Write(this.Dvars[str].ToAsciiBytes());
                     }
                 }

@@ -498,8 +498,8 @@ namespace Modio.Tools.Profile
                 public void Write(CoreIO io)
                 {
                     io.Writer.Write(this.unknown);
-                    ((BinaryWriter)io.Writer).Write(this.id);
-                    ((BinaryWriter)io.Writer).Write((byte)this.dataType);
+                    io.Writer.Write(this.id);
+                    io.Writer.Write((byte)this.dataType);
                     if ((byte)this.dataType == 0)
                     {
                         io.Position += 1;
@@ -508,7 +508,7 @@ namespace Modio.Tools.Profile
                     switch (this.dataType)
                     {
                         case DataType.Byte:
-                            ((BinaryWriter)io.Writer).Write((byte)this.value);
+                            io.Writer.Write((byte)this.value);
                             break;
                         case DataType.Bytes:
                             io.Writer.Write((UInt32)this.value);

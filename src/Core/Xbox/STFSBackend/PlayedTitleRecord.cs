@@ -61,7 +61,7 @@ namespace Modio.Core.Xbox.STFSBackend
                 Unknown0 = new byte[11];
 
             writer.Write(Unknown0);
-            ((BinaryWriter)writer).Write(Unknown1);
+            writer.Write(Unknown1);
 
             writer.Write(LastPlayed.ToFileTimeUtc());
             writer.WriteUnicodeNullTermString(TitleName);
