@@ -44,8 +44,7 @@ namespace Modio
         public static Bitmap Copy(this Bitmap source)
         {
             // Draws the source into a new bitmap of the same size, giving an independent image.
-            Bitmap resizedimage = new Bitmap(source, source.Size);
-            return resizedimage;
+            return new Bitmap(source, source.Size);
         }
 
         /// <summary>

@@ -167,8 +167,7 @@ namespace Modio.Core
                 if (!File.Exists(filename))
                     return null;
 
-                Bitmap bmp = new Bitmap(filename);
-                return bmp;
+                return new Bitmap(filename);
             }
             catch
             {

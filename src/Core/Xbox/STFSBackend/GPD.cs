@@ -889,8 +889,7 @@ namespace Modio.Core.Xbox.STFSBackend
                 // Each get builds a new Bitmap from the stored bytes; before a read or set the
                 // array is null and the MemoryStream constructor throws ArgumentNullException.
                 MemoryStream stream = new MemoryStream(this.image);
-                Bitmap bmp = new Bitmap(stream);
-                return bmp;
+                return new Bitmap(stream);
             }
             set
             {
