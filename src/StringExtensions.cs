@@ -59,8 +59,7 @@ namespace Modio
 			// Drops the first and last characters of the pattern and negates what remains, so
 			// "[a-z]" becomes "[^a-z]"; every other character is replaced.
 			allowedPattern = allowedPattern.Substring(1, allowedPattern.Length - 2);
-			string result = System.Text.RegularExpressions.Regex.Replace(text, "[^" + allowedPattern + "]", replacement);
-			return result;
+			return System.Text.RegularExpressions.Regex.Replace(text, "[^" + allowedPattern + "]", replacement);
 		}
 
 		/// <summary>

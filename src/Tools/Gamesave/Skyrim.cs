@@ -783,8 +783,7 @@ namespace Modio.Tools.Gamesave
                 {
                     // Returns a fresh decompressed buffer; changing it leaves the stored
                     // compressed data unchanged until SetData is called.
-                    byte[] decompressedData = data.ZLIBDecompress();
-                    return decompressedData;
+                    return data.ZLIBDecompress();
                 }
 
                 public void GetFormType()

@@ -251,9 +251,7 @@ namespace Modio.Core.Xbox.STFSBackend
         // This function Reads the data of the block of the nth block, i.e. it follows the hashtables to find the data block
         public byte[] ReadBlockData(int blockNum)
         {
-            int l = STFSComputeBackingDataNumber(blockNum);
-            byte[] d = ReadBlock(l);
-            return d;
+            return ReadBlock(STFSComputeBackingDataNumber(blockNum));
         }
 
         public void WriteBlockData(int blockNum, byte[] data)
