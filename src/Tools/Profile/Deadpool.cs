@@ -500,7 +500,7 @@ namespace Modio.Tools.Profile
                     io.Writer.Write(this.unknown);
                     io.Writer.Write(this.id);
                     io.Writer.Write((byte)this.dataType);
-                    if ((byte)this.dataType == 0)
+                    if (this.dataType == DataType.None)
                     {
                         io.Position += 1;
                         return;
