@@ -241,11 +241,11 @@ namespace Modio.Core.Xbox.STFSBackend
             if (!IO.Opened)
                 IO.Open();
 
-            int num;
+            int address;
 
-            if ((num = GetBlockAddress(blockNum)) == -1) return null;
+            if ((address = GetBlockAddress(blockNum)) == -1) return null;
 
-            IO.Stream.Position = num;
+            IO.Stream.Position = address;
             return IO.Reader.ReadBytes(0x1000);
         }
         // This function Reads the data of the block of the nth block, i.e. it follows the hashtables to find the data block
@@ -271,12 +271,12 @@ namespace Modio.Core.Xbox.STFSBackend
             if (!IO.Opened)
                 IO.Open();
 
-            int num;
+            int address;
 
-            if ((num = GetBlockAddress(blockNum)) == -1)
+            if ((address = GetBlockAddress(blockNum)) == -1)
                 throw new Exception(string.Format("Invalid block number: 0x{0:X}", blockNum));
             
-            IO.Writer.BaseStream.Position = num;
+            IO.Writer.BaseStream.Position = address;
             IO.Writer.Write(data);
         }
         // Gets the directory structure of all directory entries inside a file path
@@ -505,35 +505,35 @@ namespace Modio.Core.Xbox.STFSBackend
             {
                 return null;
             }
-            short num = GetDirentIndex(FilePath);
-            if (num == -1)
+            short direntIndex = GetDirentIndex(FilePath);
+            if (direntIndex == -1)
             {
                 return null;
             }
-            return DirectoryEntries[num];
+            return DirectoryEntries[direntIndex];
         }
 
         public STFSDirentStream GetDirentStream(string FilePath, FileMode mode)
         {
-            short num = GetDirentIndex(FilePath);
-            if (num == -1 && (mode == FileMode.Create || mode == FileMode.CreateNew || mode == FileMode.OpenOrCreate))
+            short direntIndex = GetDirentIndex(FilePath);
+            if (direntIndex == -1 && (mode == FileMode.Create || mode == FileMode.CreateNew || mode == FileMode.OpenOrCreate))
             {
                 CreateFile(FilePath);
-                num = GetDirentIndex(FilePath);
+                direntIndex = GetDirentIndex(FilePath);
             }
             else
             {
-                if (num == -1)
+                if (direntIndex == -1)
                 {
                     return null;
                 }
-                if (num > -1 && mode == FileMode.CreateNew)
+                if (direntIndex > -1 && mode == FileMode.CreateNew)
                 {
                     throw new IOException();
                 }
             }
-            STFSDirentStream stm = new STFSDirentStream(this, num);
-            if (num == -1)
+            STFSDirentStream stm = new STFSDirentStream(this, direntIndex);
+            if (direntIndex == -1)
             {
                 switch (mode)
                 {
@@ -665,15 +665,15 @@ namespace Modio.Core.Xbox.STFSBackend
                 return 0;
             }
 
-            int num = 0;
+            int freedCount = 0;
             int blockNum = 0xFFFFFF;
-            int num3 = 0xFFFFFF;
+            int nextBlock = 0xFFFFFF;
 
             HashSet<int> visited = new HashSet<int>();
             visited.Add(startBlock);
 
             blockNum = GetNextBlock(startBlock);
-            num3 = GetNextBlock(blockNum);
+            nextBlock = GetNextBlock(blockNum);
             while (blockNum != 0xFFFFFF)
             {
                 if (!visited.Add(blockNum))
@@ -684,61 +684,61 @@ namespace Modio.Core.Xbox.STFSBackend
                 hashTableEntryData.Flags = new byte[4];
                 hashTableEntryData.HashFlags = HashFlags.Unallocated;
                 SetDataEntry(blockNum, hashTableEntryData);
-                blockNum = num3;
-                num3 = GetNextBlock(blockNum);
-                num++;
+                blockNum = nextBlock;
+                nextBlock = GetNextBlock(blockNum);
+                freedCount++;
             }
             HashEntry entry2 = GetHashTableEntryData(startBlock);
             entry2.Flags = new byte[4];
             SetDataEntry(startBlock, entry2);
-            num++;
-            MetaData.VolumeDescriptor.TotalUnusedBlocks += num;
-            return num;
+            freedCount++;
+            MetaData.VolumeDescriptor.TotalUnusedBlocks += freedCount;
+            return freedCount;
         }
         public int AllocateBlock()
         {
-            int num = 0;
+            int newBlock = 0;
             // A block freed earlier is reused before the package grows.
             if (MetaData.VolumeDescriptor.TotalUnusedBlocks > 0)
                 MetaData.VolumeDescriptor.TotalUnusedBlocks--;
             else
                 MetaData.VolumeDescriptor.TotalBlockAllocated++;
-            int num2;
+            int topLevel;
             if (MetaData.VolumeDescriptor.TotalBlockAllocated <= HashBlocksPerLevel[1])
             {
-                num2 = (MetaData.VolumeDescriptor.TotalBlockAllocated <= HashBlocksPerLevel[0]) ? 0 : 1;
+                topLevel = (MetaData.VolumeDescriptor.TotalBlockAllocated <= HashBlocksPerLevel[0]) ? 0 : 1;
             }
-            else num2 = 2;
+            else topLevel = 2;
 
-            if (ParentHashLevel != num2)
+            if (ParentHashLevel != topLevel)
             {
-                int num3 = STFSComputeLevelNBackingHashNumber(0, ParentHashLevel);
+                int oldTopTableBlock = STFSComputeLevelNBackingHashNumber(0, ParentHashLevel);
                 int parentHashTable = MetaData.VolumeDescriptor.ParentHashTable;
-                int num5 = STFSComputeLevelNBackingHashNumber(0, num2);
+                int tableBlock = STFSComputeLevelNBackingHashNumber(0, topLevel);
                 MetaData.VolumeDescriptor.ParentHashTable = 0;
                 byte[] data = new byte[0x1000];
-                WriteBlock(num5++, data);
-                WriteBlock(num5++, data);
+                WriteBlock(tableBlock++, data);
+                WriteBlock(tableBlock++, data);
 
-                for (int i = 0; i < num2; i++)
+                for (int i = 0; i < topLevel; i++)
                 {
-                    WriteBlock(num5++, data);
-                    WriteBlock(num5++, data);
+                    WriteBlock(tableBlock++, data);
+                    WriteBlock(tableBlock++, data);
                 }
                 MetaData.VolumeDescriptor.ParentHash = data.SHA1();
                 InitSTFS();
                 
-                byte[] buffer2 = ReadBlock(num3 + parentHashTable);
+                byte[] buffer2 = ReadBlock(oldTopTableBlock + parentHashTable);
 
-                CurrentHashTables[num2].HashEntries[0].Hash = buffer2.SHA1();
-                CurrentHashTables[num2].HashEntries[0].Level0Index = parentHashTable;
+                CurrentHashTables[topLevel].HashEntries[0].Hash = buffer2.SHA1();
+                CurrentHashTables[topLevel].HashEntries[0].Level0Index = parentHashTable;
                 
-                CurrentHashTables[num2].HashEntries[1].Hash = data.SHA1();
-                CurrentHashTables[num2].HashEntries[1].Level0Index = 0;
+                CurrentHashTables[topLevel].HashEntries[1].Hash = data.SHA1();
+                CurrentHashTables[topLevel].HashEntries[1].Level0Index = 0;
             }
-            num = GetNextDataBlockNum();
+            newBlock = GetNextDataBlockNum();
             byte[] buffer3 = new byte[0x1000];
-            WriteBlockData(num, buffer3);
+            WriteBlockData(newBlock, buffer3);
 
             HashEntry entry = new HashEntry(true)
             {
@@ -747,8 +747,8 @@ namespace Modio.Core.Xbox.STFSBackend
                 Hash = buffer3.SHA1(),
                 Flags = new byte[] { 0x80, 0xFF, 0xFF, 0xFF }
             };
-            SetDataEntry(num, entry);
-            return num;
+            SetDataEntry(newBlock, entry);
+            return newBlock;
         }
 
         private void SetDataEntry(int blockNum, HashEntry entry)
