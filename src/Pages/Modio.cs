@@ -441,6 +441,7 @@ namespace Modio.Pages
 
         private void worker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
+            string buffer = "";
             while (true)
             {
                 try
@@ -455,8 +456,6 @@ namespace Modio.Pages
                     }
                     else if (this.client.Available > 0)
                     {
-                        string buffer = "";
-
                         while (this.client.Available > 0)
                         {
                             byte[] bytes = new byte[this.client.Available];
@@ -482,7 +481,7 @@ namespace Modio.Pages
                             }
                             int type = int.Parse(buffer.Substring(0, sepIndex));
                             int msgSize = int.Parse(buffer.Substring(sepIndex + 1, sepIndex2 - sepIndex - 1));
-                            if (sepIndex2 + 1 > buffer.Length)
+                            if (sepIndex2 + 1 + msgSize > buffer.Length)
                             {
                                 break;
                             }

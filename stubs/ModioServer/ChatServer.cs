@@ -3,8 +3,7 @@
  * to after chat_login.php. A client first writes its 32-character ticket, then each line it
  * writes arrives as one chunk of ASCII text. The server writes frames "<type>:<length>:<message>":
  * type 0 carries an HTML fragment for the chat view, and "1:15:closeconnection" tells the client to
- * close. Each frame goes out whole in one write, since the client drops partial frames. The line
- * "/quit" asks the server to close.
+ * close. Each frame goes out whole in one write. The line "/quit" asks the server to close.
  */
 using System;
 using System.Collections.Generic;

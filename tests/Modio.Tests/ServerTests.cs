@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Modio.Core;
@@ -307,6 +308,26 @@ namespace Modio.Tests
                 chat.Send("/quit");
                 WaitFor(() => { lock (received) return received.Contains("1:closeconnection"); });
             }
+
+            // A message that comes in two reads is put together before it is handed on.
+            System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            using (ChatClient chat = new ChatClient())
+            {
+                chat.MessageRecieved += (type, message) => { lock (received) received.Add(type + ":" + message); };
+                System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient();
+                client.Connect(System.Net.IPAddress.Loopback, ((System.Net.IPEndPoint)listener.LocalEndpoint).Port);
+                System.Net.Sockets.Socket peer = listener.AcceptSocket();
+                typeof(ChatClient).GetField("client", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(chat, client);
+                typeof(ChatClient).GetField("stream", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(chat, client.GetStream());
+                PagesTests.Field<System.ComponentModel.BackgroundWorker>(chat, "worker").RunWorkerAsync();
+                peer.Send("0:11:hello".ToAsciiBytes());
+                Thread.Sleep(1200);
+                peer.Send(" world".ToAsciiBytes());
+                WaitFor(() => { lock (received) return received.Contains("0:hello world"); });
+                peer.Close();
+            }
+            listener.Stop();
         }
     }
 }
