@@ -98,6 +98,13 @@ namespace Modio.Tests
             Assert.Equal(new[] { "new", "small.bin", "big.bin" }, reopened.Filesystem.GetEntries("").ConvertAll(e => e.Name));
             reopened.Close();
             TestPackages.AssertHashesValid(path);
+
+            STFSContentPackage stfs = new STFSContentPackage(path);
+            Assert.True(stfs.DirectoryExists("new") && stfs.DirectoryExists("new\\deeper"));
+            Assert.False(stfs.DirectoryExists("new\\missing") || stfs.DirectoryExists("small.bin"));
+            // Create empties a file that is there.
+            Assert.Equal(0, stfs.GetDirentStream("small.bin", FileMode.Create).Length);
+            stfs.IO.Close();
             File.Delete(path);
         }
 

@@ -153,7 +153,7 @@ namespace Modio.Core.Xbox.STFSBackend
             num2 += num1;
             if (blockNum < HashBlocksPerLevel[1])
                 return num2;
-            num1 = ((blockNum + HashBlocksPerLevel[2]) / HashBlocksPerLevel[2]) << 1;
+            num1 = ((blockNum + HashBlocksPerLevel[2]) / HashBlocksPerLevel[2]) << BlockShift;
             num2 += num1;
             return num2;
         }
@@ -416,7 +416,8 @@ namespace Modio.Core.Xbox.STFSBackend
         }
         public bool DirectoryExists(string filePath)
         {
-            return GetDirentDirectoryIndex(filePath) != -1;
+            short direntIndex = GetDirentIndex(filePath);
+            return direntIndex != -1 && DirectoryEntries[direntIndex].IsDirectory;
         }
         public void RenameDirent(STFSDirectoryEntry Dirent, string FileName)
         {
@@ -533,7 +534,7 @@ namespace Modio.Core.Xbox.STFSBackend
                 }
             }
             STFSDirentStream stm = new STFSDirentStream(this, direntIndex);
-            if (direntIndex == -1)
+            if (mode != FileMode.OpenOrCreate)
             {
                 switch (mode)
                 {
