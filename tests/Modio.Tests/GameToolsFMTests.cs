@@ -396,7 +396,13 @@ namespace Modio.Tests
             Assert.Equal("Marcus", Get<ComboBox>(tool, "ccbPlayers").Items[0]);
             Assert.Equal(new[] { "Assault Rifle", "100", "75", "10" }, new[] { "combGun1", "gun1Ammo", "txtHealth", "txtScore" }.Select(f => Text(tool, f)));
             Set(tool, "txtScore", "5000");
+            int cleared = 0;
+            Get<CoreCheckBox>(tool, "rbGun1").CheckedChanged += (sender, e) => cleared++;
             Get<CoreCheckBox>(tool, "rbGun2").Checked = true;
+            // The radio it clears says so, and clearing another radio leaves the chosen one.
+            Get<CoreCheckBox>(tool, "rbGun3").Checked = false;
+            Assert.Equal(1, cleared);
+            Assert.True(Get<CoreCheckBox>(tool, "rbGun2").Checked);
             Save(tool);
 
             tool = Open(file, vip: true);

@@ -1,7 +1,7 @@
 /*
  * A themed check box whose BoxType switches between a rounded square and a circle that behaves as
- * a radio button. Setting Checked on a radio clears every other radio-type CoreCheckBox with the
- * same parent. It raises CheckedChanged only when this box's own value actually changes. Mouse and
+ * a radio button. Checking a radio clears every other radio-type CoreCheckBox with the same
+ * parent. It raises CheckedChanged only when this box's own value actually changes. Mouse and
  * key handlers track hover/press state and toggle Checked, and UpdatePath recomputes the box, mark
  * and focus paths that OnPaint draws. Those paths are rebuilt on resize and when BoxType changes.
  */
@@ -73,13 +73,13 @@ namespace Modio.Core.Controls
             get { return this.isChecked; }
             set
             {
-                // Radio grouping is by parent only: every sibling CoreCheckBox of Radio type is
-                // cleared through its field, so those siblings raise no CheckedChanged. This even
-                // happens when the value being set is false. With no Parent, the loop throws, and
-                // the empty catch lets the setter continue and still apply the value.
+                // Radio grouping is by parent only: checking a radio clears every sibling
+                // CoreCheckBox of Radio type through its setter, so each raises its own
+                // CheckedChanged. With no Parent, the loop throws, and the empty catch lets the
+                // setter continue and still apply the value.
                 try
                 {
-                    if (this.boxType == BoxDisplayType.Radio)
+                    if (this.boxType == BoxDisplayType.Radio && value)
                     {
                         CoreCheckBox o;
                         foreach (object c in this.Parent.Controls)
@@ -89,7 +89,7 @@ namespace Modio.Core.Controls
                                 o = c as CoreCheckBox;
                                 if (o.boxType == BoxDisplayType.Radio && c != this)
                                 {
-                                    o.isChecked = false;
+                                    o.Checked = false;
                                     o.Invalidate();
                                 }
                             }
