@@ -523,6 +523,16 @@ namespace Modio.Tests
             Assert.Equal(new[] { "9", "321" }, new[] { "fragGrenades", "weapon1Ammo" }.Select(f => Text(tool, f)));
             byte[] after = Data(file, "saves.cfg");
             Assert.Equal(after.Skip(28).ToArray().CRC32(), after.Skip(24).Take(4));
+
+            // The chain's last record, the second weapon's, has a next offset of 0.
+            Put(save, first + 2 * span + 12, 0);
+            Put(save, first + 2 * span + 36 + 690, 45, 2);
+            file = SavedGame(0x4D5309B1, "saves.cfg", save);
+            tool = Open(file);
+            Assert.Equal("45", Text(tool, "weapon2Ammo"));
+            Set(tool, "weapon2Ammo", "70");
+            Save(tool);
+            Assert.Equal("70", Text(Open(file), "weapon2Ammo"));
         }
 
         [Fact]

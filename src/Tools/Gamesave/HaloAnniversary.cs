@@ -181,7 +181,7 @@ namespace Modio.Tools.Gamesave
                 objects.Add(head);
 
                 // Each step jumps to the next record, so the order follows nextOffset rather than
-                // file order; a nextOffset of 0 ends the walk early.
+                // file order; a nextOffset of 0 ends the walk after that record.
                 while (io.Position <= lastOffset)
                 {
                     head = new Head();
@@ -207,13 +207,12 @@ namespace Modio.Tools.Gamesave
                     head.tail = new Tail();
                     head.tail.tagId = io.Reader.ReadUInt32();
                     head.tail.data = io.Reader.ReadBytes(head.size - 28);
+                    objects.Add(head);
 
                     if (head.nextOffset == 0)
                         break;
 
                     io.Position = GetFileOffset(head.nextOffset);
-
-                    objects.Add(head);
                 }
 
                 // God mode counts as on only when all eight bytes at 212–219 of the player data
@@ -326,7 +325,8 @@ namespace Modio.Tools.Gamesave
                     io.Writer.Write(head.tail.tagId);
                     io.Writer.Write(head.tail.data);
 
-                    io.Position = GetFileOffset(head.nextOffset);
+                    if (head.nextOffset != 0)
+                        io.Position = GetFileOffset(head.nextOffset);
                 }
 
                 // The checksum is computed last because it must cover the bytes just written: a
