@@ -367,6 +367,16 @@ namespace Modio.Tests
 
             Assert.Equal(5000, At(Data(file, "Checkpoint"), io.Length - 4).ReadInt32());
             Assert.Equal("5000", Text(Open<Tools.Gamesave.RememberMe>(file), "pmp"));
+
+            // A save whose FightState lacks the health integer keeps its first bytes.
+            byte[] noHealth = io.ToArray();
+            noHealth[0] = 1;
+            noHealth[Encoding.ASCII.GetString(noHealth).IndexOf("CurNilinHealth")] = (byte)'M';
+            file = SavedGame(0x4343082F, "Checkpoint", noHealth);
+            tool = Open<Tools.Gamesave.RememberMe>(file);
+            Assert.Equal("0", Text(tool, "health"));
+            Save(tool);
+            Assert.Equal(noHealth, Data(file, "Checkpoint"));
         }
 
         [Fact]

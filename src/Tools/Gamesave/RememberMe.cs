@@ -375,7 +375,7 @@ namespace Modio.Tools.Gamesave
             /// <summary>
             /// Stream positions of the two 4-byte values. They are set only when the constructor
             /// meets CurNilinHealth or CurrentPMP as an IntProperty; otherwise they keep the
-            /// default of 0.
+            /// default of 0, and WriteSave leaves that value unwritten.
             /// </summary>
             private int healthOffset;
             public int Health;
@@ -586,14 +586,20 @@ namespace Modio.Tools.Gamesave
 
             /// <summary>
             /// Overwrites only the two recorded 4-byte slots in place, leaving the file length and
-            /// all other bytes unchanged; it relies on the constructor having set both offsets.
+            /// all other bytes unchanged; a slot whose offset the constructor never set is skipped.
             /// </summary>
             public void WriteSave()
             {
-                this.io.Position = healthOffset;
-                this.io.Writer.Write(this.Health);
-                this.io.Position = pmpOffset;
-                this.io.Writer.Write(this.PMP);
+                if (healthOffset != 0)
+                {
+                    this.io.Position = healthOffset;
+                    this.io.Writer.Write(this.Health);
+                }
+                if (pmpOffset != 0)
+                {
+                    this.io.Position = pmpOffset;
+                    this.io.Writer.Write(this.PMP);
+                }
             }
         }
         #endregion
