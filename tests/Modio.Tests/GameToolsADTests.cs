@@ -609,6 +609,9 @@ namespace Modio.Tests
             Set(tool, "txtAdvanced", "77");
             Get<CoreCheckBox>(tool, "chkHard").Checked = true;
             Save(tool);
+            // Still open after the save, a setting shows its value as before.
+            Get<ComboBox>(tool, "ccbAdvancedSettings").SelectedIndex = 2;
+            Assert.Equal("1", Text(tool, "txtAdvanced"));
 
             tool = Open(path, vip: true);
             Assert.Equal("4321", Text(tool, "txtMoney"));

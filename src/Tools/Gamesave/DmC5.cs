@@ -203,7 +203,7 @@ namespace Modio.Tools.Gamesave
 
                 // The table is rewritten from 0x15F3 as a count, then per item a length that
                 // includes a trailing NUL, the name with that NUL, the type byte and the value
-                // bytes reversed back to file order.
+                // bytes reversed back to file order, then reversed again for GetValue.
                 dio.Position = 0x15F3;
 
                 dio.Writer.Write(Items.Count);
@@ -214,6 +214,7 @@ namespace Modio.Tools.Gamesave
                     dio.Writer.Write(item.type);
                     Array.Reverse(item.buffer);
                     dio.Writer.Write(item.buffer);
+                    Array.Reverse(item.buffer);
                 }
 
                 EncryptHashData();
