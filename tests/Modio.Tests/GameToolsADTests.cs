@@ -609,9 +609,11 @@ namespace Modio.Tests
             Set(tool, "txtAdvanced", "77");
             Get<CoreCheckBox>(tool, "chkHard").Checked = true;
             Save(tool);
-            // Still open after the save, a setting shows its value as before.
+            // Still open after the save, a setting shows its value as before, and a second save
+            // keeps the edits.
             Get<ComboBox>(tool, "ccbAdvancedSettings").SelectedIndex = 2;
             Assert.Equal("1", Text(tool, "txtAdvanced"));
+            Save(tool);
 
             tool = Open(path, vip: true);
             Assert.Equal("4321", Text(tool, "txtMoney"));

@@ -221,6 +221,9 @@ namespace Modio.Tools.Gamesave
 
                 dio.Position = 0;
                 byte[] data = dio.Reader.ReadBytes((int)dio.Length);
+                // dio goes back to plain text for a later save.
+                dio.Position = 0;
+                dio.Writer.Write(data.BlowfishDecrypt(key));
 
                 iio.Position = 0;
                 iio.Writer.Write(data);
