@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -276,6 +277,24 @@ namespace Modio.Tests
             Assert.Equal("2500", Text(Open(path), "experience"));
             byte[] d = Data(path, "data.dat");
             Assert.Equal(Enumerable.Range(0, d.Length - 4).Aggregate(0u, (sum, i) => sum + (uint)(d[i] ^ (i & 0xFF))), BitConverter.ToUInt32(d, d.Length - 4));
+
+            // Under a comma-decimal culture the box shows and takes the value in that culture's
+            // form, and the file keeps the dot.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                tool = Open(path);
+                Assert.Equal("2500", Text(tool, "experience"));
+                Set(tool, "experience", "2500,5");
+                Save(tool);
+                Assert.Contains("2500.500000", Encoding.ASCII.GetString(Data(path, "data.dat")));
+                Assert.Equal("2500,5", Text(Open(path), "experience"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

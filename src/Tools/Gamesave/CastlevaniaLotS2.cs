@@ -8,6 +8,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Modio;
@@ -118,8 +119,8 @@ namespace Modio.Tools.Gamesave
 				SaveVar sVar = vars[var];
 				if (sVar.Type != 'N')
 					throw new Exception("Type mismatch for variable " + var);
-				// Parsing uses the current culture, as does the formatting in SetFloatVar.
-				return float.Parse(Encoding.ASCII.GetString(sVar.Data));
+				// The text has a dot whatever the culture, as SetFloatVar writes it.
+				return float.Parse(Encoding.ASCII.GetString(sVar.Data), CultureInfo.InvariantCulture);
 			}
 
 			public bool GetBoolVar(string var)
@@ -145,7 +146,7 @@ namespace Modio.Tools.Gamesave
 			public void SetFloatVar(string var, float value)
 			{
 				// For example, 1234.5 is stored as the text "1234.500000".
-				string sValue = value.ToString("0.000000");
+				string sValue = value.ToString("0.000000", CultureInfo.InvariantCulture);
 				SaveVar sVar = new SaveVar();
 				sVar.Type = (byte)'N';
 				sVar.Data = Encoding.ASCII.GetBytes(sValue);
