@@ -469,8 +469,11 @@ namespace Modio.Tests
         {
             // Signature, an all-zero header (no screenshot), form version, no plugins, the
             // location table, then 509 change forms of which the last holds the player's body.
+            // The money follows the body's RefID, six position floats (the second 1.5) and eight
+            // more bytes.
             CoreIO body = Blank(40, LE);
-            At(body, 7).Write(777);
+            At(body, 7).Write(1.5f);
+            At(body, 35).Write(777);
             byte[] packed = body.ToArray().ZLIBCompress();
             int forms = 169 + 508 * 11 + 11 + packed.Length;
             CoreIO io = new CoreIO(LE);

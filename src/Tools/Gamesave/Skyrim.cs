@@ -801,6 +801,10 @@ namespace Modio.Tools.Gamesave
                 RefID refId;
                 RefID refId1;
                 int value;
+                /// <summary>
+                /// Where the constructor's walk ends and the money value starts in the body.
+                /// </summary>
+                int valueOffset;
 
                 /// <summary>
                 /// Backing value that Save writes into the record body.
@@ -842,22 +846,20 @@ namespace Modio.Tools.Gamesave
                     if (((inventoryChangeForm.changeFlags >> 7) & 1) != 0)
                         refId1 = new RefID(io);
 
-                    // Money is read from the fixed offset Save writes it to.
-                    io.Position = 0x7;
+                    // Money follows what the walk passed over; Save writes it back there.
+                    valueOffset = (int)io.Position;
                     value = io.Reader.ReadInt32();
                 }
 
                 /// <summary>
-                /// Decompresses the stored body afresh, writes the 32-bit money value starting at
-                /// offset 0x7, and stores the recompressed result through SetData.
+                /// Decompresses the stored body afresh, writes the 32-bit money value where the
+                /// constructor read it, and stores the recompressed result through SetData.
                 /// </summary>
                 public void Save()
                 {
                     Core.IO.CoreIO inventory = new Core.IO.CoreIO(inventoryChangeForm.data.ZLIBDecompress(), Core.IO.EndianStyle.LittleEndian);
 
-                    // The fixed offset ignores the flag-dependent layout that the constructor
-                    // walks through.
-                    inventory.Position = 0x7;
+                    inventory.Position = valueOffset;
                     inventory.Writer.Write(value);
 
                     inventoryChangeForm.SetData(inventory.ToArray());
