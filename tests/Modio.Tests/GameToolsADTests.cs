@@ -391,6 +391,16 @@ namespace Modio.Tests
             Assert.Equal("400", DvarValue(Open(path), "g_speed"));
             byte[] d = Data(path, "savegame.svg");
             Assert.Equal(d.Skip(0x454).Take(0x200).ToArray().CRC32(), d.Skip(8).Take(4).ToArray());
+
+            // A dvar set to nothing is left out, and the rest still reads.
+            tool = Open(path);
+            Set(tool, "dvarName", "g_speed");
+            Set(tool, "dvarValue", "");
+            Click(tool, "setDvarBtn");
+            Save(tool);
+            tool = Open(path);
+            Assert.Equal("100", DvarValue(tool, "ai_eve0123456789abc"));
+            Assert.Single(Get<ListView>(tool, "dvarView").Items);
         }
 
         [Fact]
