@@ -438,9 +438,16 @@ namespace Modio.Tests
                 w.I(i == 2 ? dvars.Length + 5 : 5).B((byte)i).B(i == 2 ? dvars : new byte[0]);
             path = SavedGame(0x415608FC, "save", w.B(new byte[0x70]).A);
             tool = Open(path, vip: true);
+            // A dvar set to nothing is left out as well.
+            list = Get<ListView>(tool, "dvarView");
+            list.Handle.ToString();
+            list.Items.Cast<ListViewItem>().Single(i => i.Text == "r_lightGridIntensity").Selected = true;
+            Set(tool, "dvarValue", "");
+            Click(tool, "setDvarBtn");
             Get<CoreCheckBox>(tool, "superSpeed").Checked = true;
             Save(tool);
             Assert.Equal(dvars.Skip(dvars.Length - 4), Data(path, "save").Skip(0x50F + dvars.Length - 4).Take(4));
+            Assert.DoesNotContain(Get<ListView>(Open(path, vip: true), "dvarView").Items.Cast<ListViewItem>(), i => i.Text == "r_lightGridIntensity");
         }
 
         #endregion
