@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -310,14 +312,14 @@ namespace Modio.Tests
             }
 
             // A message that comes in two reads is put together before it is handed on.
-            System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             using (ChatClient chat = new ChatClient())
             {
                 chat.MessageRecieved += (type, message) => { lock (received) received.Add(type + ":" + message); };
-                System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient();
-                client.Connect(System.Net.IPAddress.Loopback, ((System.Net.IPEndPoint)listener.LocalEndpoint).Port);
-                System.Net.Sockets.Socket peer = listener.AcceptSocket();
+                TcpClient client = new TcpClient();
+                client.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+                Socket peer = listener.AcceptSocket();
                 typeof(ChatClient).GetField("client", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(chat, client);
                 typeof(ChatClient).GetField("stream", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(chat, client.GetStream());
                 PagesTests.Field<System.ComponentModel.BackgroundWorker>(chat, "worker").RunWorkerAsync();
