@@ -468,23 +468,23 @@ namespace Modio.Tests
         public void SkyrimShowsTheMoneyOfThePlayerChangeForm()
         {
             // Signature, an all-zero header (no screenshot), form version, no plugins, the
-            // location table, then 509 change forms of which the last holds the player's body.
+            // location table, then two change forms, the second the player's (RefID 40 00 14).
             // The money follows the body's RefID, six position floats (the second 1.5) and eight
             // more bytes.
             CoreIO body = Blank(40, LE);
             At(body, 7).Write(1.5f);
             At(body, 35).Write(777);
             byte[] packed = body.ToArray().ZLIBCompress();
-            int forms = 169 + 508 * 11 + 11 + packed.Length;
+            int forms = 169 + 11 + 11 + packed.Length;
             CoreIO io = new CoreIO(LE);
             io.Writer.WriteAsciiString("TESV_SAVEGAME");
             io.Writer.Write(new byte[50]);
             io.Writer.Write((byte)74);
             io.Writer.Write(new byte[5]);
-            foreach (int value in new[] { 0, 0, 169, 169, 169, forms, 0, 0, 0, 509 })
+            foreach (int value in new[] { 0, 0, 169, 169, 169, forms, 0, 0, 0, 2 })
                 io.Writer.Write(value);
-            io.Writer.Write(new byte[60 + 508 * 11 + 9]);
-            io.Writer.Write(new byte[] { (byte)packed.Length, 40 });
+            io.Writer.Write(new byte[60 + 11]);
+            io.Writer.Write(new byte[] { 0x40, 0, 0x14, 0, 0, 0, 0, 0, 0, (byte)packed.Length, 40 });
             io.Writer.Write(packed);
             string file = SavedGame(0x425307E6, "save", io.ToArray());
 

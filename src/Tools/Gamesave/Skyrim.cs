@@ -406,7 +406,7 @@ namespace Modio.Tools.Gamesave
             #endregion
             /// <summary>
             /// Every change form in file order, with its body still compressed; ReadInventory picks
-            /// one of these by position.
+            /// one of these by its RefID.
             /// </summary>
             public List<ChangeForm> changeForms = new List<ChangeForm>();
 
@@ -423,7 +423,7 @@ namespace Modio.Tools.Gamesave
             {
                 this.io = io;
 
-                // Must run first, because ReadInventory indexes the changeForms list that Parse
+                // Must run first, because ReadInventory searches the changeForms list that Parse
                 // fills.
                 Parse();
 
@@ -508,13 +508,13 @@ namespace Modio.Tools.Gamesave
             }
 
             /// <summary>
-            /// For now it attempts to read the inventory from the player object changeform at index 508
+            /// Reads the inventory from the player object changeform
             /// </summary>
             private void ReadInventory()
             {
-                // The List indexer throws ArgumentOutOfRangeException when fewer than 509 change
-                // forms were read.
-                inventory = new ChangeFormInventory(changeForms[508]);
+                // The player is form 0x14 of the main master file, a RefID of type 1 (0x400014);
+                // a save without it throws when the null form is read.
+                inventory = new ChangeFormInventory(changeForms.Find(form => form.refId.flags == 0x400014));
             }
 
             /// <summary>
