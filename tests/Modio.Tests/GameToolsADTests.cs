@@ -633,8 +633,10 @@ namespace Modio.Tests
             W items = new W().I(5);
             foreach (string name in new[] { "GENERAL_TOTALGAMETIME", "MISSION_MISSIONSCOMPLETED_ALL", "MISSION_MISSIONSCOMPLETED_EASY", "MISSION_MISSIONSCOMPLETED_MEDIUM", "MISSION_MISSIONSCOMPLETED_HARD" })
                 items.I(name.Length + 1).S(name + "\0").B(0x14).I(name.EndsWith("EASY") ? 1 : 0);
-            int length = 0x15F3 + items.A.Length - 28;
-            byte[] profile = new W().To(24).I(length).To(0x1532).I(1234).To(0x15F3).B(items.A).A;
+            // An 8-byte block before the money moves the money and the table 8 bytes on, and the
+            // 8 bytes before the table hold other data.
+            int length = 0x15FB + items.A.Length - 28;
+            byte[] profile = new W().To(24).I(length).To(0x152A).I(8).To(0x153A).I(1234).To(0x15F3).I(-1).I(-1).B(items.A).A;
             string path = SavedGame(0x43430824, "PROFILE", profile.BlowfishEncrypt(new byte[20]));
             Tool tool = Open(path, vip: true);
             Assert.Equal("1234", Text(tool, "txtMoney"));
@@ -657,6 +659,7 @@ namespace Modio.Tests
             Assert.True(Get<CoreCheckBox>(tool, "chkHard").Checked);
             byte[] d = Data(path, "PROFILE").BlowfishDecrypt(new byte[20]);
             Assert.Equal(d.Skip(28).Take(length).ToArray().SHA1(), d.Skip(4).Take(20).ToArray());
+            Assert.Equal(Enumerable.Repeat((byte)0xFF, 8), d.Skip(0x15F3).Take(8));
         }
     }
 }

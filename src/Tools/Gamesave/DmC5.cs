@@ -103,6 +103,7 @@ namespace Modio.Tools.Gamesave
             private CoreIO iio;
             private byte[] key = new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
             private long moniesOffset;
+            private long itemsOffset;
 
             public DmC5Parser(CoreIO io)
             {
@@ -136,8 +137,8 @@ namespace Modio.Tools.Gamesave
                 }
                 // A match leaves the position 21 bytes past the marker start, so going back 29
                 // lands 8 bytes before it: the item count, then the first name's length, making
-                // the marker the start of the first name.
-                dio.Position -= 29;
+                // the marker the start of the first name. Save rewrites the table from there.
+                dio.Position = (itemsOffset = dio.Position - 29);
 
                 int numItems = dio.Reader.ReadInt32();
                 int strLength = 0;
@@ -201,10 +202,10 @@ namespace Modio.Tools.Gamesave
                 dio.Position = moniesOffset;
                 dio.Writer.Write(monies);
 
-                // The table is rewritten from 0x15F3 as a count, then per item a length that
-                // includes a trailing NUL, the name with that NUL, the type byte and the value
+                // The table is rewritten where Parse found it, as a count, then per item a length
+                // that includes a trailing NUL, the name with that NUL, the type byte and the value
                 // bytes reversed back to file order, then reversed again for GetValue.
-                dio.Position = 0x15F3;
+                dio.Position = itemsOffset;
 
                 dio.Writer.Write(Items.Count);
                 foreach (Item item in Items)
