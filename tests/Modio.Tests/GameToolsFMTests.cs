@@ -85,13 +85,16 @@ namespace Modio.Tests
             // A list view takes a selection once its window exists, as it does on screen.
             list.Handle.ToString();
             list.Items[0].Selected = true;
-            Set(tool, "txtSettingValue", "2500");
+            Set(tool, "txtSettingValue", "25");
             Click(tool, "btnSetValue");
             Save(tool);
 
-            Assert.Equal("2500", Get<ListView>(Open(file), "lsvSettings").Items[0].SubItems[1].Text);
+            Assert.Equal("25", Get<ListView>(Open(file), "lsvSettings").Items[0].SubItems[1].Text);
             // The header, with the save name and the checksum word before the block, is kept.
-            Assert.Equal(save.ToArray().Take(32), Data(file, "save").Take(32));
+            byte[] data = Data(file, "save");
+            Assert.Equal(save.ToArray().Take(32), data.Take(32));
+            // The shorter value leaves the block one byte shorter, with nothing after its end.
+            Assert.Equal(block.Length - 1, data.Skip(36).Take(data.Length - 40).ToArray().ZLIBDecompress().Length);
         }
 
         [Fact]

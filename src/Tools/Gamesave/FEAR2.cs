@@ -324,8 +324,9 @@ namespace Modio.Tools.Gamesave {
 
             /// <summary>
             /// Decompresses block 0 again and writes every setting in list order from
-            /// settingsOffset, followed by the saved trailing bytes, and compresses the result back
-            /// into block 0. A value whose length changed therefore shifts everything after it.
+            /// settingsOffset, followed by the saved trailing bytes, cuts the block there and
+            /// compresses the result back into block 0. A value whose length changed therefore
+            /// shifts everything after it.
             /// </summary>
             private void saveSettings() {
                 CoreIO io = new CoreIO(blocks[0].ZLIBDecompress(), EndianStyle.BigEndian);
@@ -333,6 +334,7 @@ namespace Modio.Tools.Gamesave {
                 for (int i = 0; i < fear2settings.Length; i++)
                     fear2settings[i].Save(io);
                 io.Writer.Write(endOfFileData);
+                io.Stream.SetLength(io.Position);
                 blocks[0] = io.ToArray().ZLIBCompress();
             }
 
